@@ -1,0 +1,25 @@
+namespace Wellazo.Exams
+{
+    /// <summary>
+    /// 考试模式
+    /// </summary>
+    public enum ExamMode
+    {
+        /// <summary>
+        /// 模拟考试
+        /// </summary>
+        Simulate,
+        /// <summary>
+        /// 课后练习
+        /// </summary>
+        Excise,
+        /// <summary>
+        /// 综合练习
+        /// </summary>
+        Comprehensive,
+        /// <summary>
+        /// 收藏
+        /// </summary>
+        Collected
+    }
+}

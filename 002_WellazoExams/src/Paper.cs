@@ -1,0 +1,9 @@
+namespace Wellazo.Exams
+{
+    /// <summary>
+    /// 试卷 Paper
+    /// </summary>
+    public class Paper
+    {
+    }
+}

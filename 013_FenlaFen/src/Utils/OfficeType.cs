@@ -1,0 +1,12 @@
+namespace FenlaFen.Utils
+{
+    /// <summary>
+    /// The Office application a document belongs to.
+    /// </summary>
+    public enum OfficeType
+    {
+        Word,
+        Excel,
+        PowerPoint,
+    }
+}

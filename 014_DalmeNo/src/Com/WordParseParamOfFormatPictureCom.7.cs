@@ -1,0 +1,17 @@
+using DalmeNo.ParseParam;
+using Microsoft.Office.Interop.Word;
+using DalmeNo.DelegateImpl.Import;
+using Microsoft.Office.Core;
+using DalmeNo.Help;
+using HXW = Microsoft.Office.Interop.Word;
+
+namespace DalmeNo.Com
+{
+    /// <summary>
+    /// 进行  图片  格式化  的  参数
+    /// </summary>
+    internal partial class WordParseParamOfFormatPictureCom : AbstractWordParseParamOfFormatPicture
+    {
+
+    }
+}

@@ -1,0 +1,80 @@
+using System.Runtime.InteropServices;
+
+namespace Microsoft.Office.Core
+{
+	/// <summary>
+	/// Fill settings of a shape or text; each dispatch id must match the Office type library.
+	/// </summary>
+	[Guid("000C0314-0000-0000-C000-000000000046")]
+	[ComImport]
+	[TypeIdentifier]
+	public interface FillFormat : _IMsoDispObj
+	{
+		/// <summary>
+		/// Returns a ColorFormat object, so reading a colour takes a second call on it.
+		/// </summary>
+		ColorFormat BackColor
+		{
+			[DispId(100)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+			[DispId(100)]
+			[param: In]
+			[param: MarshalAs(UnmanagedType.Interface)]
+			set;
+		}
+
+		ColorFormat ForeColor
+		{
+			[DispId(101)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+			[DispId(101)]
+			[param: In]
+			[param: MarshalAs(UnmanagedType.Interface)]
+			set;
+		}
+
+		/// <summary>
+		/// Read-only; no setter is declared.
+		/// </summary>
+		MsoGradientStyle GradientStyle
+		{
+			[DispId(104)]
+			get;
+		}
+
+		/// <summary>
+		/// Transparency as a float.
+		/// </summary>
+		float Transparency
+		{
+			[DispId(111)]
+			get;
+			[DispId(111)]
+			[param: In]
+			set;
+		}
+
+		/// <summary>
+		/// Fill kind, read-only.
+		/// </summary>
+		MsoFillType Type
+		{
+			[DispId(112)]
+			get;
+		}
+
+		/// <summary>
+		/// Gradient angle as a float.
+		/// </summary>
+		float GradientAngle
+		{
+			[DispId(123)]
+			get;
+			[DispId(123)]
+			[param: In]
+			set;
+		}
+	}
+}

@@ -1,0 +1,90 @@
+using System.Runtime.InteropServices;
+
+namespace Microsoft.Office.Core
+{
+	/// <summary>
+	/// Text font settings, including the fill, glow, reflection, line and shadow effect objects.
+	/// </summary>
+	[Guid("000C039A-0000-0000-C000-000000000046")]
+	[ComImport]
+	[TypeIdentifier]
+	public interface Font2 : _IMsoDispObj
+	{
+		/// <summary>
+		/// MsoTriState rather than bool, so the value can be neither plainly on nor plainly off.
+		/// </summary>
+		MsoTriState Bold
+		{
+			[DispId(2)]
+			get;
+			[DispId(2)]
+			[param: In]
+			set;
+		}
+
+		/// <summary>
+		/// Font size as a float.
+		/// </summary>
+		float Size
+		{
+			[DispId(9)]
+			get;
+			[DispId(9)]
+			[param: In]
+			set;
+		}
+
+		/// <summary>
+		/// Read-only accessors; each returns a format object whose own properties hold the
+		/// settings.
+		/// </summary>
+		FillFormat Fill
+		{
+			[DispId(15)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		GlowFormat Glow
+		{
+			[DispId(16)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		ReflectionFormat Reflection
+		{
+			[DispId(17)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		LineFormat Line
+		{
+			[DispId(18)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		ShadowFormat Shadow
+		{
+			[DispId(19)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		/// <summary>
+		/// Font name, marshalled as a BSTR string.
+		/// </summary>
+		string Name
+		{
+			[DispId(30)]
+			[return: MarshalAs(UnmanagedType.BStr)]
+			get;
+			[DispId(30)]
+			[param: In]
+			[param: MarshalAs(UnmanagedType.BStr)]
+			set;
+		}
+	}
+}

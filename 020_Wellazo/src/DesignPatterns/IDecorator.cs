@@ -1,0 +1,12 @@
+using System;
+
+namespace Wellazo.DesignPatterns
+{
+    public interface IDecorator<T>
+    {
+        /// <summary>
+        /// The wrapped object.
+        /// </summary>
+        T Object { get; }
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Wellazo.Linq
+{
+    public static class LinqHelper
+    {
+        public static IEnumerable<R> FullOuterJoin<T1, T2, K, R>(this IEnumerable<T1> left, IEnumerable<T2> right, Func<T1, K> leftkey, Func<T2, K> rightkey, Func<T1, T2, R> result)
+        {
+            // Union removes duplicate results, so matched pairs produced by both sides appear
+            // once. It also collapses results that are genuinely equal.
+            return left.LeftJoin(right, leftkey, rightkey, result).Union(right.LeftJoin(left, rightkey, leftkey, (r, l) =>
+            {
+                return result(l, r);
+            }));
+        }
+
+        public static IEnumerable<R> LeftJoin<T1, T2, K, R>(this IEnumerable<T1> outer, IEnumerable<T2> inner, Func<T1, K> leftkey, Func<T2, K> rightkey, Func<T1, T2, R> result)
+        {
+            // DefaultIfEmpty keeps outer items that have no match, paired with default(T2).
+            return outer.GroupJoin(inner, leftkey, rightkey, (outerobj, innerobj) =>
+            {
+                return new { outer = outerobj, inner = innerobj.DefaultIfEmpty() };
+            }).SelectMany(a => a.inner.Select(b => result(a.outer, b)));
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Wellazo.Mathematics
+{
+    public interface ITransformation<T,U>
+    {
+        U Transform(T source);
+    }
+}

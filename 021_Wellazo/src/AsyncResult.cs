@@ -1,0 +1,9 @@
+namespace Wellazo
+{
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    class AsyncResult
+    {
+    }
+}

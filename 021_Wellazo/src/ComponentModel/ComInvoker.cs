@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Linq.Expressions;
+
+namespace Wellazo.ComponentModel
+{
+    public static class ComInvoker
+    {
+        /// <summary>
+        /// Shared by all callers, so every read and add happens under a lock on this dictionary.
+        /// </summary>
+        private static IDictionary<string, object> cachedMehtod = new Dictionary<string, object>();
+
+        public static U InvokeDynamic<T,U>(this T o,Expression<Func<T,U>> fun)
+        {
+            // The key joins the runtime type name with the body text, so one expression used on
+            // different runtime types compiles separately.
+            var key = o.GetType().FullName + fun.Body.ToString();
+            Func<object, U> func;
+            // Lookup and compile-then-add stay in one lock, so a key is never added twice.
+            lock (cachedMehtod)
+            {
+                object value;
+                if (cachedMehtod.TryGetValue(key, out value))
+                {
+                    func = value as Func<object, U>;
+                }
+                else
+                {
+                    // The rewritten lambda is cast to take object; if the cast fails, m is null
+                    // and Compile throws.
+                    var m = new ConvertParamterVistor(o).Visit(fun) as Expression<Func<object, U>>;
+                    func = m.Compile();
+                    cachedMehtod.Add(key,func);
+                }
+            }
+            return func.Invoke(o);
+        }
+    }
+
+    class ConvertParamterVistor : ExpressionVisitor
+    {
+        private ParameterExpression paramter
+        {
+            get;
+            set; 
+        }
+
+        internal ConvertParamterVistor(object o)
+        {
+            paramter = Expression.Parameter(o.GetType());
+        }
+
+
+        protected override Expression VisitMethodCall(MethodCallExpression node)
+        {
+            // Rebinds the call by name to the runtime type, using the generic arguments as the
+            // parameter types.
+            var m = paramter.Type.GetMethod(node.Method.Name,node.Method.GetGenericArguments());
+            return Expression.Call(paramter, m, node.Arguments);
+        }
+
+        protected override Expression VisitLambda<T>(Expression<T> node)
+        {
+            return Expression.Lambda(Visit(node.Body), paramter);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Diagnostics;
+
+
+namespace WPSJRSet
+{
+    /// <summary>
+    /// Callback that sets properties on a Process.
+    /// </summary>
+    internal delegate void SetProcessProperty(Process process);
+
+}

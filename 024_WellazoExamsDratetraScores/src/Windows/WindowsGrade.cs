@@ -1,0 +1,42 @@
+using System;
+
+namespace Wellazo.Exams.Dratetra.Scores.Windows
+{
+    public class WindowsGrade : IScore
+    {
+        public string[] GetResultFiles(string rule, string basepath)
+        {
+            return null;
+        }
+        public bool SupportFileList => false;
+
+        public string ExamPath { get; set; }
+
+        public string ProgramPath { get; set; }
+        public decimal Score(string rule, decimal totalscore, out string message, bool shr = false, string answer = null)
+        {
+            message = null;
+            // One rule per line; lines that fail to parse are skipped and add no weight.
+            var r = rule.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            int score = 0;
+            int weight = 0;
+            foreach (var s in r)
+            {
+                var rr = new WindowRule { BasePath = ExamPath };
+                if (!rr.Initliaze(s)) continue;
+                weight += rr.Weight;
+                score += rr.Score();
+                message = message + rr.Message + "\r\n";
+            }
+            // With no valid lines weight stays 0 and this throws; e.g. 20 * 3 / 4 = 15.
+            return totalscore * score / weight;
+        }
+
+        public bool CheckEnvironment(string code)
+        {
+            return true;
+        }
+
+        public bool IsDebugMode { get; set; } = false;
+    }
+}
