@@ -345,13 +345,13 @@ namespace Wellazo.Exams.QuestionTypes.FillQuestion.Scores
             return n == matches.Length;
         }
 
-        private string ReplaceMatchString(IList<string> matchString, System.Text.RegularExpressions.Match[] reg, string replaceChar = "*")
+        private string ReplaceMatchString(IList<string> matchString, System.Text.RegularExpressions.Group[] reg, string replaceChar = "*")
         {
             StringBuilder repString = new StringBuilder();
             int regIndex = 0;
             foreach (var ms in matchString)
             {
-                // A null entry marks a wildcard slot and takes the next regex match in order.
+                // A null entry marks a wildcard slot and takes the next captured group in order.
                 repString.Append(ms == null ? (reg[regIndex++].Value) : ms);
             }
             return repString.ToString();
@@ -377,15 +377,16 @@ namespace Wellazo.Exams.QuestionTypes.FillQuestion.Scores
                         matchString.Add(null);
                         continue;
                     }
-                    if (match.Patterns[i].StartsWith(match.EscapeChar ?? "\""))
+                    if (match.Patterns[i].Substring(j).StartsWith(match.EscapeChar ?? "\""))
                     {
                         var p = (match.EscapeChar ?? "\"").Length;
                         rs.AddRawString(match.Patterns[i][j + p].ToString());
                         j += p;
-                        matchString.Add(match.Patterns[i][j + p].ToString());
+                        matchString.Add(match.Patterns[i][j].ToString());
                     }
                     else
                     {
+                        rs.AddRawString(match.Patterns[i][j].ToString());
                         matchString.Add(match.Patterns[i][j].ToString());
                     }
                 }
@@ -396,14 +397,14 @@ namespace Wellazo.Exams.QuestionTypes.FillQuestion.Scores
                         if (rs.Regex.IsMatch(value))
                         {
                             matches.Add(value);
-                            matches.Add(ReplaceMatchString(matchString, rs.Regex.Matches(value).OfType<System.Text.RegularExpressions.Match>().ToArray()));
+                            matches.Add(ReplaceMatchString(matchString, rs.Regex.Match(value).Groups.OfType<System.Text.RegularExpressions.Group>().Skip(1).ToArray()));
                         }
                     }
                 }
                 if ((match.Value != null) && (rs.Regex.IsMatch(match.Value)))
                 {
                     matches.Add(match.Value);
-                    matches.Add(ReplaceMatchString(matchString, rs.Regex.Matches(match.Value).OfType<System.Text.RegularExpressions.Match>().ToArray()));
+                    matches.Add(ReplaceMatchString(matchString, rs.Regex.Match(match.Value).Groups.OfType<System.Text.RegularExpressions.Group>().Skip(1).ToArray()));
                 }
             }
             match.Patterns = null;
@@ -436,8 +437,8 @@ namespace Wellazo.Exams.QuestionTypes.FillQuestion.Scores
                                 break;
                             case MatchType.SubOf:
                                 // SubOf passes when the answer occurs inside the expected value,
-                                // not the other way round.
-                                matched = m.IndexOf(answer, 0, match.IgnoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal) >= 0;
+                                // not the other way round; an empty answer does not pass.
+                                matched = !string.IsNullOrWhiteSpace(answer) && m.IndexOf(answer, 0, match.IgnoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal) >= 0;
                                 break;
                             case MatchType.Wildcard:
                                 matched = match.IgnoreCase ? Wellazo.Text.StringHelper.Like(answer.ToUpper(), m.ToUpper(), '*', '?') : Wellazo.Text.StringHelper.Like(answer, m, '*', '?');

@@ -753,8 +753,6 @@ namespace DraleLio.WPSSet
     using System.Text;
     using Microsoft.Win32;
 
-    internal delegate void SetProcessProperty(System.Diagnostics.Process process);
-
     /// <summary>
     /// Windows注册表操作方法集
     /// </summary>

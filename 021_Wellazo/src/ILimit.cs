@@ -6,7 +6,7 @@ namespace Wellazo
     /// <summary>
     /// 数据范围接口
     /// </summary>
-    public interface ILimit<T>
+    public interface ILimit<T> where T : IComparable<T>
     {
         IRange<T> Range { get; set; }
         T Value { get; set; }

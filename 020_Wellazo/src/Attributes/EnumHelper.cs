@@ -32,5 +32,24 @@ namespace Wellazo.Attributes
             // null for a defined value.
             return description ?? (@enum.GetDescription() ?? @enum.ToString());
         }
+
+        /// <summary>
+        /// 枚举项目的数值，转换为T。
+        /// </summary>
+        public static T GetValue<T>(this Enum @enum)
+        {
+            return (T)Convert.ChangeType(@enum, typeof(T));
+        }
+
+        /// <summary>
+        /// 在装箱的枚举值上就地加上标志位flag。
+        /// </summary>
+        public static void SetFlag(Enum @enum, Enum flag)
+        {
+            var field = @enum.GetType().GetField("value__");
+            var underlying = field.FieldType;
+            var value = Convert.ToUInt64(field.GetValue(@enum)) | Convert.ToUInt64(flag);
+            field.SetValue(@enum, Convert.ChangeType(value, underlying));
+        }
     }
 }

@@ -55,7 +55,7 @@ namespace Wellazo.Collections {
           yield return new VersionCompareResult<T>() {
             Source = o,
             Target = tdir[keyFunc(o)],
-            Result = fieldFunc(tdir[keyFunc(o)]).IsBitEqual(fieldFunc(o)) ? VersionCompareResultType.Equal : VersionCompareResultType.Diff
+            Result = fieldFunc(tdir[keyFunc(o)]).IsBitEqual(fieldFunc(o)) ? VersionCompareResultType.IsSame : VersionCompareResultType.Conflict
           };
           // Removing the matched entry leaves only target-only items for the last loop. A second
           // source item with the same key is then reported as SourceExist.

@@ -84,7 +84,7 @@ namespace Wellazo.IO
         /// Deleting a file does not catch exceptions; only deletion of a directory reports through
         /// errorback.
         /// </summary>
-        public static bool DeleteForce(this FileSystemInfo file, Action<FileSystemInfo, Exception> errorback)
+        public static bool DeleteForce(this FileSystemInfo file, Action<FileSystemInfo, Exception> errorback = null)
         {
             if (file is FileInfo finfo)
             {

@@ -28,7 +28,13 @@ namespace Wellazo.IO
         {
             var dr = new Dictionary<string, FileAttributes>();
 
-            return null;
+            // Extracts every entry under path, creating the folders the entries name.
+            using (var zip = new ZipArchive(new MemoryStream(content), ZipArchiveMode.Read))
+            {
+                foreach (var entry in zip.Entries)
+                    Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(path, entry.FullName)));
+                return zip.Extract(path).ToArray();
+            }
         }
 
         /// <summary>

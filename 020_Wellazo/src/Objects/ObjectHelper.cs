@@ -83,7 +83,7 @@ public static class ObjectHelper
     /// Requires a public parameterless constructor; a null dictionary returns a fresh default
     /// instance.
     /// </summary>
-    public static object CreateObjectFrom(this Type t, IDictionary<string, object> values)
+    public static object CreateObjectFrom(this Type t, IDictionary<string, object> values = null)
     {
         var constructorInfo = t.GetConstructor(new Type[] { });
         if (values == null) return constructorInfo.Invoke(null);

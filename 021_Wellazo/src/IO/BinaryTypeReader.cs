@@ -39,7 +39,7 @@ namespace Wellazo.IO
         /// Searches Content from index zero rather than from Current, so matches before the stream
         /// position are also found.
         /// </summary>
-        public TypeReadResult<byte[]> ReadTo(byte[] c)
+        public TypeReadResult<byte[]> ReadTo(byte[] c, bool toend = false)
         {
             for (var i = 0; i <= Content.Length - c.Length; i++)
             {

@@ -2,7 +2,7 @@ namespace Wellazo.Collections.Trees
 {
     public interface ITreeIn<in T>
     {
-        void InsertParent(T node);
+        void InsertParent(T curNode, T parentNode);
 
         /// <summary>
         /// Contravariant in T because it only takes nodes as input.

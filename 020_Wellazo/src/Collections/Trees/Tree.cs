@@ -8,7 +8,7 @@ namespace Wellazo.Collections.Trees
     /// 实现ITree接口的泛型类型。
     /// 虽然在理论上T应该是一个class指针，但是在处理上不存在障碍这么做是没有意义也是做不到的。
     /// </summary>
-    public class Tree<T> : ITree<TreeNode<T>, T>
+    public class Tree<T> : ITree<TreeNode<T>, T>, IEnumerable<TreeNode<T>>
     {
         /// <summary>
         /// 元素初始化提供的树状结构。
@@ -74,12 +74,12 @@ namespace Wellazo.Collections.Trees
                             temp.Add(pair.Value, new { key = pair.Value, value = zeroNode });
                             temp[pair.Key].value.Parent = zeroNode;
                         }
-                    }
-                    if (addRootElements)
-                    {
-                        var node = new TreeNode<U> { Value = pair.Value, Parent = rootNode };
-                        temp.Add(pair.Value, new { key = pair.Value, value = node });
-                        temp[pair.Key].value.Parent = node;
+                        else if (addRootElements)
+                        {
+                            var node = new TreeNode<U> { Value = pair.Value, Parent = rootNode };
+                            temp.Add(pair.Value, new { key = pair.Value, value = node });
+                            temp[pair.Key].value.Parent = node;
+                        }
                     }
                 }
             }

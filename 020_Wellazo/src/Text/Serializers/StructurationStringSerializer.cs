@@ -5,6 +5,7 @@ using Wellazo.Reflection;
 using Wellazo.Text.Attributes;
 using Wellazo;
 using Wellazo.Text.Serializers.Attributes;
+using TypeAttribute = Wellazo.Text.Serializers.Attributes.TypeAttribute;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using Wellazo.Attributes;
 using Wellazo.DesignPatterns;
-using Wellazo.Extensions;
 
 namespace Wellazo.Diagnostics.Loggers
 {

@@ -1,6 +1,5 @@
 using System.Linq;
 using Wellazo.Attributes;
-using Wellazo.Extensions;
 
 namespace Wellazo.Diagnostics.Loggers
 {

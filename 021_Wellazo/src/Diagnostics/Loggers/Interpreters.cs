@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using Wellazo.Attributes;
-using Wellazo.Extensions;
 
 namespace Wellazo.Diagnostics.Loggers
 {

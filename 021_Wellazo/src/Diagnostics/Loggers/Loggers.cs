@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using Wellazo.Attributes;
-using Wellazo.Extensions;
 using System.Xml;
 
 namespace Wellazo.Diagnostics.Loggers

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using Wellazo.Attributes;
-using Wellazo.Extensions;
 using Wellazo.IO;
 using Wellazo.Linq;
 using Wellazo.Reflection;

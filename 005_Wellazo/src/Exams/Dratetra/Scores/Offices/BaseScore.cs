@@ -230,7 +230,7 @@ namespace Wellazo.Exams.Dratetra.Scores.Offices
             BooleanExpression booleanExpression = new BooleanExpression();
             // All whitespace, including the full-width space U+3000, is removed so that tokens can
             // be read back to back.
-            var reader = StringHelper.RemoveChars(s, "\r\n\t \u3000".ToCharArray()).CreateTypeReader();
+            var reader = StringHelper.RemoveChars(s, "\r\n\t \u3000").CreateTypeReader();
             while (true)
             {
                 var o = reader.Read<Expressions.GeneralOperator>();

@@ -1,0 +1,9 @@
+namespace Wellazo.DesignPatterns
+{
+    /// <summary>
+    /// 迭代器。
+    /// </summary>
+    public interface IIterator<T>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Wellazo.DesignPatterns
+{
+    /// <summary>
+    /// 拥有状态的对象。
+    /// </summary>
+    public interface IStateObject
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Wellazo.Web
+{
+    /// <summary>
+    /// 查询字符串的参数集合。
+    /// </summary>
+    public interface IQueryStringArgs
+    {
+    }
+}
