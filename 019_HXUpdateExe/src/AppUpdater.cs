@@ -344,6 +344,7 @@ namespace HXUpdateExe
                                             switch (conns[0].ToUpper())
                                             {
                                                 case "MSSQL":
+                                                case "SQLSERVICE":
                                                     MSSQLHelper.BackupDataBase(strConn, bakPath);
                                                     break;
                                                 case "MYSQL":
@@ -470,9 +471,10 @@ namespace HXUpdateExe
                                     string strLocalFilePath = Path.Combine(strLocalFile, filename);//本地文件
                                     string realFilePath = Path.Combine(Path.Combine(appPath, DirPath), filename);                                    
                                     int iCur = pb.Value;
+                                    int iRow = node.SelectNodes("preceding::f").Count;//文件在列表中的行
                                     if (XmlHelper.GetAttributeValue(node, "statu") != "3")
                                     {
-                                        lv.Items[iCur].SubItems[2].Text = "正在更新";
+                                        lv.Items[iRow].SubItems[2].Text = "正在更新";
                                         lbl.Text = "正在更新" + filename + "文件";
                                         Application.DoEvents();
                                         try
@@ -495,6 +497,7 @@ namespace HXUpdateExe
                                                     switch (conns[0].ToUpper())
                                                     {
                                                         case "MSSQL":
+                                                        case "SQLSERVICE":
                                                             MSSQLHelper.ExcuteSql(strConn, strLocalFilePath);
                                                             break;
                                                         case "MYSQL":
@@ -551,7 +554,7 @@ namespace HXUpdateExe
                                     }
                                     pb.Value = (iCur + 1);
                                     XmlHelper.SetAttributeValue(node, "statu", "3");
-                                    lv.Items[iCur].SubItems[2].Text = "更新完成";
+                                    lv.Items[iRow].SubItems[2].Text = "更新完成";
                                     lbl.Text = "更新" + filename + "完成";
                                     Application.DoEvents();
                                 }

@@ -90,7 +90,7 @@ namespace HXUpdateExe
 
                     if (File.Exists(l_strAppPath + "\\" + l_strLogoImg))
                     {
-                        pb_Logo.Image = Image.FromFile(l_strAppPath + "\\" + l_strLogoImg);
+                        pb_Logo.Image = Image.FromFile(Path.Combine(l_strAppPath, l_strLogoImg));
                     }
                     lbl_FinishInfo.Text = "  " + l_strInfo;
                     lbl_Copyright.Text = l_strCopyRight;
@@ -119,7 +119,7 @@ namespace HXUpdateExe
                 //(1)读取版本配置文件
                 if (!File.Exists(l_strVerXml))
                 {
-                    MessageBox.Show("更新系统文件不全，配置文件存在。");
+                    MessageBox.Show("更新系统文件不全，配置文件不存在。");
                     Application.Exit();
                     return;
                 }
@@ -766,6 +766,7 @@ namespace HXUpdateExe
             this.llb_Site.TabIndex = 12;
             this.llb_Site.TabStop = true;
             this.llb_Site.Text = "http://www.vendor.example";
+            this.llb_Site.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
             // 
             // lbl_Extension
             // 
