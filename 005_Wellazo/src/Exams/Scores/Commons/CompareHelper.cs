@@ -119,7 +119,7 @@ namespace Wellazo.Exams.Scores.Commons
             builder.AppendLine(conditionTrim);
             // Each operator branch applies only when the rest of the text parses as a measure;
             // otherwise it falls through to the plain comparison below.
-            if (conditionTrim.StartsWith("<>")&&
+            if ((conditionTrim.StartsWith("<>") || conditionTrim.StartsWith("!="))&&
                 Measurements.Measure<U>.TryParse(conditionTrim.Substring(2), out Measurements.Measure<U> um))
             {
                 return !NumbericHelper.IsEqual(measure.Value, um.To<T>(measure.Unit).Value);
@@ -129,10 +129,25 @@ namespace Wellazo.Exams.Scores.Commons
             {
                 return NumbericHelper.IsEqual(measure.Value, um.To<T>(measure.Unit).Value);
             }
+            else if (conditionTrim.StartsWith(">=") &&
+              Measurements.Measure<U>.TryParse(conditionTrim.Substring(2), out um))
+            {
+                return measure.Value > um.To<T>(measure.Unit).Value || NumbericHelper.IsEqual(measure.Value, um.To<T>(measure.Unit).Value);
+            }
+            else if (conditionTrim.StartsWith("<=") &&
+              Measurements.Measure<U>.TryParse(conditionTrim.Substring(2), out um))
+            {
+                return measure.Value < um.To<T>(measure.Unit).Value || NumbericHelper.IsEqual(measure.Value, um.To<T>(measure.Unit).Value);
+            }
             else if (conditionTrim.StartsWith(">") &&
               Measurements.Measure<U>.TryParse(conditionTrim.Substring(1), out um))
             {
                 return measure.Value >um.To<T>(measure.Unit).Value;
+            }
+            else if (conditionTrim.StartsWith("<") &&
+              Measurements.Measure<U>.TryParse(conditionTrim.Substring(1), out um))
+            {
+                return measure.Value < um.To<T>(measure.Unit).Value;
             }
             // The default case treats the whole text as a value; the parse result is not checked.
             Measurements.Measure<U>.TryParse(conditionTrim, out um);

@@ -97,25 +97,25 @@ namespace Wellazo.Exams.Dratetra.Scores.Offices
             // Each effect is examined only when the rule lists it; effects missing from the
             // dictionary impose nothing, and reaching the end returns true.
             if (items.ContainsKey(Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.InnerShandow)
-                && items[Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.InnerShandow].Compare<Direction>(sp.InnerShadow.Direction.ToDirection()))
+                && !items[Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.InnerShandow].Compare<Direction>(sp.InnerShadow.Direction.ToDirection()))
             { return false; }
 
             if (items.ContainsKey(Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.OuterShandow)
-              && items[Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.OuterShandow].Compare<Direction>(sp?.OuterShadow?.Direction.ToDirection()))
+              && !items[Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.OuterShandow].Compare<Direction>(sp?.OuterShadow?.Direction.ToDirection()))
             { return false; }
 
             if (items.ContainsKey(Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.Reflection)
-                && items[Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.Reflection].Compare<Direction>(sp?.Reflection?.Direction.ToDirection()))
+                && !items[Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.Reflection].Compare<Direction>(sp?.Reflection?.Direction.ToDirection()))
             { return false; }
 
             if (items.ContainsKey(Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.Glow)
-             && items[Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.Glow].Compare<DocumentFormat.OpenXml.Drawing.PresetColorValues>(sp.Glow?.PresetColor?.Val?.Value))
+             && !items[Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.Glow].Compare<DocumentFormat.OpenXml.Drawing.PresetColorValues>(sp.Glow?.PresetColor?.Val?.Value))
             { return false; };
             if (items.ContainsKey(Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.Perspectives)
-                && items[Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.Perspectives].Compare<Direction>(sp.OuterShadow?.HorizontalSkew?.ToDirection()))
+                && !items[Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.Perspectives].Compare<Direction>(sp.OuterShadow?.HorizontalSkew?.ToDirection()))
             { return false; }
 
-            if (items.ContainsKey(Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.SoftEdge) && items[Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.SoftEdge].Compare<long>(sp.SoftEdge.Radius.Value))
+            if (items.ContainsKey(Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.SoftEdge) && !items[Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.SoftEdge].Compare<long>(sp.SoftEdge.Radius.Value))
             { return false; };
             return true;
         }
@@ -449,11 +449,11 @@ namespace Wellazo.Exams.Dratetra.Scores.Offices
         {
             //三维旋转
             if (items.ContainsKey(Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.Shape3DType)
-                && items[Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.Shape3DType].Compare(sp.Shape3DType()))
+                && !items[Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.Shape3DType].Compare(sp.Shape3DType()))
             { return false; };
             //阴影
             if (items.ContainsKey(Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.Scene3DType)
-             && items[Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.Scene3DType].Compare(sp.Scene3DType()))
+             && !items[Wellazo.Dratetra.Exams.Scores.Offices.Paramters.CheckItems.EffectiveItem.Scene3DType].Compare(sp.Scene3DType()))
             { return false; };
             // Checks the 3D settings first, then hands the effect list to the other overload.
             return CheckEffective(items, sp.EffectList());
@@ -501,7 +501,7 @@ namespace Wellazo.Exams.Dratetra.Scores.Offices
                 }
                 // The parameter type takes the Appointer in its constructor. Exceptions from here
                 // or from the check method, such as missing Attributes, are reported as ErrorInfo.
-                object ps = Activator.CreateInstance(Wellazo.Attributes.AttributeHelper.Attribute<Wellazo.Attributes.TypeAttribute>(re).Type, apt);
+                object ps = Activator.CreateInstance(Wellazo.Attributes.AttributeHelper.Attribute<Wellazo.Attributes.TypeAttribute>(re)?.Type ?? typeof(Wellazo.Dratetra.Exams.Scores.Offices.Paramters.AppointerParamter), apt);
                 return (bool)md.Invoke(this, new object[] { pro, ps });
             }
             catch (Exception)

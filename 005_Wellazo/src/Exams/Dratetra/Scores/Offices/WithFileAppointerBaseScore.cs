@@ -35,7 +35,7 @@ namespace Wellazo.Exams.Dratetra.Scores.Offices
             for (int l = 0; l < lines.Length; l++)
             {
                 string line = lines[l].Trim();
-                // Tags must fill the whole trimmed line; case is ignored.
+                // Tags must fill the whole trimmed line, save the ## expression prefix; case is ignored.
                 switch (line.ToUpper())
                 {
                     case "#MAX":
@@ -54,10 +54,10 @@ namespace Wellazo.Exams.Dratetra.Scores.Offices
                     case "#E":
                         if (!isDouble) { sb.Append(string.Format("{0}：{1},行数 {2};", Resource.InValidEndTag, line, l + 1)); continue; }
                         isDouble = false; continue;
-                    case "##":
+                    case string u when u.StartsWith("##"):
                         if (isDouble) { sb.Append(string.Format("{0}：{1},行数 {2};", Resource.InValidBeginTag, line, l + 1)); }
                         // An expression appointer is still added when the error above is reported.
-                        var line1 = line.Substring(2); Appointer apt = new Appointer() { Name = "##" }; apt.Lines.Add(line1); tapp.Add(apt);
+                        var line1 = line; Appointer apt = new Appointer() { Name = "##" }; apt.Lines.Add(line1); tapp.Add(apt);
                         continue;
                     default:
                         // #B@n starts a non-scoring check with id n. A non-numeric n adds no
