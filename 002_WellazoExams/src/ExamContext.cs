@@ -8,7 +8,6 @@ using System.Linq;
 using Wellazo.IO.FileWatchers;
 using System.Diagnostics;
 using Wellazo.IO;
-using Wellazo.Serializations;
 
 namespace Wellazo.Exams
 {
@@ -185,8 +184,7 @@ namespace Wellazo.Exams
             {
                 if (ExamStudent != null)
                 {
-                    // Uses ExamNo, while ExamPathHelper.StudentPath uses Passport; the two folders
-                    // match only when both numbers are equal.
+                    // Named by ExamNo, the same folder ExamPathHelper.StudentPath gives.
                     return Path.Combine(BasePath, ExamStudent.ExamNo);
                 }
                 return null;
@@ -198,6 +196,7 @@ namespace Wellazo.Exams
         /// </summary>
         public void InitliazePaper(bool @continue = false, bool clearAllStudent = true)
         {
+            ExamPathHelper.BasePath = BasePath;
             if (!@continue)
             {
                 // Continuing keeps the existing files; only a fresh start clears folders.

@@ -20,6 +20,14 @@ namespace Wellazo.Exams
         /// <summary>
         /// 收藏
         /// </summary>
-        Collected
+        Collected,
+        /// <summary>
+        /// 测评: a single operation question may be graded on its own
+        /// </summary>
+        Evaluation,
+        /// <summary>
+        /// 方案重现: replaying a solution, the question menu stays hidden
+        /// </summary>
+        方案重现
     }
 }

@@ -23,8 +23,8 @@ namespace Wellazo.Exams
         public static string StudentPath(this Student student)
         {
             // A null student falls back to the default number, so the path is never built from a
-            // null segment; BasePath must be set first or Path.Combine throws.
-            return Path.Combine(BasePath, student == null ? Student.DefaultNo : student.Passport);
+            // null segment; BasePath is set by ExamContext.InitliazePaper, before that Path.Combine throws.
+            return Path.Combine(BasePath, student == null ? Student.DefaultNo : student.ExamNo);
         }
 
         public static void OpenExamPath(this Student s)

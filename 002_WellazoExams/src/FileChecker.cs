@@ -29,8 +29,10 @@ namespace Wellazo.Exams
             {
                 try
                 {
-                    // Renaming a file and back fails while another program holds it open, so a
-                    // failure here marks the file as in use.
+                    // Renaming a file and back fails on Windows while another program holds it
+                    // open; on Linux a rename never fails for that, so the file is first opened
+                    // exclusively, which fails while it is open. A failure marks the file as in use.
+                    using (File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
                     File.Move(file, file + ".ren");
                     File.Move(file + ".ren", file);
                 }

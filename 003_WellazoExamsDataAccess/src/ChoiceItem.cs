@@ -27,9 +27,8 @@ namespace Wellazo.Exams.DataAccess
             }
 
             XmlSerializer xs = new XmlSerializer(typeof(ChoiceItem));
-            // Bytes are decoded with the machine's default code page, so content must be saved in
-            // that encoding.
-            string value = Encoding.Default.GetString(contents);
+            // The stored choices are GBK (code page 936), whatever the machine's default code page.
+            string value = Encoding.GetEncoding(936).GetString(contents);
 
             return xs.Deserialize(new StringReader(value)) as ChoiceItem;
         }

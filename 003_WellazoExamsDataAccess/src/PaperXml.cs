@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Wellazo.Core.Algorithm;
 using System;
 
 namespace Wellazo.Exams.DataAccess

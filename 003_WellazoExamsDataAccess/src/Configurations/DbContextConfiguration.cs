@@ -23,6 +23,10 @@ namespace Wellazo.Exams.DataAccess.Configurations
             // EF services are taken from the EF6 factory but registered under the plain
             // System.Data.SQLite invariant name that connections use.
             SetProviderServices("System.Data.SQLite", (System.Data.Entity.Core.Common.DbProviderServices)SQLiteProviderFactory.Instance.GetService(typeof(System.Data.Entity.Core.Common.DbProviderServices)));
+            // Under Mono EF cannot find the factory of a SQLiteConnection by itself; a connection
+            // string given to a context opens a SQLite connection.
+            SetProviderFactoryResolver(new SQLiteProviderFactoryResolver());
+            SetDefaultConnectionFactory(new SQLiteConnectionFactory());
         }
     }
 
