@@ -383,11 +383,6 @@ namespace DalmeNo
                             errorDetail = string.Format("，考生手动修改扩展名导致文件 {0} 打开异常", strPFile);
                             upadateExtFile.Add(strPFile);
                         }
-                        else if (!IsExistsExceptionMsg(ioe.Message, ArrUsedByProcessException))
-                        {
-                            errorDetail = string.Format("，考生手动修改扩展名导致文件 {0} 打开异常", strPFile);
-                            upadateExtFile.Add(strPFile);
-                        }
 
                         m_ShowErr += string.Format("第 {0} 组，评分程序发生异常{1}{2}。\r\n", intIndex, errorDetail, "，详细信息如下：" + ioe.Message);
 
@@ -1067,9 +1062,9 @@ namespace DalmeNo
                         findParam12.ExtendDefine = eItem.GetAttribute("ExtendDefine"); // 在vb中，未订制，置为0
 
                         //新常量：系列点格式
-                        findParam12.Find_SeriesPointsFormat = eItem.GetAttribute("PointsFormat");
+                        findParam12.Find_SeriesPointsFormat = eItem.GetAttribute("Find_SeriesPointsFormat");
                         //新常量：系列点数
-                        findParam12.Find_SeriesPoints = ScoringConst.SetFindParam(eItem.GetAttribute("Points")) <= 0 ? 1 : ScoringConst.SetFindParam(eItem.GetAttribute("Points"));
+                        findParam12.Find_SeriesPoints = ScoringConst.SetFindParam(eItem.GetAttribute("Find_SeriesPoints")) <= 0 ? 1 : ScoringConst.SetFindParam(eItem.GetAttribute("Find_SeriesPoints"));
 
                         findParam12.Define1 = eItem.GetAttribute("Define1");
 
@@ -1442,8 +1437,8 @@ namespace DalmeNo
         //拷贝文件
         private string CopyFile(string fileFullName, string newFileFullName)
         {
-            //Windows环境变量
-            string tempFullName = Environment.GetEnvironmentVariable("Temp");
+            //系统临时目录
+            string tempFullName = Path.GetTempPath();
             if (!Directory.Exists(tempFullName))
             {
                 Directory.CreateDirectory(tempFullName);

@@ -1,3 +1,4 @@
+// Stand-in for Microsoft.Office.Core.ColorFormat (Office core, office.dll): a plain class with settable state, no COM.
 using System.Reflection;
 using System.Runtime.InteropServices;
 
@@ -9,14 +10,12 @@ namespace Microsoft.Office.Core
 	/// </summary>
 	[Guid("000C0312-0000-0000-C000-000000000046")]
 	[DefaultMember("RGB")]
-	[ComImport]
-	[TypeIdentifier]
-	public interface ColorFormat : _IMsoDispObj
+	public class ColorFormat : _IMsoDispObj
 	{
 		/// <summary>
 		/// Colour held in a single integer; dispatch id 0 makes it the default property.
 		/// </summary>
-		int RGB
+		public int RGB
 		{
 			[DispId(0)]
 			get;
@@ -24,5 +23,9 @@ namespace Microsoft.Office.Core
 			[param: In]
 			set;
 		}
+	
+		public MsoThemeColorIndex ObjectThemeColor { get; set; }
+
+		public float TintAndShade { get; set; }
 	}
 }

@@ -1,3 +1,4 @@
+// Stand-in for Microsoft.Office.Core.Crop (Office core, office.dll): a plain class with settable state, no COM.
 using System.Reflection;
 using System.Runtime.InteropServices;
 
@@ -9,14 +10,12 @@ namespace Microsoft.Office.Core
 	/// </summary>
 	[Guid("000C03D3-0000-0000-C000-000000000046")]
 	[DefaultMember("PictureOffsetX")]
-	[ComImport]
-	[TypeIdentifier]
-	public interface Crop : _IMsoDispObj
+	public class Crop : _IMsoDispObj
 	{
 		/// <summary>
 		/// Left position of the cropped shape as a float.
 		/// </summary>
-		float ShapeLeft
+		public float ShapeLeft
 		{
 			[DispId(5)]
 			get;
@@ -25,7 +24,7 @@ namespace Microsoft.Office.Core
 			set;
 		}
 
-		float ShapeWidth
+		public float ShapeWidth
 		{
 			[DispId(7)]
 			get;

@@ -1,3 +1,4 @@
+// Stand-in for Microsoft.Office.Core.EffectParameter (Office core, office.dll): a plain class with settable state, no COM.
 using System.Reflection;
 using System.Runtime.InteropServices;
 
@@ -8,21 +9,20 @@ namespace Microsoft.Office.Core
 	/// </summary>
 	[Guid("000C03CF-0000-0000-C000-000000000046")]
 	[DefaultMember("Name")]
-	[ComImport]
-	[TypeIdentifier]
-	public interface EffectParameter : _IMsoDispObj
+	public class EffectParameter : _IMsoDispObj
 	{
-		string Name
+		public string Name
 		{
 			[DispId(0)]
 			[return: MarshalAs(UnmanagedType.BStr)]
 			get;
+			set;
 		}
 
 		/// <summary>
 		/// Marshalled as a VARIANT, so the value arrives boxed and must be cast by the caller.
 		/// </summary>
-		object Value
+		public object Value
 		{
 			[DispId(1)]
 			[return: MarshalAs(UnmanagedType.Struct)]

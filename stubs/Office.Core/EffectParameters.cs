@@ -1,3 +1,4 @@
+// Stand-in for Microsoft.Office.Core.EffectParameters (Office core, office.dll): a plain class with settable state, no COM.
 using System.Collections;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -9,9 +10,7 @@ namespace Microsoft.Office.Core
 	/// </summary>
 	[Guid("000C03D0-0000-0000-C000-000000000046")]
 	[DefaultMember("Item")]
-	[ComImport]
-	[TypeIdentifier]
-	public interface EffectParameters : _IMsoDispObj, IEnumerable
+	public class EffectParameters : _IMsoDispObj, IEnumerable
 	{
 		/// <summary>
 		/// Dispatch id -4 is the COM enumerator slot; the custom marshaler turns the returned
@@ -19,6 +18,9 @@ namespace Microsoft.Office.Core
 		/// </summary>
 		[DispId(-4)]
 		[return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
-		new IEnumerator GetEnumerator();
+		public IEnumerator GetEnumerator() { return Items.GetEnumerator(); }
+
+		/// <summary>Stand-in state: the parameters held, in order.</summary>
+		public System.Collections.Generic.List<EffectParameter> Items { get; } = new System.Collections.Generic.List<EffectParameter>();
 	}
 }

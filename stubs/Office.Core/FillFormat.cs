@@ -1,3 +1,4 @@
+// Stand-in for Microsoft.Office.Core.FillFormat (Office core, office.dll): a plain class with settable state, no COM.
 using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Core
@@ -6,14 +7,12 @@ namespace Microsoft.Office.Core
 	/// Fill settings of a shape or text; each dispatch id must match the Office type library.
 	/// </summary>
 	[Guid("000C0314-0000-0000-C000-000000000046")]
-	[ComImport]
-	[TypeIdentifier]
-	public interface FillFormat : _IMsoDispObj
+	public class FillFormat : _IMsoDispObj
 	{
 		/// <summary>
 		/// Returns a ColorFormat object, so reading a colour takes a second call on it.
 		/// </summary>
-		ColorFormat BackColor
+		public ColorFormat BackColor
 		{
 			[DispId(100)]
 			[return: MarshalAs(UnmanagedType.Interface)]
@@ -24,7 +23,7 @@ namespace Microsoft.Office.Core
 			set;
 		}
 
-		ColorFormat ForeColor
+		public ColorFormat ForeColor
 		{
 			[DispId(101)]
 			[return: MarshalAs(UnmanagedType.Interface)]
@@ -38,16 +37,17 @@ namespace Microsoft.Office.Core
 		/// <summary>
 		/// Read-only; no setter is declared.
 		/// </summary>
-		MsoGradientStyle GradientStyle
+		public MsoGradientStyle GradientStyle
 		{
 			[DispId(104)]
 			get;
+			set;
 		}
 
 		/// <summary>
 		/// Transparency as a float.
 		/// </summary>
-		float Transparency
+		public float Transparency
 		{
 			[DispId(111)]
 			get;
@@ -59,16 +59,17 @@ namespace Microsoft.Office.Core
 		/// <summary>
 		/// Fill kind, read-only.
 		/// </summary>
-		MsoFillType Type
+		public MsoFillType Type
 		{
 			[DispId(112)]
 			get;
+			set;
 		}
 
 		/// <summary>
 		/// Gradient angle as a float.
 		/// </summary>
-		float GradientAngle
+		public float GradientAngle
 		{
 			[DispId(123)]
 			get;
@@ -76,5 +77,9 @@ namespace Microsoft.Office.Core
 			[param: In]
 			set;
 		}
+	
+		public float GradientDegree { get; set; }
+
+		public int GradientVariant { get; set; }
 	}
 }

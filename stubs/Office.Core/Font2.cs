@@ -1,3 +1,4 @@
+// Stand-in for Microsoft.Office.Core.Font2 (Office core, office.dll): a plain class with settable state, no COM.
 using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Core
@@ -6,14 +7,12 @@ namespace Microsoft.Office.Core
 	/// Text font settings, including the fill, glow, reflection, line and shadow effect objects.
 	/// </summary>
 	[Guid("000C039A-0000-0000-C000-000000000046")]
-	[ComImport]
-	[TypeIdentifier]
-	public interface Font2 : _IMsoDispObj
+	public class Font2 : _IMsoDispObj
 	{
 		/// <summary>
 		/// MsoTriState rather than bool, so the value can be neither plainly on nor plainly off.
 		/// </summary>
-		MsoTriState Bold
+		public MsoTriState Bold
 		{
 			[DispId(2)]
 			get;
@@ -25,7 +24,7 @@ namespace Microsoft.Office.Core
 		/// <summary>
 		/// Font size as a float.
 		/// </summary>
-		float Size
+		public float Size
 		{
 			[DispId(9)]
 			get;
@@ -38,45 +37,50 @@ namespace Microsoft.Office.Core
 		/// Read-only accessors; each returns a format object whose own properties hold the
 		/// settings.
 		/// </summary>
-		FillFormat Fill
+		public FillFormat Fill
 		{
 			[DispId(15)]
 			[return: MarshalAs(UnmanagedType.Interface)]
 			get;
+			set;
 		}
 
-		GlowFormat Glow
+		public GlowFormat Glow
 		{
 			[DispId(16)]
 			[return: MarshalAs(UnmanagedType.Interface)]
 			get;
+			set;
 		}
 
-		ReflectionFormat Reflection
+		public ReflectionFormat Reflection
 		{
 			[DispId(17)]
 			[return: MarshalAs(UnmanagedType.Interface)]
 			get;
+			set;
 		}
 
-		LineFormat Line
+		public LineFormat Line
 		{
 			[DispId(18)]
 			[return: MarshalAs(UnmanagedType.Interface)]
 			get;
+			set;
 		}
 
-		ShadowFormat Shadow
+		public ShadowFormat Shadow
 		{
 			[DispId(19)]
 			[return: MarshalAs(UnmanagedType.Interface)]
 			get;
+			set;
 		}
 
 		/// <summary>
 		/// Font name, marshalled as a BSTR string.
 		/// </summary>
-		string Name
+		public string Name
 		{
 			[DispId(30)]
 			[return: MarshalAs(UnmanagedType.BStr)]

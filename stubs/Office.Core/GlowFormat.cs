@@ -1,3 +1,4 @@
+// Stand-in for Microsoft.Office.Core.GlowFormat (Office core, office.dll): a plain class with settable state, no COM.
 using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Core
@@ -6,14 +7,12 @@ namespace Microsoft.Office.Core
 	/// Glow effect settings of text or a shape.
 	/// </summary>
 	[Guid("000C03BD-0000-0000-C000-000000000046")]
-	[ComImport]
-	[TypeIdentifier]
-	public interface GlowFormat : _IMsoDispObj
+	public class GlowFormat : _IMsoDispObj
 	{
 		/// <summary>
 		/// Glow radius as a float.
 		/// </summary>
-		float Radius
+		public float Radius
 		{
 			[DispId(1)]
 			get;
@@ -25,17 +24,18 @@ namespace Microsoft.Office.Core
 		/// <summary>
 		/// Read-only; the colour is changed through the returned ColorFormat.
 		/// </summary>
-		ColorFormat Color
+		public ColorFormat Color
 		{
 			[DispId(2)]
 			[return: MarshalAs(UnmanagedType.Interface)]
 			get;
+			set;
 		}
 
 		/// <summary>
 		/// Glow transparency as a float.
 		/// </summary>
-		float Transparency
+		public float Transparency
 		{
 			[DispId(3)]
 			get;

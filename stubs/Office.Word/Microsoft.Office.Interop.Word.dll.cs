@@ -1,30 +1,29 @@
+// Stand-in for Microsoft.Office.Interop.Word (Word's interop types): plain classes with settable state, no COM.
 using Microsoft.Office.Interop.Word;
 
 namespace Microsoft.Office.Interop.Word
 {
     /// <summary>The Word 2010 Templates collection is a group of Template objects that represent 
     /// attached templates, available templates, and global templates.</summary>
-    [global::System.Runtime.InteropServices.ComImport]
-    [global::System.Runtime.InteropServices.TypeIdentifier]
     [global::System.Runtime.InteropServices.Guid("000209A2-0000-0000-C000-000000000046")]
-    public interface Templates :
+    public class Templates :
        global::System.Collections.IEnumerable
     {
         #region Properties
 
         /// <summary>Returns the number of object in the specified collection.</summary>
         [global::System.Runtime.InteropServices.DispId(1)]
-        int Count
+        public int Count
         {
             // The count is read live from the host application, so it can change between reading
             // it and indexing if templates are attached or unloaded in between.
-            get;
+            get { return Items.Count; }
         }
 
         /// <summary>Returns a Template object that represents a document template that is attached or available to the current document. </summary>
         /// <param name="Index">The index number or name of the template to be returned </param>
         [global::System.Runtime.InteropServices.DispId(0)]
-        Template this[
+        public Template this[
             [global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object Index]
         {
             // The index is marshaled as a VARIANT, so either a number or a template name can be
@@ -32,7 +31,7 @@ namespace Microsoft.Office.Interop.Word
             // is outside the range.
             [return:
                 global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
-            get;
+            get { return Index is string ? Items.Find(t => t.Name == (string)Index) : Items[System.Convert.ToInt32(Index) - 1]; }
         }
 
         #endregion Properties
@@ -41,22 +40,25 @@ namespace Microsoft.Office.Interop.Word
 
         /// <summary>Loads any available building blocks used for the Buildings Blocks Organizer but not automatically loaded. </summary>
         [global::System.Runtime.InteropServices.DispId(100)]
-        void LoadBuildingBlocks();
+        public void LoadBuildingBlocks() { }
 
         #endregion Methods
+
+        /// <summary>Stand-in state: the templates held, in order.</summary>
+        public global::System.Collections.Generic.List<Template> Items { get; } = new global::System.Collections.Generic.List<Template>();
+
+        public global::System.Collections.IEnumerator GetEnumerator() { return Items.GetEnumerator(); }
     }
 
     /// <summary>The TextColumn object represents a single text column in a multiple-column text layout. </summary>
-    [global::System.Runtime.InteropServices.ComImport]
     [global::System.Runtime.InteropServices.Guid("00020974-0000-0000-C000-000000000046")]
-    [global::System.Runtime.InteropServices.TypeIdentifier]
-    public interface TextColumn
+    public class TextColumn
     {
         #region Properties
 
         /// <summary>Returns or sets the width for an individual text column, in points. </summary>
         [global::System.Runtime.InteropServices.DispId(100)]
-        float Width
+        public float Width
         {
             // The width is in points, at 72 points to the inch. A 2-inch column reads back as 144.
             get;
@@ -67,7 +69,7 @@ namespace Microsoft.Office.Interop.Word
 
         /// <summary>Returns or sets the amount of space after the specified element, in points. </summary>
         [global::System.Runtime.InteropServices.DispId(101)]
-        float SpaceAfter
+        public float SpaceAfter
         {
             // This is in points, the same unit as Width. A quarter inch of gap after a column is
             // 18.
@@ -80,27 +82,25 @@ namespace Microsoft.Office.Interop.Word
 
     /// <summary>The TextColumns collection represents all the text columns associated 
     /// with the TextFormat object in a multiple column text layout. </summary>
-    [global::System.Runtime.InteropServices.ComImport]
     [global::System.Runtime.InteropServices.Guid("00020973-0000-0000-C000-000000000046")]
-    [global::System.Runtime.InteropServices.TypeIdentifier]
-    public interface TextColumns :
+    public class TextColumns :
        global::System.Collections.IEnumerable
     {
         #region Properties
 
         /// <summary>Returns the number of object in the specified collection.</summary>
         [global::System.Runtime.InteropServices.DispId(2)]
-        int Count
+        public int Count
         {
             // This is the number of columns in the layout. The indexer below is 1-based, so the
             // last valid index equals this count.
-            get;
+            get { return Items.Count; }
         }
 
         /// <summary>Returns or sets whether all column widths and the spaces between 
         /// them are equal for the specified TextColumns collection. </summary>
         [global::System.Runtime.InteropServices.DispId(100)]
-        int EvenlySpaced
+        public int EvenlySpaced
         {
             // The property is typed int rather than bool, so it carries an Office tri-state value.
             // Treat any nonzero value as "on" instead of comparing it with 1.
@@ -112,7 +112,7 @@ namespace Microsoft.Office.Interop.Word
 
         /// <summary>Returns or sets whether a line is displayed between columns in a text layout. </summary>
         [global::System.Runtime.InteropServices.DispId(101)]
-        int LineBetween
+        public int LineBetween
         {
             // Like EvenlySpaced, this is an int flag rather than a bool. Test it against zero
             // instead of against a particular "true" number.
@@ -125,7 +125,7 @@ namespace Microsoft.Office.Interop.Word
         /// counterpart to TextColumn.Width.
         /// </summary>
         [global::System.Runtime.InteropServices.DispId(102)]
-        float Width
+        public float Width
         {
             // The value is in points. 1.5 inches reads back as 108.
             get;
@@ -134,7 +134,7 @@ namespace Microsoft.Office.Interop.Word
 
         /// <summary>Returns or sets the amount of space between columns in a text layout. </summary>
         [global::System.Runtime.InteropServices.DispId(103)]
-        float Spacing
+        public float Spacing
         {
             // The gap between columns is in points. Half an inch is 36.
             get;
@@ -145,31 +145,34 @@ namespace Microsoft.Office.Interop.Word
         /// a multiple-column text layout. </summary>
         /// <param name="Index">The index number of the column. </param>
         [global::System.Runtime.InteropServices.DispId(0)]
-        TextColumn this[
+        public TextColumn this[
             [global::System.Runtime.InteropServices.In] int Index]
         {
             // The object comes back as a COM interface wrapper tied to the live document. Indices
             // run from 1 to Count.
             [return:
                 global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
-            get;
+            get { return Items[System.Convert.ToInt32(Index) - 1]; }
         }
 
         #endregion Properties
+
+        /// <summary>Stand-in state: the columns held, in order.</summary>
+        public global::System.Collections.Generic.List<TextColumn> Items { get; } = new global::System.Collections.Generic.List<TextColumn>();
+
+        public global::System.Collections.IEnumerator GetEnumerator() { return Items.GetEnumerator(); }
     }
 
     /// <summary>The TextEffectFormat object represents the character formatting properties 
     /// for a TextEffectFormat object, which specifies text formatting. </summary>
-    [global::System.Runtime.InteropServices.ComImport]
     [global::System.Runtime.InteropServices.Guid("000209CF-0000-0000-C000-000000000046")]
-    [global::System.Runtime.InteropServices.TypeIdentifier]
-    public interface TextEffectFormat
+    public class TextEffectFormat
     {
         #region Properties
 
         /// <summary>Returns or sets the font name for the specified TextEffectFormat collection. </summary>
         [global::System.Runtime.InteropServices.DispId(103)]
-        string FontName
+        public string FontName
         {
             // The font name crosses the COM boundary as a BSTR and arrives as a new managed string
             // on each read.
@@ -185,7 +188,7 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>Returns or sets a value that specifies the size (in points) of 
         /// the font for the specified TextEffectFormat object. </summary>
         [global::System.Runtime.InteropServices.DispId(104)]
-        float FontSize
+        public float FontSize
         {
             // The font size is in points, so 12 means 12-point text.
             get;
@@ -195,7 +198,7 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>Returns or sets a String that represents the text for the specified 
         /// TextEffectFormat object. </summary>
         [global::System.Runtime.InteropServices.DispId(110)]
-        string Text
+        public string Text
         {
             // The text is read as a BSTR, so each read makes a fresh copy of the current text.
             [return:
@@ -211,16 +214,14 @@ namespace Microsoft.Office.Interop.Word
     }
 
     /// <summary>The TextFrame object represents the text in a shape (either an AutoShape or a freeform drawing). </summary>
-    [global::System.Runtime.InteropServices.ComImport]
-    [global::System.Runtime.InteropServices.TypeIdentifier]
     [global::System.Runtime.InteropServices.Guid("000209B2-0000-0000-C000-000000000046")]
-    public interface TextFrame
+    public class TextFrame
     {
         #region Properties
 
         /// <summary>Returns or sets the bottom margin, in points, for the specified TextFrame object. </summary>
         [global::System.Runtime.InteropServices.DispId(100)]
-        float MarginBottom
+        public float MarginBottom
         {
             // Margins are in points. A 0.1-inch inset is 7.2.
             get;
@@ -229,7 +230,7 @@ namespace Microsoft.Office.Interop.Word
 
         /// <summary>Returns or sets the left margin, in points, for the specified TextFrame collection. </summary>
         [global::System.Runtime.InteropServices.DispId(101)]
-        float MarginLeft
+        public float MarginLeft
         {
             // The left margin is in points, at 72 to the inch.
             get;
@@ -239,7 +240,7 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>Returns or sets the right margin, in points, for the specified 
         /// TextFrame collection.</summary>
         [global::System.Runtime.InteropServices.DispId(102)]
-        float MarginRight
+        public float MarginRight
         {
             // The right margin is in points, at 72 to the inch.
             get;
@@ -248,7 +249,7 @@ namespace Microsoft.Office.Interop.Word
 
         /// <summary>Returns or sets the top margin, in points, for the specified TextFrame collection. </summary>
         [global::System.Runtime.InteropServices.DispId(103)]
-        float MarginTop
+        public float MarginTop
         {
             // The top margin is in points, at 72 to the inch.
             get;
@@ -257,27 +258,29 @@ namespace Microsoft.Office.Interop.Word
 
         /// <summary>Returns a Range object that represents the object’s text. </summary>
         [global::System.Runtime.InteropServices.DispId(1001)]
-        Range TextRange
+        public Range TextRange
         {
             // The returned Range is a live COM object. Edits made through it change the shape's
             // text directly.
             [return:
                 global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
             get;
+            set;
         }
 
         /// <summary>Returns true if the specified TextFrame collection contains text. </summary>
         [global::System.Runtime.InteropServices.DispId(5008)]
-        int HasText
+        public int HasText
         {
             // Despite the summary, the value is an int tri-state, not a bool. Check for nonzero
             // instead of equality with 1.
             get;
+            set;
         }
 
         /// <summary>Returns or sets the vertical alignment for the specified TextFrame collection.</summary>
         [global::System.Runtime.InteropServices.DispId(5011)]
-        Microsoft.Office.Core.MsoVerticalAnchor VerticalAnchor
+        public Microsoft.Office.Core.MsoVerticalAnchor VerticalAnchor
         {
             // This uses the shared Office Core enumeration, not a Word-specific one, so values
             // from that library are the ones to use.
@@ -288,7 +291,7 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>Returns or sets the path format for text along a curve in a 
         /// TextFrame object. </summary>
         [global::System.Runtime.InteropServices.DispId(5013)]
-        Microsoft.Office.Core.MsoPathFormat PathFormat
+        public Microsoft.Office.Core.MsoPathFormat PathFormat
         {
             // This is an Office Core enumeration value, shared with other Office applications.
             get;
@@ -297,7 +300,7 @@ namespace Microsoft.Office.Interop.Word
 
         /// <summary>Returns or sets whether text in the specified TextFrame object is warped. </summary>
         [global::System.Runtime.InteropServices.DispId(5014)]
-        Microsoft.Office.Core.MsoWarpFormat WarpFormat
+        public Microsoft.Office.Core.MsoWarpFormat WarpFormat
         {
             // This is an Office Core enumeration value describing the warp applied to the text.
             get;
@@ -308,16 +311,14 @@ namespace Microsoft.Office.Interop.Word
     }
 
     /// <summary>The ThreeDFormat object represents three-dimensional formatting for a shape. </summary>
-    [global::System.Runtime.InteropServices.ComImport]
-    [global::System.Runtime.InteropServices.TypeIdentifier]
     [global::System.Runtime.InteropServices.Guid("000209D0-0000-0000-C000-000000000046")]
-    public interface ThreeDFormat
+    public class ThreeDFormat
     {
         #region Properties
 
         /// <summary>Returns or sets the depth of the shape extrusion, in points. </summary>
         [global::System.Runtime.InteropServices.DispId(100)]
-        float Depth
+        public float Depth
         {
             // The extrusion depth is in points. An extrusion of one inch is 72.
             get;
@@ -327,7 +328,7 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>Returns a ColorFormat object that represents the extrusion color 
         /// for a three-dimensional body. </summary>
         [global::System.Runtime.InteropServices.DispId(101)]
-        ColorFormat ExtrusionColor
+        public ColorFormat ExtrusionColor
         {
             // This property is read-only. To change the color, set members on the returned
             // ColorFormat instead of replacing it.
@@ -338,7 +339,7 @@ namespace Microsoft.Office.Interop.Word
 
         /// <summary>Returns or sets the surface material for a three-dimensional shape.</summary>
         [global::System.Runtime.InteropServices.DispId(107)]
-        Microsoft.Office.Core.MsoPresetMaterial PresetMaterial
+        public Microsoft.Office.Core.MsoPresetMaterial PresetMaterial
         {
             // This is an Office Core preset value for the surface material.
             get;
@@ -348,7 +349,7 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>Returns or sets the beveling effect to use for the top of the specified 
         /// shape.</summary>
         [global::System.Runtime.InteropServices.DispId(114)]
-        Microsoft.Office.Core.MsoBevelType BevelTopType
+        public Microsoft.Office.Core.MsoBevelType BevelTopType
         {
             // This is an Office Core bevel value. The inset and depth below shape the top bevel.
             get;
@@ -357,7 +358,7 @@ namespace Microsoft.Office.Interop.Word
 
         /// <summary>Returns or sets the inset of the upper bevel for a shape, in points. </summary>
         [global::System.Runtime.InteropServices.DispId(115)]
-        float BevelTopInset
+        public float BevelTopInset
         {
             // The inset is in points, at 72 to the inch.
             get;
@@ -367,7 +368,7 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>Returns or sets the depth of the bevel on the upper bevel for a shape, 
         /// in points. </summary>
         [global::System.Runtime.InteropServices.DispId(116)]
-        float BevelTopDepth
+        public float BevelTopDepth
         {
             // The depth is in points, at 72 to the inch.
             get;
@@ -376,7 +377,7 @@ namespace Microsoft.Office.Interop.Word
 
         /// <summary>Returns or sets the beveling effect to use for the bottom of the specified shape. </summary>
         [global::System.Runtime.InteropServices.DispId(117)]
-        Microsoft.Office.Core.MsoBevelType BevelBottomType
+        public Microsoft.Office.Core.MsoBevelType BevelBottomType
         {
             // This is an Office Core bevel value for the bottom face. It is paired with the bottom
             // inset and depth below.
@@ -387,7 +388,7 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>Returns or sets the size of the inset of the lower bevel for a shape,
         /// in points. </summary>
         [global::System.Runtime.InteropServices.DispId(118)]
-        float BevelBottomInset
+        public float BevelBottomInset
         {
             // The inset is in points, at 72 to the inch.
             get;
@@ -397,7 +398,7 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>Returns or sets the depth of the bevel on the lower bevel for a shape, 
         /// in points. </summary>
         [global::System.Runtime.InteropServices.DispId(119)]
-        float BevelBottomDepth
+        public float BevelBottomDepth
         {
             // The depth is in points, at 72 to the inch.
             get;
@@ -407,7 +408,7 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>Returns or sets the width of the three-dimensional contour for a 
         /// shape’s top and bottom bevel, in points. </summary>
         [global::System.Runtime.InteropServices.DispId(122)]
-        float ContourWidth
+        public float ContourWidth
         {
             // The contour width is in points and applies to both the top and the bottom bevel.
             get;
@@ -417,13 +418,14 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>Returns a ColorFormat object that represents the contour color for 
         /// a shape’s top and bottom bevel. </summary>
         [global::System.Runtime.InteropServices.DispId(123)]
-        ColorFormat ContourColor
+        public ColorFormat ContourColor
         {
             // This property is read-only. Adjust the contour color through the returned
             // ColorFormat.
             [return:
                 global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
             get;
+            set;
         }
 
         #endregion Properties
@@ -431,34 +433,34 @@ namespace Microsoft.Office.Interop.Word
 
     /// <summary>The View object represents the current or stored view (normal view, 
     /// page layout view, outline view, and so on) of the parent Document object. </summary>
-    [global::System.Runtime.InteropServices.ComImport]
     [global::System.Reflection.DefaultMember("Type")]
     [global::System.Runtime.InteropServices.Guid("000209A5-0000-0000-C000-000000000046")]
-    [global::System.Runtime.InteropServices.TypeIdentifier]
-    public interface View
+    public class View
     {
         #region Properties
 
         /// <summary>Returns a Zoom object that represents the current zoom settings. </summary>
         [global::System.Runtime.InteropServices.DispId(10)]
-        Zoom Zoom
+        public Zoom Zoom
         {
             // This is a live Zoom object for this view. Changes made through it take effect on the
             // displayed document.
             [return:
                 global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
             get;
+            set;
         }
 
         /// <summary>Returns a Reviewers collection, representing the collection of 
         /// Reviewer objects in the specified view. </summary>
         [global::System.Runtime.InteropServices.DispId(43)]
-        Reviewers Reviewers
+        public Reviewers Reviewers
         {
             // The returned collection is a COM interface bound to this view. It is not a snapshot.
             [return:
                 global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
             get;
+            set;
         }
 
         #endregion Properties
@@ -466,7 +468,6 @@ namespace Microsoft.Office.Interop.Word
 
     /// <summary>Specifies the alignment of text.</summary>
     [global::System.Runtime.InteropServices.Guid("D1F7D404-FE34-32EA-8235-0FB8CAA2E73B")]
-    [global::System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdBaselineAlignment")]
     public enum WdBaselineAlignment
     {
         /// <summary>Align text to top.</summary>
@@ -487,7 +488,6 @@ namespace Microsoft.Office.Interop.Word
 
     /// <summary>Specifies how text is aligned vertically in table cells.</summary>
     [global::System.Runtime.InteropServices.Guid("3A818B51-713A-3E63-91A4-287C06E75F3C")]
-    [global::System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdCellVerticalAlignment")]
     public enum WdCellVerticalAlignment
     {
         /// <summary>Align text with top of cell. </summary>
@@ -502,7 +502,6 @@ namespace Microsoft.Office.Interop.Word
 
     /// <summary>Specifies the highlight color for the specified range or style.</summary>
     [global::System.Runtime.InteropServices.Guid("B1F5A6AB-437D-319F-8B38-0E087D112FEA")]
-    [global::System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdColorIndex")]
     public enum WdColorIndex
     {
         /// <summary>Automatic highlight color (usually black). </summary>
@@ -565,7 +564,6 @@ namespace Microsoft.Office.Interop.Word
 
     /// <summary>Specifies the type of content control.</summary>
     [global::System.Runtime.InteropServices.Guid("D837E0A6-EB0E-3F7F-B8BE-9C0F05401CCD")]
-    [global::System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdContentControlType")]
     public enum WdContentControlType
     {
         /// <summary>Rich text content control.
@@ -611,7 +609,6 @@ namespace Microsoft.Office.Interop.Word
 
     /// <summary>Specifies the page size and orientation for custom labels.</summary>
     [global::System.Runtime.InteropServices.Guid("B116B479-488C-3D69-BFBE-A64DD14F3BB9")]
-    [global::System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdCustomLabelPageSize")]
     public enum WdCustomLabelPageSize
     {
         /// <summary>US Letter, portrait mode. </summary>
@@ -659,7 +656,6 @@ namespace Microsoft.Office.Interop.Word
 
     /// <summary>Specifies where a selection can be dropped. </summary>
     [global::System.Runtime.InteropServices.Guid("B7E0677C-2BE6-3C25-8F71-A38E34A4E8BA")]
-    [global::System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdDropPosition")]
     public enum WdDropPosition
     {
         /// <summary>The selection cannot be dropped at the current location.</summary>
@@ -674,7 +670,6 @@ namespace Microsoft.Office.Interop.Word
 
     /// <summary>Specifies where the endnote appears in the document.</summary>
     [global::System.Runtime.InteropServices.Guid("183804E4-7307-32E8-8D48-2493383DC46D")]
-    [global::System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdEndnoteLocation")]
     public enum WdEndnoteLocation
     {
         /// <summary>Endnotes at end of section. </summary>
@@ -686,7 +681,6 @@ namespace Microsoft.Office.Interop.Word
 
     /// <summary>Specifies where the footnote appears on the document page.</summary>
     [global::System.Runtime.InteropServices.Guid("7F3F2ED2-0B48-3FA1-8072-2F9923016ADF")]
-    [global::System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdFootnoteLocation")]
     public enum WdFootnoteLocation
     {
         /// <summary>Footnotes at the bottom of the page.</summary>
@@ -698,7 +692,6 @@ namespace Microsoft.Office.Interop.Word
 
     /// <summary>Specifies the location you want to move the insertion point to.</summary>
     [global::System.Runtime.InteropServices.Guid("A1D2A478-67C7-3491-9E7E-64C6E8D43738")]
-    [global::System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdGoToDirection")]
     public enum WdGoToDirection
     {
         /// <summary>Gets the first item. Using wdGoToFirst and the Next property doesn't set the Name property to "First."  </summary>
@@ -722,7 +715,6 @@ namespace Microsoft.Office.Interop.Word
 
     /// <summary>Specifies the position of the gutter.</summary>
     [global::System.Runtime.InteropServices.Guid("28B55FC9-4A35-3F42-99FA-923EC633B8F1")]
-    [global::System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdGutterStyle")]
     public enum WdGutterStyle
     {
         /// <summary>Place the gutter on the left side of the paper. </summary>
@@ -737,7 +729,6 @@ namespace Microsoft.Office.Interop.Word
 
     /// <summary>Specifies the type of header or footer.</summary>
     [global::System.Runtime.InteropServices.Guid("98E477B0-5AC3-3A32-8B67-108CCA2440E2")]
-    [global::System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdHeaderFooterIndex")]
     public enum WdHeaderFooterIndex
     {
         /// <summary>Primary header or footer. </summary>
@@ -752,7 +743,6 @@ namespace Microsoft.Office.Interop.Word
 
     /// <summary>Specifies what kind of separator to use between groups of entries.</summary>
     [global::System.Runtime.InteropServices.Guid("9B5F3357-A13F-3EE2-8123-33E385D2FD51")]
-    [global::System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdHeadingSeparator")]
     public enum WdHeadingSeparator
     {
         /// <summary>No separator. </summary>
@@ -773,7 +763,6 @@ namespace Microsoft.Office.Interop.Word
 
     /// <summary>Specifies the horizontal alignment for lines in HTML documents.</summary>
     [global::System.Runtime.InteropServices.Guid("6CF7A114-A67B-3B17-AE17-03564598740D")]
-    [global::System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdHorizontalLineAlignment")]
     public enum WdHorizontalLineAlignment
     {
         /// <summary>Line aligned left.</summary>
@@ -788,7 +777,6 @@ namespace Microsoft.Office.Interop.Word
 
     /// <summary>Specifies the way to sort indexes and entries.</summary>
     [global::System.Runtime.InteropServices.Guid("30F5093A-00F9-3458-981B-0B1993B64BBB")]
-    [global::System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdIndexSortBy")]
     public enum WdIndexSortBy
     {
         /// <summary>Sort by the number of strokes.</summary>
@@ -800,7 +788,6 @@ namespace Microsoft.Office.Interop.Word
 
     /// <summary>Specifies the formatting of indexes.</summary>
     [global::System.Runtime.InteropServices.Guid("80954786-7FCB-3BFD-9F88-94F39D2C7385")]
-    [global::System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdIndexType")]
     public enum WdIndexType
     {
         /// <summary>Indented.</summary>

@@ -1,12 +1,9 @@
-using DalmeNo.analyze;
-using DalmeNo.Entity;
 using DalmeNo.ParseParam;
 using System;
-using DalmeNo.util;
 using Microsoft.Office.Interop.Word;
 namespace DalmeNo.Com
 {
-    class ParseParamOfCommonCom : AbstractParseParamOfCommon
+    partial class ParseParamOfCommonCom : AbstractParseParamOfCommon
     {
         private Microsoft.Office.Interop.Word.Chart GetChart(dynamic doc, int chartNum, out string errMsg)
         {

@@ -103,5 +103,12 @@ namespace DalmeNo.Com
             return resu;
         }
 
+
+        // Com方式取值尚未写成：下一步在 Word 替身上实现，这里只报出错误信息，不判分。
+        private Microsoft.Office.Interop.Word.Range WordTextFind(dynamic doc, int para, string find, int pCount, out string errMsg)
+        {
+            errMsg = "[WTextFind]的Com解析方式尚未实现";
+            return null;
+        }
     }
 }

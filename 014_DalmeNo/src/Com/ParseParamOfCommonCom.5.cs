@@ -8,7 +8,6 @@ using Word = Microsoft.Office.Interop.Word;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
 using DocumentFormat.OpenXml;
-using DalmeNo.Docx;
 using DocumentFormat.OpenXml.Drawing;
 
 
@@ -128,6 +127,14 @@ namespace DalmeNo.Com
             }
             error = string.Format("共找到{0}个符合的Field,不存在{1}个", countTemp, count);
             return null;
+        }
+
+        /// <summary>
+        /// 带所有者参数的调用形式：转给两参数的 GetObjDProperty。
+        /// </summary>
+        private dynamic GetObjDProperty(object owner, dynamic obj, string property)
+        {
+            return GetObjDProperty(obj, property);
         }
 
         /// <summary>

@@ -2,13 +2,10 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Word = Microsoft.Office.Interop.Word;
-using Excel = Microsoft.Office.Interop.Excel;
 using Office = Microsoft.Office.Core;
-using Microsoft.Office.Interop.Excel;
 using x14 = DocumentFormat.OpenXml.Office2010.Excel;
 using Microsoft.Office.Interop.Word;
 
-using DalmeNo.Word.Excel;
 using DalmeNo.ParseParam;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
@@ -16,7 +13,6 @@ using DocumentFormat.OpenXml.Spreadsheet;
 using DocumentFormat.OpenXml.Office.CustomUI;
 using DrawingML = DocumentFormat.OpenXml.Drawing;
 using DocumentFormat.OpenXml.Wordprocessing;
-using DalmeNo.ItemCom;
 namespace DalmeNo.Com
 {
     /// <summary>

@@ -9,8 +9,6 @@ using DocumentFormat.OpenXml.Packaging;
 using System.Windows;
 using System.Windows.Media;
 using DalmeNo;
-using DalmeNo.Base;
-using DalmeNo.Class;
 using DalmeNo.ParseParam;
 using System.Runtime;
 using Microsoft.Office.Interop.Word;//使用word第一步 添加引用和 using

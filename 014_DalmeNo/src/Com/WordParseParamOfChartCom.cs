@@ -441,5 +441,11 @@ namespace DalmeNo.Com
             }
             return kaInfo;
         }
+
+        // Com方式取值尚未写成：下一步在 Word 替身上实现，这里只报出错误信息，不判分。
+        private Microsoft.Office.Interop.Word.Chart GetChart(Microsoft.Office.Interop.Word._Document doc, int chartNum)
+        {
+            throw new DalmeNo.Utils.PingException("[Chart]的Com解析方式尚未实现");
+        }
     }
 }

@@ -306,5 +306,17 @@ namespace DalmeNo.Com
             return s;
         }
         #endregion
+
+        /// <summary>
+        /// Com方式文档属性：按 WordDocumentEnum 分派的取值尚未写成（下一步在 Word 替身上实现），
+        /// 这里只把它作为错误信息报出，不判分。
+        /// </summary>
+        public override KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
+        {
+            KsAnswerOfString ksAnswer = new KsAnswerOfString();
+            ksAnswer.ErrInfo = "[Document]的Com解析方式尚未实现";
+            return ksAnswer;
+        }
+
     }
 }

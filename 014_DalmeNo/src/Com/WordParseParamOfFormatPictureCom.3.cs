@@ -2,10 +2,7 @@ using System;
 using Word = Microsoft.Office.Interop.Word;
 using MsoCore = Microsoft.Office.Core;
 
-using DalmeNo.COMHelper;
 using DalmeNo.ParseParam;
-using DalmeNo.Log;
-using DalmeNo.OtherHelper;
 
 namespace DalmeNo.Com
 {

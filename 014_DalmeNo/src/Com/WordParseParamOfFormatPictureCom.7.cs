@@ -1,8 +1,6 @@
 using DalmeNo.ParseParam;
 using Microsoft.Office.Interop.Word;
-using DalmeNo.DelegateImpl.Import;
 using Microsoft.Office.Core;
-using DalmeNo.Help;
 using HXW = Microsoft.Office.Interop.Word;
 
 namespace DalmeNo.Com

@@ -1258,5 +1258,11 @@ namespace DalmeNo.Com
         }
 
         #endregion
+
+        // Com方式取值尚未写成：下一步在 Word 替身上实现，这里只报出错误信息，不判分。
+        private string GetHeaderOrFooterProperties(Word.Range range)
+        {
+            throw new PingException("[HeaderProperties/FooterProperties]的Com解析方式尚未实现");
+        }
     }
 }

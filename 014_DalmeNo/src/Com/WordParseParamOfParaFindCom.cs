@@ -2112,5 +2112,12 @@ namespace DalmeNo.Com
             }
             return Result.Trim('|');
         }
+
+        // Com方式取值尚未写成：下一步在 Word 替身上实现，这里只报出错误信息，不判分。
+        private string WordParaFind(Microsoft.Office.Interop.Word._Document doc, int para, string find, WordParaFindEnum wpfe, out string errMsg)
+        {
+            errMsg = "[ParaFind]的Com解析方式尚未实现";
+            return string.Empty;
+        }
     }
 }

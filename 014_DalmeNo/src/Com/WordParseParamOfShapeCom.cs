@@ -348,5 +348,13 @@ namespace DalmeNo.Com
             }
             return lst;
         }
+
+        // Com方式取值尚未写成：下一步在 Word 替身上实现，这里只报出错误信息，不判分。
+        private KsAnswerOfString GetRes(WordShapeEnu propKey, ShapeRange shape, KsAnswerOfString ksAnswer, ref bool flag, _Document doc)
+        {
+            ksAnswer.ErrInfo = "[Shape]的Com解析方式尚未实现";
+            flag = true;
+            return ksAnswer;
+        }
     }
 }

@@ -726,5 +726,12 @@ namespace DalmeNo.Com
             }
             return KsAnswerTxt.Trim('|');
         }
+
+        // Com方式取值尚未写成：下一步在 Word 替身上实现，这里只报出错误信息，不判分。
+        private string GetSmartArtPropVal(MSWord.Document doc, WordSmartArtEnum vbcType, out string errMsg)
+        {
+            errMsg = "[SmartArt]的Com解析方式尚未实现";
+            return string.Empty;
+        }
     }
 }

@@ -922,5 +922,12 @@ namespace DalmeNo.Com
             }
             return string.Empty;
         }
+
+        // Com方式取值尚未写成：下一步在 Word 替身上实现，这里只报出错误信息，不判分。
+        private string WordParaFind(MSWord._Document doc, int textFrameNum, string find, int para, ParseParam.WordTextFrameFindEnum wpf, out string errMsg)
+        {
+            errMsg = "[TextFrameFind]的Com解析方式尚未实现";
+            return string.Empty;
+        }
     }
 }

@@ -240,7 +240,7 @@ namespace DalmeNo.OpenXML
                                         case DocumentFormat.OpenXml.Office2010.Word.PathShadeTypeValues.Circle:
                                             gradFillInfo.Append("射线");
                                             break;
-                                        case DocumentFormat.OpenXml.Office2010.Word.PathShadeTypeValues.Rectangle:
+                                        case DocumentFormat.OpenXml.Office2010.Word.PathShadeTypeValues.Rect:
                                             gradFillInfo.Append("矩形");
                                             break;
                                         case DocumentFormat.OpenXml.Office2010.Word.PathShadeTypeValues.Shape:
@@ -613,7 +613,7 @@ namespace DalmeNo.OpenXML
                                     {
 
                                         string direction = "";
-                                        if (pathShade.Path.Value == DocumentFormat.OpenXml.Office2010.Word.PathShadeTypeValues.Circle || pathShade.Path.Value == DocumentFormat.OpenXml.Office2010.Word.PathShadeTypeValues.Rectangle)
+                                        if (pathShade.Path.Value == DocumentFormat.OpenXml.Office2010.Word.PathShadeTypeValues.Circle || pathShade.Path.Value == DocumentFormat.OpenXml.Office2010.Word.PathShadeTypeValues.Rect)
                                         {
                                             // The four fill-to rectangle edges decide the
                                             // radiating origin. An edge pair of zero marks the
@@ -654,7 +654,7 @@ namespace DalmeNo.OpenXML
                                             case DocumentFormat.OpenXml.Office2010.Word.PathShadeTypeValues.Circle:
                                                 sb.Append(string.Format("射线|方向:{0}", direction));
                                                 break;
-                                            case DocumentFormat.OpenXml.Office2010.Word.PathShadeTypeValues.Rectangle:
+                                            case DocumentFormat.OpenXml.Office2010.Word.PathShadeTypeValues.Rect:
                                                 sb.Append(string.Format("矩形|方向:{0}", direction));
                                                 break;
                                             case DocumentFormat.OpenXml.Office2010.Word.PathShadeTypeValues.Shape:

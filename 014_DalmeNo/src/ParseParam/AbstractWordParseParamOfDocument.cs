@@ -1,6 +1,5 @@
 using System;
 using DalmeNo.Utils;
-using DalmeNo.ScoringPoints;
 
 namespace DalmeNo.ParseParam {
     /// <summary>

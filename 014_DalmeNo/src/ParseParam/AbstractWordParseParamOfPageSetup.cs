@@ -1,4 +1,3 @@
-using DalmeNo.ModelProcesser;
 
 namespace DalmeNo.ParseParam
 {

@@ -7,7 +7,7 @@ namespace DalmeNo.ParseParam
     /// Holds the value scanned from the candidate's document, an optional description and any error
     /// text, for one scoring rule.
     /// </summary>
-    class KsAnswerOfString
+    public class KsAnswerOfString
     {
         private string _KsAnswerTxt;
 

@@ -5,7 +5,7 @@ namespace DalmeNo.ParseParam
     /// <summary>
     /// 1条扫描评分规则
     /// </summary>
-    class MarkRule
+    public class MarkRule
     {
         /// <summary>
         /// LogicOper, IsSingleSr and FullScore start at 0, true and 0. FindParams, StdAnswer and

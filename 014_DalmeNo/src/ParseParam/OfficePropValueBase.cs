@@ -5,7 +5,7 @@ namespace DalmeNo.ParseParam
     /// <summary>
     /// office属性-属性值对定义
     /// </summary>
-    class OfficePropValueBase
+    public class OfficePropValueBase
     {
         /// <summary>
         /// 属性key

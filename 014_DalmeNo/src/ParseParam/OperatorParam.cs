@@ -5,7 +5,7 @@ namespace DalmeNo.ParseParam
     /// <summary>
     /// 常用预览参数
     /// </summary>
-    class OperatorParam
+    public class OperatorParam
     {
         /// <summary>
         /// 是否区分大小写

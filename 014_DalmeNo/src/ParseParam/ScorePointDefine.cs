@@ -3,7 +3,7 @@ namespace DalmeNo.ParseParam
     /// <summary>
     /// 1个评分对象的1个评分点下的1条扫描评分规则
     /// </summary>
-    class ScorePointDefine
+    public class ScorePointDefine
     {
 
         /// <summary>

@@ -5,7 +5,7 @@ namespace DalmeNo.ParseParam
     /// <summary>
     /// 1个评分对象的1组评分点和扫描评分规则
     /// </summary>
-    class ScorePointGroup
+    public class ScorePointGroup
     {
         /// <summary>
         /// 对于Word来说是DocFilePath

@@ -7,7 +7,7 @@ namespace DalmeNo.ParseParam
     /// <summary>
     /// 该结构为1条扫描评分规则中的标准答案内容
     /// </summary>
-    class StdAnswer
+    public class StdAnswer
     {
         /// <summary>
         /// The default 0 means the standard answer is compared as a string.

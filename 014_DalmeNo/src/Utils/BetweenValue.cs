@@ -15,7 +15,7 @@ namespace DalmeNo.Utils
     /// 如果右值大于左值的时候，比较就是以右值为标准（这个“1”说明了在比较右值的情况下还要加个某个值，
     /// 个值暂且定为一个比较小的值比如10的-10次方之类的）。
     /// </summary>
-    class BetweenValue
+    public class BetweenValue
     {
         private double _Begin;
         /// <summary>

@@ -5,7 +5,7 @@ namespace DalmeNo.Utils
     /// <summary>
     /// Exception type for scoring errors. It carries only a message.
     /// </summary>
-    class PingException : Exception
+    public class PingException : Exception
     {
         public PingException(string message)
             : base(message)

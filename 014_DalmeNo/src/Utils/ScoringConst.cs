@@ -3,7 +3,7 @@ using System.Text;
 
 namespace DalmeNo.Utils 
 {
-    class ScoringConst
+    public class ScoringConst
     {
         #region 磅与厘米转换（1cm=28.35磅）
         /// <summary>

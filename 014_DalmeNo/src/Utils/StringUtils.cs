@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 using System.Xml.Linq;
 namespace DalmeNo.Utils
 {
-    class StringUtils
+    public class StringUtils
     {
 
         /// <summary>
@@ -346,7 +346,7 @@ namespace DalmeNo.Utils
             // The reference is upper-cased so the TRUE/FALSE replacements find the words in any
             // case. The (?i) prefix then makes the match itself case-insensitive.
             strSrc = strSrc.ToUpper();
-            string strAnswerFormat = "";
+            string strAnswerFormat = strAnswer;
             //正则表达式关键字需要加\\\\
             string[] sArr = new string[14] { "（", "*", "+", "?", "|", "{", "[", "(", ")", "^", "$", ".", "#", "=" };
             for (int i = 0; i < sArr.Length; i++)
@@ -354,7 +354,7 @@ namespace DalmeNo.Utils
                 // Regex metacharacters in the reference are backslash-escaped so they match
                 // literally once the reference is used as a pattern.
                 strSrc = strSrc.Replace(sArr[i], "\\" + sArr[i]);
-                strAnswerFormat = strAnswer.Replace(sArr[i], "\\" + sArr[i]);
+                strAnswerFormat = strAnswerFormat.Replace(sArr[i], "\\" + sArr[i]);
             }
 
             strAnswer = strAnswer.ToUpper();
@@ -376,7 +376,7 @@ namespace DalmeNo.Utils
                     strReg = "(?i)" + strPrefix + strSrc.Replace("TRUE", "((-|\\+)?[0]+|TRUE)") + strPrefixend;
                     re = new Regex(strReg);
 
-                    strAnswerFormat = strAnswerFormat.Replace(".", "\\.").ToUpper();
+                    strAnswerFormat = strAnswerFormat.ToUpper();
                     // The zero check runs only when the escaped reference differs from the escaped
                     // answer text. When they are equal, the first match stands.
                     if (strSrc != strAnswerFormat)
