@@ -12,6 +12,7 @@ namespace AccessPing
         private int intIsSingleMarkRule = 1;
         private string strWepName = "";
         private string strWepType = "";
+        private string strScorePointDesc = "";
 
         /// <summary>
         /// 分值规则对象
@@ -60,6 +61,21 @@ namespace AccessPing
             set
             {
                 strWepType = value;
+            }
+        }
+
+        /// <summary>
+        /// 评分点描述
+        /// </summary>
+        public string ScorePointDesc
+        {
+            get
+            {
+                return strScorePointDesc;
+            }
+            set
+            {
+                strScorePointDesc = value;
             }
         }
 

@@ -104,14 +104,14 @@ namespace ZenvoVia.ParseParam
                                         == accParser.GetFormCtrlPropInfo(this.FormName, this.PropKeyDesc, accessFormEnuTmp))
                                     {
                                         // The verdict text differs from the other branches:
-                                        // "True"/"Flase" here versus lowercase "true"/"false" in
+                                        // "True"/"False" here versus lowercase "true"/"false" in
                                         // the Middle branch, so comparers must match these exact
                                         // strings.
                                         ksResult.KsAnswerTxt = "True";
                                     }
                                     else
                                     {
-                                        ksResult.KsAnswerTxt = "Flase";
+                                        ksResult.KsAnswerTxt = "False";
                                     }
                                     ksResult.KsAnswerDescription = "";
                                 }

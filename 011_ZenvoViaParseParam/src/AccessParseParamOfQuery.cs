@@ -235,10 +235,9 @@ namespace ZenvoVia.ParseParam
                                 int StartIndex = QuerySQLString.ToUpper().IndexOf("SELECT") + 6;
                                 int EndIndex = QuerySQLString.ToUpper().IndexOf("FROM");
                                 QuerySQLString = QuerySQLString.Substring(StartIndex, EndIndex - StartIndex);
-                                // The fields are split from the extract itself, so every field is
-                                // found within it and the verdict stays "true" unless splitting or
-                                // the substring fails.
-                                string[] fields = QuerySQLString.Split(new[] { "@@" }, StringSplitOptions.RemoveEmptyEntries);
+                                // Define1 lists the required source fields separated by "@@"; the
+                                // verdict is "false" as soon as one is missing from the extract.
+                                string[] fields = Define1.Split(new[] { "@@" }, StringSplitOptions.RemoveEmptyEntries);
                                 ksResult.KsAnswerTxt = "true";
                                 ksResult.KsAnswerDescription = QuerySQLString;
                                 for (int i = 0; i < fields.Count(); i++)

@@ -145,9 +145,8 @@ namespace ZenvoVia.ParseParam
                 throw new Exception("目标文件'" + fileFullName + "'不存在");
             }
 
-            // Encoding.Default uses the machine's ANSI code page, so files saved in another
-            // encoding may read differently.
-            using (System.IO.StreamReader sr = new System.IO.StreamReader(fileFullName, Encoding.Default))
+            // The answer text files are GBK (code page 936) whatever the machine's code page.
+            using (System.IO.StreamReader sr = new System.IO.StreamReader(fileFullName, Encoding.GetEncoding(936)))
             {
                 string strTmp = null;
                 while ((strTmp = sr.ReadLine()) != null)

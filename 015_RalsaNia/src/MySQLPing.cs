@@ -1,3 +1,4 @@
+using DalmeNo.Utils;
 using RalsaNia.DB;
 using RalsaNia.ParseParam;
 using RalsaNia.Utils;
@@ -856,6 +857,8 @@ namespace RalsaNia
                             {
                                 oFindParams.Col = Convert.ToInt32(xe1.GetAttribute("Col"));
                             }
+                            oFindParams.RegexStr = xe1.GetAttribute("RegexStr");
+                            oFindParams.Define1 = xe1.GetAttribute("Define1");
 
                             oMarkRule.FindParams = oFindParams;
                         }

@@ -5,6 +5,8 @@ using System.Linq;
 
 namespace AccessPing.ParseParam
 {
+    // ZenvoVia (011) holds its own copies of these parser classes and builds only the enums of this file.
+#if !ZENVOVIA
     /// <summary>
     /// One rule for reading a property from a database file; GetKsAnswer never throws for a missing
     /// file but reports it in ErrInfo.
@@ -15,6 +17,7 @@ namespace AccessPing.ParseParam
 
         string GetFindParseParamToString();
     }
+#endif
 
     internal enum AccessControlEnum
     {
@@ -29,6 +32,7 @@ namespace AccessPing.ParseParam
         VBSourceCode,//1
     }
 
+#if !ZENVOVIA
     /// <summary>
     /// Reads VBA code from the file; only the VBSourceCode kind is handled, every other PropKey
     /// ends as unsupported.
@@ -702,6 +706,7 @@ namespace AccessPing.ParseParam
             throw new NotImplementedException();
         }
     }
+#endif
 
     /// <summary>
     /// The names here are the PropKey values accepted by the table reader; the numbers in the

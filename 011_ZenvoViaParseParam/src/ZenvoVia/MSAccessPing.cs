@@ -149,11 +149,11 @@ namespace ZenvoVia {
                                     //每一个评分点的得分等于总分数除以所有评分点加和
                                     dic_addScore = (marks.MarkRuleLst[0].FullScore / dic_countScore) * Convert.ToDecimal(m_GetTotalScore);
                                     //返回结果
-                                    bool b_result = GetScore(pingfile, marks.MarkRuleLst[0], out pingMsg);
-                                    // AddPingMarkRule appends the leaf's six report slots to
-                                    // scoreMarkRuleMsg and returns the readable text used in
+                                    // The single child may be a leaf or a nested group, so it
+                                    // goes through PingMarkRule, which appends its report slots
+                                    // to scoreMarkRuleMsg and returns the readable text used in
                                     // ShowErr.
-                                    pingMsg = AddPingMarkRule(pingMsg, b_result, scoreMarkRuleMsg);
+                                    bool b_result = PingMarkRule(pingfile, marks.MarkRuleLst[0], ref scoreMarkRuleMsg, out pingMsg);
                                     if (b_result) {
                                         dic_totlescore = dic_addScore;
                                         returnScore += dic_totlescore;

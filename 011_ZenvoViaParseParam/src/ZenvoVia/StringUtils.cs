@@ -157,6 +157,51 @@ namespace ZenvoVia
             // When beginFlag never matches, the result is an empty string, not null.
             return string.Join("\r\n", rstRegex);
         }
+
+        // The answer comparers are DalmeNo's (014_DalmeNo Utils.StringUtils); these hand the Access
+        // grader's rule objects on to them.
+        internal static bool IsEqualStdAnswer(ParseParam.OperatorParam operParam, string ksAnswer, ParseParam.StdAnswer stdAnswer, ref string Result)
+        {
+            return DalmeNo.Utils.StringUtils.IsEqualStdAnswer(ToDalmeNo(operParam), ksAnswer, ToDalmeNo(stdAnswer), ref Result);
+        }
+
+        internal static bool IsEqualStdAnswerLst(ParseParam.OperatorParam operParam, List<string> ksAnsLst, ParseParam.StdAnswer stdAnswer, ref string Result)
+        {
+            return DalmeNo.Utils.StringUtils.IsEqualStdAnswerLst(ToDalmeNo(operParam), ksAnsLst, ToDalmeNo(stdAnswer), ref Result);
+        }
+
+        public static string GetOperDesc(int operType)
+        {
+            return DalmeNo.Utils.StringUtils.GetOperDesc(operType);
+        }
+
+        private static DalmeNo.ParseParam.OperatorParam ToDalmeNo(ParseParam.OperatorParam op)
+        {
+            return new DalmeNo.ParseParam.OperatorParam
+            {
+                CaseSensitive = op.CaseSensitive,
+                IgnoreAllBlanks = op.IgnoreAllBlanks,
+                IgnorePunctuations = op.IgnorePunctuations,
+                IgnoreQuotesCase = op.IgnoreQuotesCase,
+                IgnorePuncStrings = op.IgnorePuncStrings,
+                IgnorePuncWordStrings = op.IgnorePuncWordStrings,
+                ValueType = op.ValueType,
+                OperType = op.OperType,
+                IsTrueOrFalseToInt = op.IsTrueOrFalseToInt
+            };
+        }
+
+        private static DalmeNo.ParseParam.StdAnswer ToDalmeNo(ParseParam.StdAnswer std)
+        {
+            if (std == null) return null;
+            return new DalmeNo.ParseParam.StdAnswer
+            {
+                AnsType = std.AnsType,
+                StdAnswerText = std.StdAnswerText,
+                StdAnswerValueDesc = std.StdAnswerValueDesc,
+                StdAnswerLst = std.StdAnswerLst
+            };
+        }
     }
     
 }

@@ -87,9 +87,9 @@ namespace RalsaNia.DB
                 string line;
                 while ((line = objReader.ReadLine()) != null)
                 {
-                    // AppendLine puts the platform newline after every line, so each line, the
-                    // last included, ends in "\r\n", which HandleNotes later splits on.
-                    stringBuilder.AppendLine(line);
+                    // Each line, the last included, ends in "\r\n" (not the platform newline,
+                    // which is "\n" on Mono), which HandleNotes later splits on.
+                    stringBuilder.Append(line).Append("\r\n");
                 }
             }
             return stringBuilder.ToString();
@@ -261,7 +261,7 @@ namespace RalsaNia.DB
                     // When markers were used the lines are joined with no separator; otherwise
                     // each line keeps its line break, and lines made only of '*' are dropped.
                     if (IsHasMark) stringBuilder.Append(eachLine);
-                    else if (!string.IsNullOrWhiteSpace(eachLine.Replace("*", ""))) stringBuilder.AppendLine(eachLine);
+                    else if (!string.IsNullOrWhiteSpace(eachLine.Replace("*", ""))) stringBuilder.Append(eachLine).Append("\r\n");
                 }
             }
             Content = stringBuilder.ToString();

@@ -76,10 +76,8 @@ namespace RalsaNia.DB
                         //判断是否存在后缀
                         if (!File.Exists(fileName))
                         {
-                            // GetExtension of a path ending in ".txt" is ".txt", so the retry path
-                            // is "name.txt.txt"; when the name has no extension the retry is the
-                            // same path again.
-                            string strFileNameExt = fileName + Path.GetExtension(fileName);
+                            // A name given without its ".txt" suffix is retried with it.
+                            string strFileNameExt = fileName + ".txt";
                             if (!File.Exists(strFileNameExt))
                             {
                                 objKsAnswer.ErrInfo = "找不到文件:" + fileName + "或" + strFileNameExt;
