@@ -89,9 +89,8 @@ namespace Wellazo.Exams.Dratetra.Scores
                 }
             }
             message = errmessage;
-            // Throws DivideByZeroException when there are no blocks or all weights are 0; e.g. 10
-            // * 3 / 5 = 6.
-            return totalscore * c / total;
+            // No blocks or all weights 0 score 0; e.g. 10 * 3 / 5 = 6.
+            return total == 0 ? 0 : totalscore * c / total;
         }
 
         public bool IsDebugMode { get; set; } = false;

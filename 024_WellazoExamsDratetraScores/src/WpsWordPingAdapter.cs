@@ -1,4 +1,5 @@
 using DraleLio;
+using DraleLio.WPSSet;
 using WPSJRSet;
 
 namespace Wellazo.Exams.Dratetra.Scores
@@ -17,7 +18,7 @@ namespace Wellazo.Exams.Dratetra.Scores
                 message = IsDebugMode ? qPing.ShowErr : qPing.GradingMessage;
                 return s < 0 ? decimal.Zero : (decimal)s;
             }
-            finally { WpsOfficeUtils.UpdateKSOMisc(WpsOfficeUtils.KSOfficeVersion.WPS2019); }
+            finally { WpsOfficeUtils.TryUpdateKSOMisc(WpsOfficeUtils.KSOfficeVersion.WPS2019); }
         }
 
     }

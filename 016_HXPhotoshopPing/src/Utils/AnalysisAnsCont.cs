@@ -128,7 +128,7 @@ namespace HXPhotoshopPing.Utils
                             _TotalScore += item.PingScore;
                         }
                         //以_Data结尾的数据，第一次出现的子项，即内容或数据
-                        else if (keys[0].Substring(keys[0].Length - 5).ToLower() == "_data")
+                        else if (keys[0].EndsWith("_data", StringComparison.OrdinalIgnoreCase))
                         {
                             // Marks that the next two-token line gives the score of this data
                             // clause rather than a value.

@@ -11,7 +11,7 @@ namespace DraleLio.WPSSet
     /// <summary>
     /// 操作WPS帮助类
     /// </summary>
-    internal class WpsOfficeUtils
+    public class WpsOfficeUtils
     {
         public static string VersionRegPath = @"Software\Kingsoft\Office\6.0\Common";
 

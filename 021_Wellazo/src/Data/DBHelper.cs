@@ -29,7 +29,10 @@ namespace Wellazo.Data
             NoDispose = 0,
             DisposeAdapter = 2,
             DisposeAdapterAndCommand = 3,
-            DisposeAdapterCommandAndConnection = 4
+            DisposeAdapterCommandAndConnection = 4,
+            // Flags to combine: DataAdapter is DisposeAdapter, DataAdapter | Command is DisposeAdapterAndCommand.
+            DataAdapter = 2,
+            Command = 1
         }
 
         /// <summary>

@@ -19,9 +19,8 @@ namespace Wellazo.Exams.Dratetra.Scores.Windows
             if (!System.IO.File.Exists(GetPath(File))) return false;
             using (StreamReader sr = new StreamReader(GetPath(File)))
             {
-                // Only the first line of the file is searched; an empty file gives null here and
-                // throws.
-                bool b= sr.ReadLine().IndexOf(Content) >= 0;
+                // The whole file is searched, so content with "^P" can span lines.
+                bool b= sr.ReadToEnd().IndexOf(Content) >= 0;
                 if (!b) Message = "文件内容错误";
                 return b;
             }

@@ -37,19 +37,22 @@ namespace Wellazo.Exams.Dratetra.Scores.Windows
                         if (!File.Exists(f2)) return false;
                         using (FileStream fs2 = new FileStream(f2, FileMode.Open, FileAccess.Read))
                         {
-                            i1 = fs1.ReadByte();
+                            // Each source must match the next stretch of the destination; a
+                            // destination byte is read only for a source byte.
                             i2 = fs2.ReadByte();
-                            while (i1 != -1 && i2 != -1 && i1 == i2)
+                            while (i2 != -1 && fs1.ReadByte() == i2)
                             {
-                                i1 = fs1.ReadByte();
                                 i2 = fs2.ReadByte();
                             }
                         }
+                        if (i2 != -1) break;
                     }
+                    // The destination must end with the last source; "copy a+b c" combines in
+                    // text mode and may add one end-of-file mark (Ctrl+Z).
+                    i1 = fs1.ReadByte();
+                    if (i1 == 0x1A && Files.Length > 1) i1 = fs1.ReadByte();
                 }
-                // The result rests on the last source only: both at end (-1) or the last bytes
-                // read equal; an earlier mismatch is not kept.
-                b = i1 == i2;
+                b = i2 == -1 && i1 == -1;
                 if(!b)Message = "文件/文件夹复制错误";
                 return b;
             }

@@ -6,8 +6,8 @@ namespace Wellazo.Exams.Dratetra.Scores.Windows
     {
         public override bool Score()
         {
-            // Checks for a directory even when the rule is a file rule.
-            var b = Directory.Exists(GetPath(File));
+            // A file rule ("*") checks for a file, otherwise for a folder.
+            var b = IsFileRule ? System.IO.File.Exists(GetPath(File)) : Directory.Exists(GetPath(File));
             if(!b)Message = "创建文件/文件夹错误";
             return b;
         }

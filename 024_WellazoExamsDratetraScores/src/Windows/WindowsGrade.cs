@@ -28,8 +28,8 @@ namespace Wellazo.Exams.Dratetra.Scores.Windows
                 score += rr.Score();
                 message = message + rr.Message + "\r\n";
             }
-            // With no valid lines weight stays 0 and this throws; e.g. 20 * 3 / 4 = 15.
-            return totalscore * score / weight;
+            // With no valid lines weight stays 0 and the score is 0; e.g. 20 * 3 / 4 = 15.
+            return weight == 0 ? 0 : totalscore * score / weight;
         }
 
         public bool CheckEnvironment(string code)
