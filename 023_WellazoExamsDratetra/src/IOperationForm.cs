@@ -10,12 +10,16 @@ namespace Wellazo.Exams.Dratetra
         NoDone = 0,
         Done = 1,
         Error = 2,
-        All = 3
+        All = 3,
+        AllQuestion,
+        NonError,
+        NonExtracted
     }
 
     public enum IconMode
     {
-        Small
+        Small,
+        None
     }
 
     public enum QuestionUI

@@ -154,11 +154,11 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
             foreach (Question q in Questions)
             {
                 q.StudentAnswer = "";
-                // Must run before ErrorCount is zeroed: ExciseCount 10 with ErrorCount 3 becomes
-                // 7. Questions sharing a knowledge point and type subtract only once, because
-                // later passes see ErrorCount 0.
-                q.Knowledge.TotalCountOfQuestion[q.QuestionType].ExciseCount -= q.Knowledge.TotalCountOfQuestion[q.QuestionType].ErrorCount;
-                q.Knowledge.TotalCountOfQuestion[q.QuestionType].ErrorCount = 0;
+                // Each question takes back what it added to its knowledge point's counts: one
+                // practised when it was drawn, one error while it is counted wrong. Must run
+                // before ExtractionTimes and ErrorTimes are reset below.
+                if (q.ExtractionTimes > 0) q.Knowledge.TotalCountOfQuestion[q.QuestionType].ExciseCount--;
+                if (q.ErrorTimes > 0) q.Knowledge.TotalCountOfQuestion[q.QuestionType].ErrorCount--;
                 q.ExamScore = 0;
                 q.StudentAnswer = null;
                 q.ExtractionTimes = 0;

@@ -14,6 +14,8 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
     using System.Linq;
     using System.Windows;
     using System.Windows.Controls;
+    // Wellazo.Exams also has a Subject; the knowledge trees are keyed by the bank's.
+    using Subject = Wellazo.Exams.DataAccess.Subject;
     public partial class ChapterExcise : UserControl, IInitliazableControl
     {
         public bool UseNotice {

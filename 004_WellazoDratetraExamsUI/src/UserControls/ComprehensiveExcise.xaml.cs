@@ -118,7 +118,8 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
         /// </summary>
         private void BtnStart_Click(object sender, RoutedEventArgs e)
         {
-            this.OnStartExam?.Invoke(sender, new EventArgs<EarmarkedExciseVO>(this.dgGrid.SelectedItem as EarmarkedExciseVO));
+            // The row whose button was clicked is the paper that starts.
+            this.OnStartExam?.Invoke(sender, new EventArgs<EarmarkedExciseVO>((sender as FrameworkElement)?.DataContext as EarmarkedExciseVO));
             // Reloads the rows after the start handlers have run.
             this.Initliaze();
         }

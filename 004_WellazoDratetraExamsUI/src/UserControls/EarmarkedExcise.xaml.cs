@@ -98,6 +98,19 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
             set => SetValue(UseKeywordPorperty, value);
         }
 
+        public static DependencyProperty UseChoiceNoticePorperty { get; } =
+            DependencyProperty.Register("UseChoiceNotice", typeof(bool), typeof(EarmarkedExcise), new PropertyMetadata(default(bool)));
+
+        /// <summary>
+        /// The encryptConfig useChoiceNotice setting, handed over by Main like ChapterExcise's
+        /// UseNotice.
+        /// </summary>
+        public bool UseChoiceNotice
+        {
+            get => (bool)GetValue(UseChoiceNoticePorperty);
+            set => SetValue(UseChoiceNoticePorperty, value);
+        }
+
         private void B_Checked(object sender, RoutedEventArgs e)
         {
             Guid tid = (sender as QuestionTypeButton).QuestionType.Id;
@@ -139,8 +152,8 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
         public Window MainWindow { get; set; }
         private void BtnStart_Click(object sender, RoutedEventArgs e)
         {
-            // The grid's selected row is the set that starts.
-            EarmarkedExciseVO vo = dgGrid.SelectedItem as EarmarkedExciseVO;
+            // The row whose button was clicked is the set that starts.
+            EarmarkedExciseVO vo = (sender as FrameworkElement)?.DataContext as EarmarkedExciseVO;
 
             List<Question> questions = vo.Question;
 
@@ -158,8 +171,9 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
                     questions[k].QuestionNo = k + 1;
                 }
                 // Positions map to the type's solution scores ordered by Order. Scores [5, 5, 10]
-                // with four unscored questions give 5, 5, 10 and 0.
-                questions[k].Score = (questions[k].Score == decimal.Zero && k < score.Count) ? (decimal)score[k] : decimal.Zero;
+                // with four unscored questions give 5, 5, 10 and 0; a score already set (a
+                // second start of the set) is kept.
+                questions[k].Score = (questions[k].Score == decimal.Zero && k < score.Count) ? (decimal)score[k] : questions[k].Score;
             }
             // The exam form gets only this set's type and questions, plus its set number.
             GroupDictionary<QuestionType, Question> q_dict = new GroupDictionary<QuestionType, Question>();

@@ -337,7 +337,7 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
             this.BtnTutorialVideo.Visibility = this.WorkMode == WorkMode.PC && (config?.TutorialVideo.IsShow==true) ? Visibility.Visible : Visibility.Collapsed;
             this.BtnExam.Visibility = this.WorkMode == WorkMode.PC ? Visibility.Visible : Visibility.Collapsed;
             this.ucChapterExcise.UseNotice = ucEarmarkedExcise.UseChoiceNotice = Main.Configuration.UseChoiceNotice;
-            this.ucEarmarkedExcise.UseKeyword = this.IsActivationed = Main.Configuration.UseKeywords;
+            this.ucEarmarkedExcise.UseKeyword = Main.Configuration.UseKeywords;
             // Without an encrypt module, the exercise pages count as activated.
             ucEarmarkedExcise.IsActivation = ucComprehensiveExcise.IsActivation= EncryptModule?.IsActivationed ?? true;
             this.ucMyExcise.Visibility = this.WorkMode == WorkMode.PC ? Visibility.Visible : Visibility.Collapsed;

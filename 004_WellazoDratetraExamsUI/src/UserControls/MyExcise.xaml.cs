@@ -154,8 +154,8 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
 
         private void BtnStart_Click(object sender, RoutedEventArgs e)
         {
-            var selectedItem = this.dgGrid.SelectedItem as EarmarkedExciseVO;
-            // Nothing happens when no history row is selected.
+            // The row whose button was clicked; nothing happens outside a history row.
+            var selectedItem = (sender as FrameworkElement)?.DataContext as EarmarkedExciseVO;
             if (selectedItem == null)
                 return;
             var setNo = selectedItem.SetNo;

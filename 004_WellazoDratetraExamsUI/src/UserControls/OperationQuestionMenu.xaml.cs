@@ -238,7 +238,7 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
             FormHelper.ShowTopDialog(frm);
             if (frm.IsModified)
             {
-                CurrentQuestion.Note = CurrentQuestion.Note ?? frm.Note;
+                CurrentQuestion.Note = frm.Note;
                 // SaveChanges on the shared context persists every pending change it tracks, not
                 // only this note.
                 Singleton<GlobalVar>.Instance<GlobalVar>().DbContext.SaveChanges();
@@ -257,7 +257,7 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
 
         private void btnHelp_Click(object sender, RoutedEventArgs e)
         {
-            Process.Start(System.IO.Path.Combine(Forms.Application.StartupPath, "docs", "HELP_NCRE.htm"));
+            Process.Start(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "docs", "HELP_NCRE.htm"));
         }
 
         private void btnRule_Click(object sender, RoutedEventArgs e)

@@ -194,7 +194,7 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
 
             var win = new SearchSetting(AllQuestionTypes);
             var result = win.ShowDialog();
-            if (result != true)
+            if (result == true)
             {
                 SelectedQuestionTypes = win.SelectQuestionTypes;
             }

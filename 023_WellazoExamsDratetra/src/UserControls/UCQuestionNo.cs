@@ -13,6 +13,8 @@ namespace Wellazo.Exams.Dratetra.UserControls
         /// <summary>完成</summary>
         ,Done
         ,Error
+        ,Default
+        ,Fail
     }
     public enum IconSize
     {
@@ -37,7 +39,11 @@ namespace Wellazo.Exams.Dratetra.UserControls
                 { IconSize.Small,DisplayMode.Error,"qn_undo_small"  },
                 { IconSize.Large,DisplayMode.NoDone,"qn_undo_large" },
                 { IconSize.Large,DisplayMode.Done,"qn_do_large"  },
-                { IconSize.Large,DisplayMode.Error,"qn_do_large"  }
+                { IconSize.Large,DisplayMode.Error,"qn_do_large"  },
+                { IconSize.Small,DisplayMode.Default,"qn_do_small" },
+                { IconSize.Small,DisplayMode.Fail,"qn_undo_small" },
+                { IconSize.Large,DisplayMode.Default,"qn_do_large" },
+                { IconSize.Large,DisplayMode.Fail,"qn_undo_large" }
             };
 
         private System.ComponentModel.IContainer components = null;

@@ -234,6 +234,7 @@ namespace Wellazo.Exams.UI.Forms.UserControls
         public void InitQuestionNos(IEnumerable<Question> questions)
         {
             PanelQuestionNo.Controls.Clear();
+            QuestionNoMapping.Clear();
             QuestionOfNos = new Dictionary<int, Question>();
             foreach (var item in questions)
             {
