@@ -7,7 +7,7 @@ using System.Text;
 using System.Xml;
 using Excel;                                      //Need to add Reference
 using LorreLio.ParseParam;
-using LorreLio.Utils;
+using DalmeNo.Utils;
 using LorreLio.Com;
 
 namespace LorreLio
@@ -497,15 +497,19 @@ namespace LorreLio
                         ArrayList OrMsgInfo = new ArrayList();
                         OrMsgInfo.Add("Or|" + markRule.MarkRuleLst.Count.ToString());
                         bool bSuccess = false;
-                        // Unlike And, every Or alternative is evaluated, and bSuccess ends up
-                        // holding only the last alternative's result. Errors are gathered from all
-                        // failing alternatives and cleared only when that final value is true.
+                        // Alternatives are evaluated in order and the first one that passes ends
+                        // the Or. Errors are gathered from the failing alternatives before it and
+                        // cleared when one passes.
                         foreach (MarkRule mr in LstMR)
                         {
                             bSuccess = PingMarkRule(obj, PingFile, mr, ref OrMsgInfo, out strErr);
                             if (!bSuccess)
                             {
                                 ErrorInfo += strErr;
+                            }
+                            else
+                            {
+                                break;
                             }
                         }
                         if (bSuccess)
@@ -761,7 +765,7 @@ namespace LorreLio
                             csp.Row = mrChD2E.GetAttribute("Row");
                             csp.Range = mrChD2E.GetAttribute("Range");
 
-                            csp.OpvbKey = ParseParam.OfficePropValueBase.SetStdAnswer(mrChD2E);
+                            csp.OpvbKey = DalmeNo.ParseParam.OfficePropValueBase.SetStdAnswer(mrChD2E);
 
                             retMarkRule.FindParams = csp;
                         }
@@ -776,7 +780,7 @@ namespace LorreLio
                             csp.Row = mrChD2E.GetAttribute("Row");
                             csp.Range = mrChD2E.GetAttribute("Range");
 
-                            csp.OpvbKey = ParseParam.OfficePropValueBase.SetStdAnswer(mrChD2E);
+                            csp.OpvbKey = DalmeNo.ParseParam.OfficePropValueBase.SetStdAnswer(mrChD2E);
 
                             retMarkRule.FindParams = csp;
                         }
@@ -790,7 +794,7 @@ namespace LorreLio
                             csp.Find_SeriesIndex = ScoringConst.SetFindParam(mrChD2E.GetAttribute("Find_SeriesIndex"));
                             csp.Find_SeriesXValueIndex = ScoringConst.SetFindParam(mrChD2E.GetAttribute("Find_SeriesXValueIndex"));
 
-                            csp.OpvbKey = ParseParam.OfficePropValueBase.SetStdAnswer(mrChD2E);
+                            csp.OpvbKey = DalmeNo.ParseParam.OfficePropValueBase.SetStdAnswer(mrChD2E);
 
                             retMarkRule.FindParams = csp;
                         }

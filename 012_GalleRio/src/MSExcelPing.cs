@@ -209,7 +209,7 @@ namespace GalleRio
                             {
                                 string MS = "";
                                 string EM;
-                                ParseParam.MarkRule markRule = scorePointDefine.MarkRule;
+                                DalmeNo.ParseParam.MarkRule markRule = scorePointDefine.MarkRule;
                                 if (markRule.MarkRuleLst.Count == 1)
                                 {
                                     // Scores are normalised so all points together add up to
@@ -235,7 +235,7 @@ namespace GalleRio
                                     // the sum of its children, in line with GetTotalWeight.
                                     FullScore = markRule.FullScore / TotalWeight * Convert.ToDecimal(m_GetTotalScore);
 
-                                    foreach (ParseParam.MarkRule m in markRule.MarkRuleLst)
+                                    foreach (DalmeNo.ParseParam.MarkRule m in markRule.MarkRuleLst)
                                     {
                                         //评分
                                         PingRtn1 = PingMarkRule(operObject, PingFile, m, ref alFullScore, out EM);
@@ -259,7 +259,7 @@ namespace GalleRio
                                     // weight of the first branch that passes, which can be lower
                                     // than this maximum.
                                     FullScore = -1;
-                                    foreach (ParseParam.MarkRule m in markRule.MarkRuleLst)
+                                    foreach (DalmeNo.ParseParam.MarkRule m in markRule.MarkRuleLst)
                                     {
                                         if (m.FullScore > FullScore) FullScore = m.FullScore;
                                     }
@@ -267,7 +267,7 @@ namespace GalleRio
 
                                     bool TempRtn = false;
                                     string TmeEM = "";
-                                    foreach (ParseParam.MarkRule m in markRule.MarkRuleLst)
+                                    foreach (DalmeNo.ParseParam.MarkRule m in markRule.MarkRuleLst)
                                     {
                                         bool PingRtn1 = false;
                                         PingRtn1 = PingMarkRule(operObject, PingFile, m, ref alFullScore, out EM);
@@ -380,7 +380,7 @@ namespace GalleRio
         /// </summary>
         /// <param name="markRule"></param>
         /// <returns></returns>
-        private decimal GetTotalWeight(ParseParam.MarkRule markRule)
+        private decimal GetTotalWeight(DalmeNo.ParseParam.MarkRule markRule)
         {
             decimal TotalWeight = 0;
             if (markRule.MarkRuleLst.Count == 1)
@@ -394,7 +394,7 @@ namespace GalleRio
             else if (markRule.LogicOper == 1)//or
             {
                 decimal max = -1;
-                foreach (ParseParam.MarkRule m in markRule.MarkRuleLst)
+                foreach (DalmeNo.ParseParam.MarkRule m in markRule.MarkRuleLst)
                 {
                     if (m.FullScore > max) max = m.FullScore;
                 }
@@ -408,7 +408,7 @@ namespace GalleRio
         /// </summary>
         /// <param name="obj"></param>
         /// <param name="markRule"></param>
-        private bool PingMarkRule(object obj, string PingFile, ParseParam.MarkRule markRule, ref ArrayList MsgInfo, out string ErrorInfo)
+        private bool PingMarkRule(object obj, string PingFile, DalmeNo.ParseParam.MarkRule markRule, ref ArrayList MsgInfo, out string ErrorInfo)
         {
             string ScoreMsg = "";
             string ErrorMsg = "";
@@ -419,7 +419,7 @@ namespace GalleRio
             if (!markRule.IsSingleSr)
             {
                 int lo = markRule.LogicOper;
-                List<ParseParam.MarkRule> lst = markRule.MarkRuleLst;
+                List<DalmeNo.ParseParam.MarkRule> lst = markRule.MarkRuleLst;
                 if (lst == null || lst.Count == 0)
                 {
                     throw new Utils.PingException("没有定义评分规则");
@@ -437,7 +437,7 @@ namespace GalleRio
                         ArrayList alMarkRuleGroup = new ArrayList();
                         alMarkRuleGroup.Add("And|" + markRule.MarkRuleLst.Count.ToString());
                         bool result = true;
-                        foreach (ParseParam.MarkRule m in lst)
+                        foreach (DalmeNo.ParseParam.MarkRule m in lst)
                         {
                             // Nested groups record their detail in their own sub-list, headed
                             // "And|n" or "Or|n", which ReplaceMessage renders one indentation
@@ -453,7 +453,7 @@ namespace GalleRio
                         ArrayList alMarkRuleGroup = new ArrayList();
                         alMarkRuleGroup.Add("Or|" + markRule.MarkRuleLst.Count.ToString());
                         bool result = false;
-                        foreach (ParseParam.MarkRule m in lst)
+                        foreach (DalmeNo.ParseParam.MarkRule m in lst)
                         {
                             result = PingMarkRule(obj, PingFile, m, ref alMarkRuleGroup, out ErrorMsg);
                             if (!result) ErrorInfo += ErrorMsg; else break;
@@ -488,11 +488,11 @@ namespace GalleRio
         /// <param name="obj"></param>
         /// <param name="markRule"></param>
         /// <returns></returns>
-        private bool GetScore(object obj, string PingFile, ParseParam.MarkRule markRule, out string ScoreMsg)
+        private bool GetScore(object obj, string PingFile, DalmeNo.ParseParam.MarkRule markRule, out string ScoreMsg)
         {
             ScoreMsg = "";
             //获取学生答案
-            ParseParam.KsAnswerOfString ksAnswer = markRule.FindParams.GetKsAnswer(obj, PingFile);
+            DalmeNo.ParseParam.KsAnswerOfString ksAnswer = markRule.FindParams.GetKsAnswer(obj, PingFile);
             string msg = "";
             bool result = false;
             // The comparison runs only if reading the candidate's answer succeeded; otherwise the
@@ -502,8 +502,8 @@ namespace GalleRio
                 // A list result is compared element-wise against the standard answer; otherwise
                 // the single text value is compared.
                 if (ksAnswer.LstResult == null)
-                    result = Utils.StringUtils.IsEqualStdAnswer(markRule.OperatorParam, ksAnswer.KsAnswerTxt, markRule.StdAnswer, ref msg);
-                else result = Utils.StringUtils.IsEqualStdAnswerLst(markRule.OperatorParam, ksAnswer.LstResult, markRule.StdAnswer, ref msg);
+                    result = DalmeNo.Utils.StringUtils.IsEqualStdAnswer(markRule.OperatorParam, ksAnswer.KsAnswerTxt, markRule.StdAnswer, ref msg);
+                else result = DalmeNo.Utils.StringUtils.IsEqualStdAnswerLst(markRule.OperatorParam, ksAnswer.LstResult, markRule.StdAnswer, ref msg);
             }
 
             ScoreMsg += markRule.StdAnswer.StdAnswerValueDesc;//计算式
@@ -516,7 +516,7 @@ namespace GalleRio
             else
             {
                 ScoreMsg += "@#$" + ksAnswer.GetKsAnswerInfo();//*考试答案
-                ScoreMsg += "@#$" + Utils.StringUtils.GetOperDesc(markRule.OperatorParam.OperType);//*对比操作符
+                ScoreMsg += "@#$" + DalmeNo.Utils.StringUtils.GetOperDesc(markRule.OperatorParam.OperType);//*对比操作符
                 ScoreMsg += "@#$" + msg;//*对比结果
             }
             return result;
@@ -612,7 +612,7 @@ namespace GalleRio
                                 ScorePointDefine.WepName = WepName;
                                 ScorePointDefine.WepType = WepType;
 
-                                ParseParam.MarkRule markRule = null;
+                                DalmeNo.ParseParam.MarkRule markRule = null;
                                 foreach (XmlNode childMNode in childSElement.ChildNodes)
                                 {
                                     XmlElement childMElement = childMNode as XmlElement;
@@ -654,16 +654,16 @@ namespace GalleRio
             }
         }
 
-        private ParseParam.MarkRule GetMarkRuleGroup(XmlElement xmlElement, string WepType, int ParseType)
+        private DalmeNo.ParseParam.MarkRule GetMarkRuleGroup(XmlElement xmlElement, string WepType, int ParseType)
         {
-            ParseParam.MarkRule markRule = new ParseParam.MarkRule();
+            DalmeNo.ParseParam.MarkRule markRule = new DalmeNo.ParseParam.MarkRule();
             // Any LogicOper other than "And", including a missing one, is treated as Or (1).
             markRule.LogicOper = "And".Equals(xmlElement.GetAttribute("LogicOper"), StringComparison.OrdinalIgnoreCase) ? 0 : 1;
             // A missing FullScore makes Convert.ToDecimal throw, which rejects the whole
             // specification.
             markRule.FullScore = Convert.ToDecimal(xmlElement.GetAttribute("FullScore"));
             markRule.IsSingleSr = !"1".Equals(xmlElement.GetAttribute("NotLeaf"));
-            List<ParseParam.MarkRule> MarkRuleLst = new List<ParseParam.MarkRule>();
+            List<DalmeNo.ParseParam.MarkRule> MarkRuleLst = new List<DalmeNo.ParseParam.MarkRule>();
             XmlNodeList nodeLst = xmlElement.ChildNodes;
             foreach (XmlNode childNode in nodeLst )
             {
@@ -684,9 +684,9 @@ namespace GalleRio
             return markRule;
         }
 
-        private ParseParam.MarkRule GetMarkRule(XmlElement xmlElement, string WepType, int ParseType)
+        private DalmeNo.ParseParam.MarkRule GetMarkRule(XmlElement xmlElement, string WepType, int ParseType)
         {
-            ParseParam.MarkRule markRule = new ParseParam.MarkRule();
+            DalmeNo.ParseParam.MarkRule markRule = new DalmeNo.ParseParam.MarkRule();
             markRule.FullScore = Convert.ToDecimal(xmlElement.GetAttribute("FullScore"));
             //获取节点
             XmlNodeList xmlNodeList = xmlElement.ChildNodes;
@@ -726,7 +726,7 @@ namespace GalleRio
                             findParaFind.Define6 = element.GetAttribute("Define6");
                             findParaFind.Define7 = element.GetAttribute("Define7");
                             findParaFind.Define8 = element.GetAttribute("Define8");
-                            findParaFind.OpvbKey = ParseParam.OfficePropValueBase.SetStdAnswer(element);
+                            findParaFind.OpvbKey = DalmeNo.ParseParam.OfficePropValueBase.SetStdAnswer(element);
                             markRule.FindParams = findParaFind;
                         }
                         else if ("Border".Equals(WepType, StringComparison.OrdinalIgnoreCase)) //表格边框
@@ -742,7 +742,7 @@ namespace GalleRio
                             findParaFind.Row = element.GetAttribute("Row");
                             findParaFind.Range = element.GetAttribute("Range");
                             findParaFind.BorderType = (ParseParam.BorderEnu)Utils.ScoringConst.SetFindParam(element.GetAttribute("BorderType"));
-                            findParaFind.OpvbKey = ParseParam.OfficePropValueBase.SetStdAnswer(element);
+                            findParaFind.OpvbKey = DalmeNo.ParseParam.OfficePropValueBase.SetStdAnswer(element);
                             markRule.FindParams = findParaFind;
                         }
                         else if ("FormatCondition".Equals(WepType, StringComparison.OrdinalIgnoreCase)) //单元格查找
@@ -760,7 +760,7 @@ namespace GalleRio
                             findParaFind.Find_FormatConditionsIndex = Convert.ToInt32(element.GetAttribute("Find_FormatConditionsIndex") == "" ? "0" : element.GetAttribute("Find_FormatConditionsIndex"));
                             findParaFind.BorderType = (ParseParam.BorderEnu)Utils.ScoringConst.SetFindParam(element.GetAttribute("BorderType")); //边框设置
                             findParaFind.Define1 = element.GetAttribute("Define1"); //阴影
-                            findParaFind.OpvbKey = ParseParam.OfficePropValueBase.SetStdAnswer(element);
+                            findParaFind.OpvbKey = DalmeNo.ParseParam.OfficePropValueBase.SetStdAnswer(element);
                             markRule.FindParams = findParaFind;
                         }
                         else if ("WorksheetTab".Equals(WepType, StringComparison.OrdinalIgnoreCase)) //工作表属性
@@ -774,7 +774,7 @@ namespace GalleRio
                             abs.SheetNameAlias = string.IsNullOrEmpty(element.GetAttribute("SheetNameAlias")) ?
                                 1 : Utils.ScoringConst.SetFindParam(element.GetAttribute("SheetNameAlias"));
                             abs.SheetNum = Utils.ScoringConst.SetFindParam(element.GetAttribute("SheetNum"));
-                            abs.OpvbKey = ParseParam.OfficePropValueBase.SetStdAnswer(element);
+                            abs.OpvbKey = DalmeNo.ParseParam.OfficePropValueBase.SetStdAnswer(element);
                             markRule.FindParams = abs;
                         }
                         else if ("Chart".Equals(WepType, StringComparison.OrdinalIgnoreCase)) //图表
@@ -797,7 +797,7 @@ namespace GalleRio
                             chartsParam.SortIndexNum = string.IsNullOrEmpty(element.GetAttribute("SortIndexNum")) ?
                                 1 : Utils.ScoringConst.SetFindParam(element.GetAttribute("SortIndexNum"));
                             chartsParam.Define1 = element.GetAttribute("Define1");  //指定颜色
-                            chartsParam.OpvbKey = ParseParam.OfficePropValueBase.SetStdAnswer(element);
+                            chartsParam.OpvbKey = DalmeNo.ParseParam.OfficePropValueBase.SetStdAnswer(element);
                             markRule.FindParams = chartsParam;
                         }
                         else if ("ParaFont".Equals(WepType, StringComparison.OrdinalIgnoreCase))  //单元格格式（字体）
@@ -812,10 +812,10 @@ namespace GalleRio
                                 1 : Utils.ScoringConst.SetFindParam(element.GetAttribute("SheetNameAlias"));
                             findParaFont.Row = element.GetAttribute("Row");
                             findParaFont.Col = element.GetAttribute("Col");
-                            findParaFont.SortIndexNum = Utils.StringUtils.SetFindParam(element.GetAttribute("SortIndexNum"));
+                            findParaFont.SortIndexNum = DalmeNo.Utils.StringUtils.SetFindParam(element.GetAttribute("SortIndexNum"));
                             findParaFont.Define1 = element.GetAttribute("Define1");
                             findParaFont.Define2 = element.GetAttribute("Define2");
-                            findParaFont.OpvbKey = ParseParam.OfficePropValueBase.SetStdAnswer(element);
+                            findParaFont.OpvbKey = DalmeNo.ParseParam.OfficePropValueBase.SetStdAnswer(element);
                             markRule.FindParams = findParaFont;
                         }
                         else if ("Subtotal".Equals(WepType, StringComparison.OrdinalIgnoreCase)) //分类汇总
@@ -828,7 +828,7 @@ namespace GalleRio
                             abs.SheetName = element.GetAttribute("SheetName");
                             abs.SheetNameAlias = string.IsNullOrEmpty(element.GetAttribute("SheetNameAlias")) ?
                                 1 : Utils.ScoringConst.SetFindParam(element.GetAttribute("SheetNameAlias"));
-                            abs.OpvbKey = ParseParam.OfficePropValueBase.SetStdAnswer(element);
+                            abs.OpvbKey = DalmeNo.ParseParam.OfficePropValueBase.SetStdAnswer(element);
                             markRule.FindParams = abs;
                         }
                         else if ("Table".Equals(WepType, StringComparison.OrdinalIgnoreCase)) //表格
@@ -839,7 +839,7 @@ namespace GalleRio
                             abs.SheetNameAlias = string.IsNullOrEmpty(element.GetAttribute("SheetNameAlias")) ?
                                 1 : Utils.ScoringConst.SetFindParam(element.GetAttribute("SheetNameAlias"));
                             abs.FndTableIndex = (element.GetAttribute("FindTableIndex") == "") ? 0 : Convert.ToInt32(element.GetAttribute("FindTableIndex"));
-                            abs.OpvbKey = ParseParam.OfficePropValueBase.SetStdAnswer(element);
+                            abs.OpvbKey = DalmeNo.ParseParam.OfficePropValueBase.SetStdAnswer(element);
                             markRule.FindParams = abs;
                         }
                         else if ("PivotTable".Equals(WepType, StringComparison.OrdinalIgnoreCase)) //数据透视表
@@ -859,7 +859,7 @@ namespace GalleRio
                             abs.Cell = element.GetAttribute("Row");
                             abs.Find = element.GetAttribute("Find");
                             abs.Define1 = element.GetAttribute("Define1"); //筛选类型
-                            abs.OpvbKey = ParseParam.OfficePropValueBase.SetStdAnswer(element);
+                            abs.OpvbKey = DalmeNo.ParseParam.OfficePropValueBase.SetStdAnswer(element);
                             markRule.FindParams = abs;
                         }
                         else if ("ParaTitleFind".Equals(WepType, StringComparison.OrdinalIgnoreCase)) //段落项目符号和编号-自动编号-独立段落
@@ -874,7 +874,7 @@ namespace GalleRio
                             findOne.Find = element.GetAttribute("Find");
                             findOne.FindNum = Utils.ScoringConst.SetFindParam(element.GetAttribute("FindNum"));
                             findOne.FindResult = element.GetAttribute("FindResult");
-                            findOne.OpvbKey = ParseParam.OfficePropValueBase.SetStdAnswer(element);
+                            findOne.OpvbKey = DalmeNo.ParseParam.OfficePropValueBase.SetStdAnswer(element);
                             markRule.FindParams = findOne;
                         }
                         else if ("Workbook".Equals(WepType, StringComparison.OrdinalIgnoreCase)) //工作簿
@@ -887,7 +887,7 @@ namespace GalleRio
                             findParam.Find = element.GetAttribute("Find");
                             findParam.SheetNameAlias = string.IsNullOrEmpty(element.GetAttribute("SheetNameAlias")) ?
                                 1 : Utils.ScoringConst.SetFindParam(element.GetAttribute("SheetNameAlias"));
-                            findParam.OpvbKey = ParseParam.OfficePropValueBase.SetStdAnswer(element);
+                            findParam.OpvbKey = DalmeNo.ParseParam.OfficePropValueBase.SetStdAnswer(element);
                             markRule.FindParams = findParam;
                         }
                         else if ("Sheet".Equals(WepType, StringComparison.OrdinalIgnoreCase)) //Sheet查找
@@ -901,7 +901,7 @@ namespace GalleRio
                             abs.SheetNameAlias = string.IsNullOrEmpty(element.GetAttribute("SheetNameAlias")) ?
                                 1 : Utils.ScoringConst.SetFindParam(element.GetAttribute("SheetNameAlias"));
                             abs.SheetNum = Utils.ScoringConst.SetFindParam(element.GetAttribute("SheetNum"));
-                            abs.OpvbKey = ParseParam.OfficePropValueBase.SetStdAnswer(element);
+                            abs.OpvbKey = DalmeNo.ParseParam.OfficePropValueBase.SetStdAnswer(element);
                             markRule.FindParams = abs;
                         }
                         else if ("PageSetup".Equals(WepType, StringComparison.OrdinalIgnoreCase))
@@ -922,7 +922,7 @@ namespace GalleRio
                                     || "V".Equals(element.GetAttribute("Define1"), StringComparison.OrdinalIgnoreCase))
                                 ? element.GetAttribute("Define1") : Utils.ScoringConst.SetFindParam(element.GetAttribute("Define1")).ToString();//水平垂直居中
                             paraHeader.Define2 = element.GetAttribute("Define2");//页眉页脚要求
-                            paraHeader.OpvbKey = ParseParam.OfficePropValueBase.SetStdAnswer(element);
+                            paraHeader.OpvbKey = DalmeNo.ParseParam.OfficePropValueBase.SetStdAnswer(element);
                             markRule.FindParams = paraHeader;
 
                         }
@@ -939,7 +939,7 @@ namespace GalleRio
                     }
                     else if (xmlNode.Name.Equals("OperatorParam", StringComparison.OrdinalIgnoreCase))
                     {
-                        markRule.OperatorParam = new ParseParam.OperatorParam();
+                        markRule.OperatorParam = new DalmeNo.ParseParam.OperatorParam();
                         markRule.OperatorParam.CaseSensitive = "1".Equals(element.GetAttribute("CaseSensitive"));
                         markRule.OperatorParam.IgnoreAllBlanks = "1".Equals(element.GetAttribute("IgnoreAllBlanks"));
                         markRule.OperatorParam.IgnoreAllLineBreak = "1".Equals(element.GetAttribute("IgnoreAllLineBreak"));
@@ -957,7 +957,7 @@ namespace GalleRio
                     }
                     else if (xmlNode.Name.Equals("StdAnswer", StringComparison.OrdinalIgnoreCase))
                     {
-                        markRule.StdAnswer = new ParseParam.StdAnswer();
+                        markRule.StdAnswer = new DalmeNo.ParseParam.StdAnswer();
                         List<string> strValues = new List<string>();
                         foreach (XmlNode childSNode in element.ChildNodes)
                         {

@@ -33,7 +33,7 @@ namespace LorreLio.Com
 
 
 
-    public override ps.KsAnswerOfString GetKsAnswer(Object obj , string scoringResourcePath) 
+    public override DalmeNo.ParseParam.KsAnswerOfString GetKsAnswer(Object obj , string scoringResourcePath) 
     {
       Excel._Workbook wb = obj as Excel._Workbook;
       if (wb == null ) 
@@ -53,7 +53,7 @@ namespace LorreLio.Com
         enumProp = KsEtBorderEnum.NotSupport;
       }
 
-      var answer = new ps.KsAnswerOfString();
+      var answer = new DalmeNo.ParseParam.KsAnswerOfString();
 
       if (enumProp == ps.KsEtBorderEnum.NotSupport)
       {

@@ -4,7 +4,7 @@ using ps = LorreLio.ParseParam;
 namespace LorreLio.Com
 {
   /// <summary>
-  /// Only holds chart lookup parameters; it defines no answer logic of its own.
+  /// Chart lookup parameters: chart, series and X value, each 1-based.
   /// </summary>
   internal class EtParseParamOfChartCom : IFindParseParam
   {
@@ -23,5 +23,13 @@ namespace LorreLio.Com
     public int    Find_SeriesIndex   { get; set; }
     public int    Find_SeriesXValueIndex { get; set; }
 
+    /// <summary>
+    /// The chart reading comes with the WPS stand-in's runnable object model (next issue); until
+    /// then the rule fails with this message instead of reading the workbook.
+    /// </summary>
+    public override KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
+    {
+      return new KsAnswerOfString { ErrInfo = "[EtParseParamOfChartCom]图表解析暂未接入" };
+    }
   }
 }

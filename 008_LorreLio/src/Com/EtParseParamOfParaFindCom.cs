@@ -2,7 +2,7 @@ namespace LorreLio.Com
 {
     using Excel;
     using LorreLio.ParseParam;
-    using LorreLio.Utils;
+    using DalmeNo.Utils;
     using System;
     using System.Linq;
     using System.Reflection;

@@ -14,9 +14,9 @@ namespace GalleRio.Com
         /// <param name="obj">Excel工作簿，对应MSExcel._Workbook类型</param>
         /// <param name="scoringResourcePath">临时资源文件所在文件夹路径</param>
         /// <returns></returns>
-        public override ParseParam.KsAnswerOfString GetKsAnswer(object obj,string scoringResourcePath)
+        public override DalmeNo.ParseParam.KsAnswerOfString GetKsAnswer(object obj,string scoringResourcePath)
         {
-            ParseParam.KsAnswerOfString ksAnswer = new ParseParam.KsAnswerOfString();
+            DalmeNo.ParseParam.KsAnswerOfString ksAnswer = new DalmeNo.ParseParam.KsAnswerOfString();
             Microsoft.Office.Interop.Excel._Workbook wb_inin = obj as Microsoft.Office.Interop.Excel._Workbook;
             if (wb_inin == null)
             {

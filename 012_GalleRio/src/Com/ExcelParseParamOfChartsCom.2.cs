@@ -6,7 +6,6 @@ using System.Text;
 using Microsoft.Office.Interop;
 using Microsoft.Office.Interop.Excel;
 using GalleRio.ParseParam;
-using GalleRio.ParseParam.Collections;
 
 #endregion
 

@@ -19,7 +19,7 @@ namespace GalleRio.Com
         {
             // GetChartObject fills chartType, which is only used in the failure message.
             string chartType = "";
-            dynamic chartObject = GetChartObject(chartObj, out chartType);
+            dynamic chartObject = GetChartObject(chartObj, ref chartType);
             string strResult = "";
             // When GetChartObject returns null, the method returns an empty string without
             // throwing.

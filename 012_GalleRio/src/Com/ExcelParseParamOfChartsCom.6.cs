@@ -1,4 +1,3 @@
-using GalleRio.Loger;
 using GalleRio.ParseParam;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;

@@ -192,5 +192,13 @@ namespace GalleRio.Com
             return rcell;
         }
 
+        /// <summary>
+        /// The COM reading of this check comes with the Excel stand-in's runnable object model (next
+        /// issue); until then the rule fails with this message instead of reading the workbook.
+        /// </summary>
+        public override KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
+        {
+            return new KsAnswerOfString { ErrInfo = "[ExcelParseParamOfParaFindCom]COM解析方式暂未接入" };
+        }
     }
 }

@@ -112,5 +112,23 @@ namespace GalleRio.Com
             // field.
             return (str1.Contains(str2) || str2.Contains(str1));
         }
+
+        /// <summary>
+        /// The COM reading of this check comes with the Excel stand-in's runnable object model (next
+        /// issue); until then the rule fails with this message instead of reading the workbook.
+        /// </summary>
+        public override KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
+        {
+            return new KsAnswerOfString { ErrInfo = "[ExcelParseParamOfPivotTableCom]COM解析方式暂未接入" };
+        }
+
+        /// <summary>
+        /// The table found by Range comes with the next issue; until then none is found this way and
+        /// GetPivotTable(sheet, index) takes the table by its index.
+        /// </summary>
+        private PivotTable GetPivotTable(Worksheet sheet)
+        {
+            return null;
+        }
     }
 }

@@ -31,7 +31,7 @@ namespace GalleRio.Com
             {
                 // Case-insensitive parse of the requested property; an unknown or unparsable key
                 // becomes NotSupport and is reported as unsupported.
-                pt = (WorkOrChartSheetTabEnu)Enum.Parse(typeof(WorkOrChartSheetTabEnu), ParamObject.PropKey, true);
+                pt = (WorkOrChartSheetTabEnu)Enum.Parse(typeof(WorkOrChartSheetTabEnu), OpvbKey.PropKey, true);
             }
             catch (Exception)
             {

@@ -10,9 +10,9 @@ namespace GalleRio.Com
         /// Always returns a result object; failures are reported through ErrInfo rather than
         /// thrown.
         /// </summary>
-        public override GalleRio.ParseParam.KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
+        public override DalmeNo.ParseParam.KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
         {
-            GalleRio.ParseParam.KsAnswerOfString result = new GalleRio.ParseParam.KsAnswerOfString();
+            DalmeNo.ParseParam.KsAnswerOfString result = new DalmeNo.ParseParam.KsAnswerOfString();
             MSExcel._Workbook book = obj as MSExcel._Workbook;
             if (book == null)
             {

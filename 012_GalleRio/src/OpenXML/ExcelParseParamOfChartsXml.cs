@@ -56,12 +56,12 @@ namespace GalleRio.OpenXML
             try
             {
                 wbPart = spreaDoc.WorkbookPart;
-                // The sheet is first looked up by display name. If that fails, it is looked up by
-                // relationship id "rId" + SheetNameAlias, e.g. alias "2" matches "rId2".
+                // The sheet is first looked up by display name. If that fails, SheetNameAlias is
+                // its 1-based position in the workbook, e.g. alias 2 is the second sheet.
                 Sheet theSheet = wbPart.Workbook.Descendants<Sheet>().Where(s => (string)s.Name == SheetName).FirstOrDefault();
                 if (theSheet == null)
                 {
-                    theSheet = wbPart.Workbook.Descendants<Sheet>().Where(s => (string)s.Id == ("rId" + SheetNameAlias)).FirstOrDefault();
+                    theSheet = wbPart.Workbook.Descendants<Sheet>().ElementAtOrDefault(SheetNameAlias - 1);
                     if (theSheet == null)
                     {
                         ksAns.ErrInfo = "不存在'" + SheetName + "'Sheet";
@@ -305,7 +305,7 @@ namespace GalleRio.OpenXML
             {
                 // The theme name decides which table applies, so the workbook must have a theme
                 // part or this line throws.
-                String ThemeNameTxt = ((DocumentFormat.OpenXml.OpenXmlSimpleValue<System.String>)(wbPart.ThemePart.Theme.Name)).ToString();
+                String ThemeNameTxt = wbPart.ThemePart.Theme.Name.Value;
                 // Only the exact built-in theme name uses colour names. The variant below differs
                 // only by two trailing zero-width spaces and maps the same values.
                 if (ThemeNameTxt == "Office 主题")

@@ -53,9 +53,9 @@ namespace GalleRio.OpenXML
                 Sheet theSheet = wbPart.Workbook.Descendants<Sheet>().Where(s => (string)s.Name == SheetName).FirstOrDefault();
                 if (theSheet == null)
                 {
-                    // Falls back to relationship id "rId" + SheetNameAlias when no sheet has the
-                    // display name.
-                    theSheet = wbPart.Workbook.Descendants<Sheet>().Where(s => (string)s.Id == ("rId" + SheetNameAlias)).FirstOrDefault();
+                    // Falls back to the sheet at the 1-based position SheetNameAlias when no sheet
+                    // has the display name.
+                    theSheet = wbPart.Workbook.Descendants<Sheet>().ElementAtOrDefault(SheetNameAlias - 1);
                     if (theSheet == null)
                     {
                         ksAns.ErrInfo = "不存在'" + SheetName + "'Sheet";

@@ -46,9 +46,9 @@ namespace GalleRio.OpenXML
                 var theSheet = wbPart.Workbook.Descendants<Sheet>().Where(s => (string)s.Name == this.SheetName).FirstOrDefault();
                 if (theSheet == null)
                 {
-                    // Second lookup, by relationship id: with SheetNameAlias "3", the sheet whose
-                    // Id is "rId3" is used when no sheet is named SheetName.
-                    theSheet = wbPart.Workbook.Descendants<Sheet>().Where(s => (string)s.Id == "rId" + this.SheetNameAlias).FirstOrDefault();
+                    // Second lookup, by position: with SheetNameAlias 3, the third sheet is used
+                    // when no sheet is named SheetName.
+                    theSheet = wbPart.Workbook.Descendants<Sheet>().ElementAtOrDefault(this.SheetNameAlias - 1);
                     if (theSheet == null)
                     {
                         ksaOfString.ErrInfo = "不存在'" + this.SheetName + "'Sheet";
@@ -211,9 +211,10 @@ namespace GalleRio.OpenXML
             Cell theCell = worksheetPart.Worksheet.Descendants<Cell>().Where(c => (string)c.CellReference == addressName).FirstOrDefault();
             if (theCell != null)
             {
-                // The raw text is a literal value, a shared-string index or a boolean flag,
-                // depending on DataType.
-                value = theCell.InnerText;
+                // The cell's value is a literal value, a shared-string index or a boolean flag,
+                // depending on DataType; a formula cell holds its formula beside the value, so
+                // only the value is read. An inline string has no value element: its text is read.
+                value = theCell.CellValue != null ? theCell.CellValue.Text : theCell.InnerText;
                 if (theCell.DataType != null)
                 {
                     switch (theCell.DataType.Value)

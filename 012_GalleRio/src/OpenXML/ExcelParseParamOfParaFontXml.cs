@@ -49,9 +49,9 @@ namespace GalleRio.OpenXML
                 Sheet theSheet = wbPart.Workbook.Descendants<Sheet>().Where(s => (string)s.Name == this.SheetName).FirstOrDefault();
                 if (theSheet == null)
                 {
-                    // Falls back to the relationship id "rId" + SheetNameAlias when no sheet has
-                    // the given name.
-                    theSheet = wbPart.Workbook.Descendants<Sheet>().Where(s => (string)s.Id == "rId" + this.SheetNameAlias).FirstOrDefault();
+                    // Falls back to the sheet at the 1-based position SheetNameAlias when no sheet
+                    // has the given name.
+                    theSheet = wbPart.Workbook.Descendants<Sheet>().ElementAtOrDefault(this.SheetNameAlias - 1);
                     if (theSheet == null)
                     {
                         ksaOfString.ErrInfo = "不存在'" + this.SheetName + "'Sheet";

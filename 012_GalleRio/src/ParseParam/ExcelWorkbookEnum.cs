@@ -8,7 +8,6 @@ using DocumentFormat.OpenXml;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using V = DocumentFormat.OpenXml.Vml;
-using X = DocumentFormat.OpenXml.Vml.Excel;
 using DocumentFormat.OpenXml.CustomProperties;
 using Ap = DocumentFormat.OpenXml.ExtendedProperties;
 using S = DocumentFormat.OpenXml.Drawing.Spreadsheet;
