@@ -21,10 +21,29 @@ namespace Microsoft.Office.Core
 	{
 		public SmartArtNodes Nodes { get; set; } = new SmartArtNodes();
 		public SmartArtNodes AllNodes { get; set; } = new SmartArtNodes();
+		public SmartArtLayout Layout { get; set; } = new SmartArtLayout();
+		public SmartArtQuickStyle QuickStyle { get; set; } = new SmartArtQuickStyle();
+		public SmartArtColor Color { get; set; } = new SmartArtColor();
+	}
+
+	public class SmartArtLayout : _IMsoDispObj
+	{
+		public string Name { get; set; }
+	}
+
+	public class SmartArtQuickStyle : _IMsoDispObj
+	{
+		public string Name { get; set; }
+	}
+
+	public class SmartArtColor : _IMsoDispObj
+	{
+		public string Name { get; set; }
 	}
 
 	public class SmartArtNode : _IMsoDispObj
 	{
+		public MsoSmartArtNodeType Type { get; set; }
 		public SmartArtNodes Nodes { get; set; } = new SmartArtNodes();
 		public ShapeRange Shapes { get; set; } = new ShapeRange();
 		public TextFrame2 TextFrame2 { get; set; } = new TextFrame2();
@@ -37,6 +56,8 @@ namespace Microsoft.Office.Core
 
 	public class ShapeRange : _IMsoDispObj
 	{
+		public MsoShapeStyleIndex ShapeStyle { get; set; }
+		public TextFrame2 TextFrame2 { get; set; } = new TextFrame2();
 		public string Name { get; set; }
 		public MsoAutoShapeType AutoShapeType { get; set; }
 		public float Width { get; set; }
@@ -49,12 +70,27 @@ namespace Microsoft.Office.Core
 
 	public class TextFrame2 : _IMsoDispObj
 	{
+		public MsoTriState HasText { get; set; }
+		public MsoVerticalAnchor VerticalAnchor { get; set; }
+		public MsoTextOrientation Orientation { get; set; }
+		public TextColumn2 Column { get; set; } = new TextColumn2();
+		public MsoPresetTextEffect WordArtFormat { get; set; }
 		public TextRange2 TextRange { get; set; } = new TextRange2();
 		public ThreeDFormat ThreeD { get; set; } = new ThreeDFormat();
 	}
 
 	public class TextRange2 : _IMsoDispObj
 	{
+		/// <summary>The first run holding FindWhat (ordinal), or null; it carries this range's font and paragraph format.</summary>
+		public TextRange2 Find(string FindWhat, int After = 0, MsoTriState MatchCase = MsoTriState.msoFalse, MsoTriState WholeWords = MsoTriState.msoFalse)
+		{
+			if (string.IsNullOrEmpty(Text) || string.IsNullOrEmpty(FindWhat) || Text.IndexOf(FindWhat, System.StringComparison.Ordinal) < 0)
+			{
+				return null;
+			}
+			return new TextRange2 { Text = FindWhat, Font = Font, ParagraphFormat = ParagraphFormat };
+		}
+
 		public string Text { get; set; }
 		public Font2 Font { get; set; } = new Font2();
 
@@ -63,6 +99,12 @@ namespace Microsoft.Office.Core
 
 	public class ThreeDFormat : _IMsoDispObj
 	{
+		public ColorFormat ExtrusionColor { get; set; } = new ColorFormat();
+		public MsoPresetCamera PresetCamera { get; set; }
+		public MsoPresetThreeDFormat PresetThreeDFormat { get; set; }
+		public float RotationX { get; set; }
+		public float RotationY { get; set; }
+		public float RotationZ { get; set; }
 		public float Depth { get; set; }
 		public MsoPresetMaterial PresetMaterial { get; set; }
 		public MsoBevelType BevelTopType { get; set; }
@@ -95,6 +137,8 @@ namespace Microsoft.Office.Core
 {
 	public class ParagraphFormat2 : _IMsoDispObj
 	{
+		public float LeftIndent { get; set; }
+		public float FirstLineIndent { get; set; }
 		public MsoParagraphAlignment Alignment { get; set; }
 	}
 

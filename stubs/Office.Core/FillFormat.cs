@@ -9,6 +9,13 @@ namespace Microsoft.Office.Core
 	[Guid("000C0314-0000-0000-C000-000000000046")]
 	public class FillFormat : _IMsoDispObj
 	{
+		public MsoGradientColorType GradientColorType { get; set; }
+		public MsoPatternType Pattern { get; set; }
+		public PictureEffects PictureEffects { get; set; } = new PictureEffects();
+		public MsoPresetGradientType PresetGradientType { get; set; }
+		public MsoPresetTexture PresetTexture { get; set; }
+		public MsoTextureAlignment TextureAlignment { get; set; }
+		public MsoTextureType TextureType { get; set; }
 		/// <summary>
 		/// Returns a ColorFormat object, so reading a colour takes a second call on it.
 		/// </summary>

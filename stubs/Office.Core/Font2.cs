@@ -9,6 +9,9 @@ namespace Microsoft.Office.Core
 	[Guid("000C039A-0000-0000-C000-000000000046")]
 	public class Font2 : _IMsoDispObj
 	{
+		public string NameAscii { get; set; }
+		public string NameFarEast { get; set; }
+		public float Spacing { get; set; }
 		/// <summary>
 		/// MsoTriState rather than bool, so the value can be neither plainly on nor plainly off.
 		/// </summary>
