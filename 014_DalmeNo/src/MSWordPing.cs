@@ -1337,8 +1337,7 @@ namespace DalmeNo
             Object readOnly = false;//是否可见
             if (officeType != 4)
             {
-                objAppWord = (Microsoft.Office.Interop.Word._Application)Activator.CreateInstance(
-                     Type.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046")));
+                objAppWord = new Microsoft.Office.Interop.Word.Application();
             }
             else
             {

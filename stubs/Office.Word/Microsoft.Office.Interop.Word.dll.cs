@@ -260,13 +260,15 @@ namespace Microsoft.Office.Interop.Word
         [global::System.Runtime.InteropServices.DispId(1001)]
         public Range TextRange
         {
-            // The returned Range is a live COM object. Edits made through it change the shape's
-            // text directly.
+            // Each read gives a new Range over the shape's text, as Word does: moving it
+            // (SetRange, Find) leaves the shape's own range in place.
             [return:
                 global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
-            get;
-            set;
+            get { return textRange == null ? null : textRange.Duplicate; }
+            set { textRange = value; }
         }
+
+        private Range textRange;
 
         /// <summary>Returns true if the specified TextFrame collection contains text. </summary>
         [global::System.Runtime.InteropServices.DispId(5008)]

@@ -48,7 +48,27 @@ namespace Microsoft.Office.Interop.Word
         wdFieldPage = 33,
         wdFieldLink = 56,
         wdFieldEmbed = 58,
+        wdFieldMergeField = 59,
         wdFieldHyperlink = 88
+    }
+
+    public enum WdTwoLinesInOneType
+    {
+        wdTwoLinesInOneNone = 0,
+        wdTwoLinesInOneNoBrackets = 1,
+        wdTwoLinesInOneParentheses = 2,
+        wdTwoLinesInOneSquareBrackets = 3,
+        wdTwoLinesInOneAngleBrackets = 4,
+        wdTwoLinesInOneCurlyBrackets = 5
+    }
+
+    public enum WdProtectionType
+    {
+        wdNoProtection = -1,
+        wdAllowOnlyRevisions = 0,
+        wdAllowOnlyComments = 1,
+        wdAllowOnlyFormFields = 2,
+        wdAllowOnlyReading = 3
     }
 
     public enum WdGoToItem

@@ -1,8 +1,11 @@
 // Stand-in for Microsoft.Office.Interop.Word (Word's object model): plain classes with settable state and
 // collections, only the members the graders call, no COM. Collections count from 1 as in Word.
+// A document's content is a Document a test or example holds for its path in Documents.Held; opening
+// the path gives that model (an empty one when none is held).
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using Microsoft.Office.Core;
 
 namespace Microsoft.Office.Interop.Word
@@ -36,10 +39,23 @@ namespace Microsoft.Office.Interop.Word
     {
     }
 
+    /// <summary>Compares file paths as the same file whichever separators they are written with.</summary>
+    public class FilePathComparer : IEqualityComparer<string>
+    {
+        private static string Normal(string path)
+        {
+            return Path.GetFullPath(path.Replace('\\', '/')).TrimEnd('/');
+        }
+
+        public bool Equals(string x, string y) { return Normal(x) == Normal(y); }
+
+        public int GetHashCode(string path) { return Normal(path).GetHashCode(); }
+    }
+
     public class Documents : WordCollection<Document>
     {
         /// <summary>Stand-in state: the document model held for each path.</summary>
-        public Dictionary<string, Document> Held { get; } = new Dictionary<string, Document>(StringComparer.OrdinalIgnoreCase);
+        public static Dictionary<string, Document> Held { get; } = new Dictionary<string, Document>(new FilePathComparer());
 
         public Document Open(ref object FileName, ref object ConfirmConversions, ref object ReadOnly, ref object AddToRecentFiles,
             ref object PasswordDocument, ref object PasswordTemplate, ref object Revert, ref object WritePasswordDocument,
@@ -75,6 +91,8 @@ namespace Microsoft.Office.Interop.Word
         public TablesOfContents TablesOfContents { get; set; } = new TablesOfContents();
         public TablesOfFigures TablesOfFigures { get; set; } = new TablesOfFigures();
         public Range Content { get; set; } = new Range();
+        public Hyperlinks Hyperlinks { get; set; } = new Hyperlinks();
+        public WdProtectionType ProtectionType { get; set; } = WdProtectionType.wdNoProtection;
 
         /// <summary>Stand-in state: the statistics Word would compute.</summary>
         public Dictionary<WdStatistic, int> Statistics { get; } = new Dictionary<WdStatistic, int>();
@@ -87,12 +105,41 @@ namespace Microsoft.Office.Interop.Word
 
         public Range Range(ref object Start, ref object End)
         {
-            return Content.Sub(Start, End);
+            return Range(Start, End);
         }
 
+        /// <summary>
+        /// The text between two character positions. Over the paragraphs held (laid out by their
+        /// Range.Start/End) the range carries the formatting and information of the paragraph holding
+        /// its end (Word's active end); with no paragraphs it is cut from Content.
+        /// </summary>
         public Range Range(object Start = null, object End = null)
         {
-            return Content.Sub(Start, End);
+            if (Paragraphs.Count == 0)
+            {
+                return Content.Sub(Start, End);
+            }
+            Range story = new Range { Start = Paragraphs[1].Range.Start };
+            System.Text.StringBuilder text = new System.Text.StringBuilder();
+            foreach (Paragraph p in Paragraphs)
+            {
+                text.Append(p.Range.Text);
+            }
+            story.Text = text.ToString();
+            story.End = story.Start + story.Text.Length;
+            int s = Start == null || Start is System.Reflection.Missing ? story.Start : Convert.ToInt32(Start);
+            int e = End == null || End is System.Reflection.Missing ? story.End : Convert.ToInt32(End);
+            Paragraph holder = Paragraphs.Last;
+            int activeEnd = Math.Max(s, e - 1);
+            foreach (Paragraph p in Paragraphs)
+            {
+                if (activeEnd < p.Range.End)
+                {
+                    holder = p;
+                    break;
+                }
+            }
+            return holder.Range.Span(story, s, e);
         }
 
         public void Close(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument) { }
@@ -121,7 +168,26 @@ namespace Microsoft.Office.Interop.Word
         public int Start { get; set; }
         public int End { get; set; }
         public Font Font { get; set; } = new Font();
-        public Find Find { get; set; } = new Find();
+
+        private Find find;
+
+        /// <summary>A search over this range; a hit moves this range onto the found text.</summary>
+        public Find Find
+        {
+            get
+            {
+                if (find == null)
+                {
+                    find = new Find();
+                }
+                find.Parent = this;
+                return find;
+            }
+            set { find = value; }
+        }
+
+        /// <summary>The whole text this range is a part of (itself until first moved).</summary>
+        private Range story;
         public ParagraphFormat ParagraphFormat { get; set; } = new ParagraphFormat();
         public Paragraphs Paragraphs { get; set; } = new Paragraphs();
         public ListFormat ListFormat { get; set; } = new ListFormat();
@@ -132,6 +198,10 @@ namespace Microsoft.Office.Interop.Word
         public Fields Fields { get; set; } = new Fields();
         public ContentControls ContentControls { get; set; } = new ContentControls();
         public Tables Tables { get; set; } = new Tables();
+        public Hyperlinks Hyperlinks { get; set; } = new Hyperlinks();
+        public WdTwoLinesInOneType TwoLinesInOne { get; set; }
+        public WdColorIndex HighlightColorIndex { get; set; }
+        public float FitTextWidth { get; set; }
         public dynamic CharacterStyle { get; set; }
         public WdTextOrientation Orientation { get; set; }
 
@@ -148,8 +218,45 @@ namespace Microsoft.Office.Interop.Word
 
         public void SetRange(int Start, int End)
         {
+            if (story == null)
+            {
+                story = new Range { Text = Text, Start = this.Start };
+            }
             this.Start = Start;
             this.End = End;
+            Text = story.Slice(Start, End);
+        }
+
+        /// <summary>The part of this range's text between two absolute character positions.</summary>
+        internal string Slice(int start, int end)
+        {
+            string text = Text ?? "";
+            int a = Math.Max(0, Math.Min(start - Start, text.Length));
+            int b = Math.Max(a, Math.Min(end - Start, text.Length));
+            return text.Substring(a, b - a);
+        }
+
+        /// <summary>A new range over the same text and formatting.</summary>
+        public Range Duplicate
+        {
+            get
+            {
+                Range r = (Range)MemberwiseClone();
+                r.find = null;
+                return r;
+            }
+        }
+
+        /// <summary>A range over story's text between two positions, formatted as this range.</summary>
+        internal Range Span(Range story, int start, int end)
+        {
+            Range r = (Range)MemberwiseClone();
+            r.find = null;
+            r.story = story;
+            r.Start = start;
+            r.End = end;
+            r.Text = story.Slice(start, end);
+            return r;
         }
 
         /// <summary>The part of this range's text between two character positions.</summary>
@@ -228,6 +335,10 @@ namespace Microsoft.Office.Interop.Word
         public int Superscript { get; set; }
 
         public int Subscript { get; set; }
+
+        public int Scaling { get; set; }
+
+        public int Position { get; set; }
     }
 
     public class ParagraphFormat
@@ -267,6 +378,20 @@ namespace Microsoft.Office.Interop.Word
         public float SpaceBefore { get; set; }
 
         public TabStops TabStops { get; set; } = new TabStops();
+
+        public int SpaceBeforeAuto { get; set; }
+
+        public int SpaceAfterAuto { get; set; }
+
+        public int KeepTogether { get; set; }
+
+        public int WidowControl { get; set; }
+
+        public int HalfWidthPunctuationOnTopOfLine { get; set; }
+
+        public int AddSpaceBetweenFarEastAndAlpha { get; set; }
+
+        public int AddSpaceBetweenFarEastAndDigit { get; set; }
     }
 
     public class ListFormat
@@ -293,6 +418,8 @@ namespace Microsoft.Office.Interop.Word
         public WdTextureIndex Texture { get; set; }
 
         public WdColorIndex BackgroundPatternColorIndex { get; set; }
+
+        public WdColorIndex ForegroundPatternColorIndex { get; set; }
     }
 
     public class Border
@@ -361,6 +488,10 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>Finds FindText in the parent range's text (the stand-in's own search).</summary>
         public Range Parent { get; set; }
 
+        /// <summary>
+        /// Searches the parent range (forward: first hit, backward: last hit); a hit moves the parent
+        /// range onto the found text, as Word does.
+        /// </summary>
         public bool Execute(ref object FindText, ref object MatchCase, ref object MatchWholeWord, ref object MatchWildcards,
             ref object MatchSoundsLike, ref object MatchAllWordForms, ref object Forward, ref object Wrap, ref object Format,
             ref object ReplaceWith, ref object Replace, ref object MatchKashida, ref object MatchDiacritics,
@@ -368,13 +499,28 @@ namespace Microsoft.Office.Interop.Word
         {
             string text = Parent == null ? null : Parent.Text;
             string find = FindText is System.Reflection.Missing ? Text : Convert.ToString(FindText);
-            return text != null && !string.IsNullOrEmpty(find) && text.IndexOf(find, StringComparison.Ordinal) >= 0;
+            if (text == null || string.IsNullOrEmpty(find))
+            {
+                return false;
+            }
+            bool forward = Forward is bool ? (bool)Forward : this.Forward;
+            int i = forward ? text.IndexOf(find, StringComparison.Ordinal) : text.LastIndexOf(find, StringComparison.Ordinal);
+            if (i < 0)
+            {
+                return false;
+            }
+            int start = Parent.Start + i;
+            Parent.SetRange(start, start + find.Length);
+            return true;
         }
     }
 
     public class Paragraph
     {
-        public Range Range { get; set; } = new Range();
+        private Range range = new Range();
+
+        /// <summary>Each read gives a new Range over the paragraph, as Word does.</summary>
+        public Range Range { get { return range.Duplicate; } set { range = value; } }
         public WdParagraphAlignment Alignment { get; set; }
         public float LineSpacing { get; set; }
         public WdLineSpacing LineSpacingRule { get; set; }
@@ -386,7 +532,8 @@ namespace Microsoft.Office.Interop.Word
 
         public float CharacterUnitRightIndent { get; set; }
 
-        public ParagraphFormat Format { get; set; } = new ParagraphFormat();
+        /// <summary>The paragraph's formatting, the same object as Range.ParagraphFormat.</summary>
+        public ParagraphFormat Format { get { return range.ParagraphFormat; } set { range.ParagraphFormat = value; } }
 
         public float LineUnitAfter { get; set; }
 
@@ -697,7 +844,10 @@ namespace Microsoft.Office.Interop.Word
     public class Footnotes : WordCollection<Footnote>
     {
 
-        public Range Separator { get; set; } = new Range();
+        private Range separator;
+
+        /// <summary>Made on first read: a Range holds note collections, so it cannot make one up front.</summary>
+        public Range Separator { get { return separator ?? (separator = new Range()); } set { separator = value; } }
 
         public WdNoteNumberStyle NumberStyle { get; set; }
 
@@ -713,7 +863,10 @@ namespace Microsoft.Office.Interop.Word
     public class Endnotes : WordCollection<Endnote>
     {
 
-        public Range Separator { get; set; } = new Range();
+        private Range separator;
+
+        /// <summary>Made on first read: a Range holds note collections, so it cannot make one up front.</summary>
+        public Range Separator { get { return separator ?? (separator = new Range()); } set { separator = value; } }
 
         public WdEndnoteLocation Location { get; set; }
     }
@@ -778,6 +931,17 @@ namespace Microsoft.Office.Interop.Word
     {
     }
 
+    public class Hyperlink
+    {
+        public string Address { get; set; }
+        public string SubAddress { get; set; }
+        public string TextToDisplay { get; set; }
+    }
+
+    public class Hyperlinks : WordCollection<Hyperlink>
+    {
+    }
+
     public class TabStop
     {
         public WdTabAlignment Alignment { get; set; }
@@ -806,6 +970,9 @@ namespace Microsoft.Office.Interop.Word
         public float Height { get; set; }
         public Range Range { get; set; } = new Range();
         public Chart Chart { get; set; }
+        public MsoTriState HasChart { get; set; }
+        public Microsoft.Office.Core.SmartArt SmartArt { get; set; }
+        public MsoTriState HasSmartArt { get; set; }
         public OLEFormat OLEFormat { get; set; }
         public LinkFormat LinkFormat { get; set; }
         public string AlternativeText { get; set; }
@@ -842,6 +1009,12 @@ namespace Microsoft.Office.Interop.Word
         public WdRelativeHorizontalPosition RelativeHorizontalPosition { get; set; }
         public WdRelativeVerticalPosition RelativeVerticalPosition { get; set; }
         public Chart Chart { get; set; }
+        public MsoTriState HasChart { get; set; }
+        public Microsoft.Office.Core.SmartArt SmartArt { get; set; }
+        public MsoTriState HasSmartArt { get; set; }
+        public CanvasShapes CanvasItems { get; set; } = new CanvasShapes();
+        /// <summary>The range the shape is anchored to.</summary>
+        public Range Anchor { get; set; } = new Range();
         public FillFormat Fill { get; set; } = new FillFormat();
         public GroupShapes GroupItems { get; set; } = new GroupShapes();
         public LinkFormat LinkFormat { get; set; }
@@ -900,7 +1073,7 @@ namespace Microsoft.Office.Interop.Word
         private Shape First { get { return Items.Count > 0 ? Items[0] : new Shape(); } }
 
         public MsoShapeType Type { get { return First.Type; } set { First.Type = value; } }
-        public MsoAutoShapeType AutoShapeType { get; set; }
+        public MsoAutoShapeType AutoShapeType { get { return First.AutoShapeType; } set { First.AutoShapeType = value; } }
         public float Left { get { return First.Left; } set { First.Left = value; } }
         public float Top { get { return First.Top; } set { First.Top = value; } }
         public float Width { get { return First.Width; } set { First.Width = value; } }
@@ -912,16 +1085,17 @@ namespace Microsoft.Office.Interop.Word
         public WdRelativeVerticalPosition RelativeVerticalPosition { get { return First.RelativeVerticalPosition; } set { First.RelativeVerticalPosition = value; } }
         public FillFormat Fill { get { return First.Fill; } set { First.Fill = value; } }
         public GroupShapes GroupItems { get { return First.GroupItems; } set { First.GroupItems = value; } }
-        public CanvasShapes CanvasItems { get; set; } = new CanvasShapes();
-        public LineFormat Line { get; set; } = new LineFormat();
+        public CanvasShapes CanvasItems { get { return First.CanvasItems; } set { First.CanvasItems = value; } }
+        public LineFormat Line { get { return First.Line; } set { First.Line = value; } }
         public ReflectionFormat Reflection { get { return First.Reflection; } set { First.Reflection = value; } }
-        public ShadowFormat Shadow { get; set; } = new ShadowFormat();
+        public ShadowFormat Shadow { get { return First.Shadow; } set { First.Shadow = value; } }
         public SoftEdgeFormat SoftEdge { get; set; } = new SoftEdgeFormat();
         public TextFrame TextFrame { get { return First.TextFrame; } set { First.TextFrame = value; } }
-        public ThreeDFormat ThreeD { get; set; } = new ThreeDFormat();
+        public ThreeDFormat ThreeD { get { return First.ThreeD; } set { First.ThreeD = value; } }
         public WrapFormat WrapFormat { get { return First.WrapFormat; } set { First.WrapFormat = value; } }
 
-        public InlineShape ConvertToInlineShape() { return new InlineShape(); }
+        /// <summary>The first shape as an inline shape of its size, which converts back to it.</summary>
+        public InlineShape ConvertToInlineShape() { return new InlineShape { Width = Width, Height = Height, AsShape = First }; }
         public string Name { get { return First.Name; } set { First.Name = value; } }
         public void Select(ref object Replace) { }
     }
@@ -956,6 +1130,10 @@ namespace Microsoft.Office.Interop.Word
         public MsoLineStyle Style { get; set; }
 
         public float Transparency { get; set; }
+
+        public MsoArrowheadStyle BeginArrowheadStyle { get; set; }
+
+        public MsoArrowheadStyle EndArrowheadStyle { get; set; }
     }
 
     public class ShadowFormat
@@ -1096,6 +1274,12 @@ namespace Microsoft.Office.Interop.Word
     public class Point
     {
         public int Explosion { get; set; }
+        public ChartFormat Format { get; set; } = new ChartFormat();
+    }
+
+    public class ChartFormat
+    {
+        public Microsoft.Office.Core.ThreeDFormat ThreeD { get; set; } = new Microsoft.Office.Core.ThreeDFormat();
     }
 
     public class ChartGroup
@@ -1196,6 +1380,7 @@ namespace Microsoft.Office.Interop.Word
 
     public class ListLevel
     {
+        public Font Font { get; set; } = new Font();
         public string NumberFormat { get; set; }
         public WdListNumberStyle NumberStyle { get; set; }
         public WdTrailingCharacter TrailingCharacter { get; set; }

@@ -104,11 +104,46 @@ namespace DalmeNo.Com
         }
 
 
-        // Com方式取值尚未写成：下一步在 Word 替身上实现，这里只报出错误信息，不判分。
+        /// <summary>
+        /// 查找文本：para大于0时在第para段中查找，否则在全文中查找，返回第pCount个find所在的区域；
+        /// 找不到时返回null并给出errMsg
+        /// </summary>
         private Microsoft.Office.Interop.Word.Range WordTextFind(dynamic doc, int para, string find, int pCount, out string errMsg)
         {
-            errMsg = "[WTextFind]的Com解析方式尚未实现";
-            return null;
+            errMsg = string.Empty;
+            Microsoft.Office.Interop.Word._Document wordDoc = doc;
+            int paraCount = wordDoc.Paragraphs.Count;
+            if (paraCount == 0 || para > paraCount)
+            {
+                errMsg = string.Format("文档段落数{0}小于para:{1}", paraCount, para);
+                return null;
+            }
+            object start = para > 0 ? wordDoc.Paragraphs[para].Range.Start : wordDoc.Paragraphs[1].Range.Start;
+            object end = para > 0 ? wordDoc.Paragraphs[para].Range.End : wordDoc.Paragraphs[paraCount].Range.End;
+            Microsoft.Office.Interop.Word.Range range = wordDoc.Range(ref start, ref end);
+            string text = range.Text ?? string.Empty;
+            int index = -1;
+            int n = 0;
+            // pCount counts the occurrences from 1; an empty find or pCount below 1 finds nothing.
+            if (!string.IsNullOrEmpty(find))
+            {
+                for (int v = text.IndexOf(find, StringComparison.Ordinal); v != -1; v = text.IndexOf(find, v + find.Length, StringComparison.Ordinal))
+                {
+                    if (++n == pCount)
+                    {
+                        index = v;
+                        break;
+                    }
+                }
+            }
+            if (index < 0)
+            {
+                errMsg = string.Format("找不到第{0}个文本{1}", pCount, find);
+                return null;
+            }
+            object findStart = range.Start + index;
+            object findEnd = range.Start + index + find.Length;
+            return wordDoc.Range(ref findStart, ref findEnd);
         }
     }
 }

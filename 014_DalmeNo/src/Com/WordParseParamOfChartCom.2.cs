@@ -47,11 +47,11 @@ namespace DalmeNo.Com
             }
             else if (Define1.Contains("数据点："))
             {
-                plotArea = chartObj.SeriesCollection(SeriesIndex).Points(SeriesIndex);
+                plotArea = chartObj.SeriesCollection(SeriesIndex).Points(Find_SeriesPoints);
             }
             else if (Define1.Contains("数据标签："))
             {
-                plotArea = chartObj.SeriesCollection(SeriesIndex).Points(SeriesIndex).DataLabel;
+                plotArea = chartObj.SeriesCollection(SeriesIndex).Points(Find_SeriesPoints).DataLabel;
             }
             // Null when Define1 holds none of the markers, so callers must handle a missing
             // element.

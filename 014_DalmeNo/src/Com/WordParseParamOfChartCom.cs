@@ -442,10 +442,27 @@ namespace DalmeNo.Com
             return kaInfo;
         }
 
-        // Com方式取值尚未写成：下一步在 Word 替身上实现，这里只报出错误信息，不判分。
+        /// <summary>
+        /// 第chartNum个图表（从1计）：先数嵌入式图表，再接着数浮动图表；不存在时返回null
+        /// </summary>
         private Microsoft.Office.Interop.Word.Chart GetChart(Microsoft.Office.Interop.Word._Document doc, int chartNum)
         {
-            throw new DalmeNo.Utils.PingException("[Chart]的Com解析方式尚未实现");
+            int num = 0;
+            foreach (Microsoft.Office.Interop.Word.InlineShape shape in doc.InlineShapes)
+            {
+                if (shape.HasChart == Microsoft.Office.Core.MsoTriState.msoTrue && ++num == chartNum)
+                {
+                    return shape.Chart;
+                }
+            }
+            foreach (Microsoft.Office.Interop.Word.Shape shape in doc.Shapes)
+            {
+                if (shape.HasChart == Microsoft.Office.Core.MsoTriState.msoTrue && ++num == chartNum)
+                {
+                    return shape.Chart;
+                }
+            }
+            return null;
         }
     }
 }

@@ -308,14 +308,311 @@ namespace DalmeNo.Com
         #endregion
 
         /// <summary>
-        /// Com方式文档属性：按 WordDocumentEnum 分派的取值尚未写成（下一步在 Word 替身上实现），
-        /// 这里只把它作为错误信息报出，不判分。
+        /// Com方式文档属性：按 WordDocumentEnum 分派取值。判断类属性答 "true"/"false"，
+        /// 取值类属性答所取的文本；Com方式不能取值的属性报错误信息。
         /// </summary>
         public override KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
         {
             KsAnswerOfString ksAnswer = new KsAnswerOfString();
-            ksAnswer.ErrInfo = "[Document]的Com解析方式尚未实现";
+            _Document doc = obj as _Document;
+            if (doc == null)
+            {
+                ksAnswer.ErrInfo = "[WordParseParamOfDocumentCom]不是要求的MSWord._Document类型";
+                return ksAnswer;
+            }
+            WordDocumentEnum propKey = WordDocumentEnum.NotSupport;
+            try
+            {
+                propKey = (WordDocumentEnum)Enum.Parse(typeof(WordDocumentEnum), OpvbKey.PropKey, true);
+            }
+            catch (Exception)
+            {
+                propKey = WordDocumentEnum.NotSupport;
+            }
+            if (propKey == WordDocumentEnum.NotSupport)
+            {
+                ksAnswer.ErrInfo = "不支持的属性类型！";
+                return ksAnswer;
+            }
+            try
+            {
+                string find = Find ?? string.Empty;
+                string findResult = Find_Result ?? string.Empty;
+                int sectionNum = SectionsNum > 0 ? SectionsNum : 1;
+                object missing = System.Reflection.Missing.Value;
+                switch (propKey)
+                {
+                    case WordDocumentEnum.PageFind:
+                        {
+                            object findText = find;
+                            string msg;
+                            ksAnswer.KsAnswerTxt = FindTextOfAllDoc(doc, ref findText, PageIndex, out msg).ToString().ToLower();
+                            ksAnswer.KsAnswerDescription = msg;
+                        }
+                        break;
+                    case WordDocumentEnum.Find:
+                        {
+                            Range range = GetRange(doc, ref ksAnswer);
+                            if (range != null)
+                            {
+                                ksAnswer.KsAnswerTxt = IsContains(range.Text ?? string.Empty, find).ToString().ToLower();
+                            }
+                        }
+                        break;
+                    case WordDocumentEnum.MailMergeFile:
+                    case WordDocumentEnum.FindFiles:
+                        // The file named in Find must lie beside the graded document.
+                        ksAnswer.KsAnswerTxt = IsExistFile(Path.GetDirectoryName(scoringResourcePath.Replace('\\', Path.DirectorySeparatorChar)), find).ToString().ToLower();
+                        break;
+                    case WordDocumentEnum.InSertMERGEFIELD:
+                        ksAnswer.KsAnswerTxt = doc.Fields.Cast<Field>().Any(f => f.Type == WdFieldType.wdFieldMergeField
+                            && f.Code.Text.ToUpper().Contains(find.ToUpper())).ToString().ToLower();
+                        break;
+                    case WordDocumentEnum.InSertExcel:
+                        ksAnswer.KsAnswerTxt = doc.InlineShapes.Cast<InlineShape>().Any(s => s.OLEFormat != null && (s.OLEFormat.ProgID ?? "").Contains("Excel"))
+                            .ToString().ToLower();
+                        break;
+                    case WordDocumentEnum.GetAllFieldCode:
+                        ksAnswer.KsAnswerTxt = string.Concat(doc.Fields.Cast<Field>().Select(f => f.Code.Text));
+                        break;
+                    case WordDocumentEnum.FindFieldCodeCount:
+                        {
+                            // Spaces and case are ignored on both sides, as in the OpenXML reading.
+                            string codes = string.Concat(doc.Fields.Cast<Field>().Select(f => f.Code.Text)).Replace(" ", "").ToUpper();
+                            string code = find.Replace(" ", "").ToUpper();
+                            int count = codes.Split(new string[] { code }, StringSplitOptions.None).Length - 1;
+                            ksAnswer.KsAnswerTxt = count.ToString();
+                            ksAnswer.KsAnswerDescription = string.Format("有{0}个域包含域代码'{1}'", count, find);
+                        }
+                        break;
+                    case WordDocumentEnum.ParaTitleFind:
+                    case WordDocumentEnum.ParaTitleOnlyFind:
+                        ksAnswer.KsAnswerTxt = "false";
+                        foreach (Paragraph para in doc.Paragraphs)
+                        {
+                            string title = ReplaceContentStr((para.Range.Text ?? string.Empty).Replace("\r", "").Replace("\n", "")).Replace(" ", "");
+                            if (propKey == WordDocumentEnum.ParaTitleFind ? title.Equals(find.Replace(" ", ""), StringComparison.OrdinalIgnoreCase) : title.Contains(find))
+                            {
+                                ksAnswer.KsAnswerTxt = "true";
+                                break;
+                            }
+                        }
+                        break;
+                    case WordDocumentEnum.ParaTitleNotFont:
+                        {
+                            // True when the paragraph holding Find uses an East Asian font that no
+                            // other paragraph uses.
+                            List<Paragraph> paras = doc.Paragraphs.Cast<Paragraph>().ToList();
+                            Paragraph title = paras.FirstOrDefault(p => (p.Range.Text ?? string.Empty).ToLower().Contains(find.ToLower()));
+                            ksAnswer.KsAnswerTxt = (title != null && !paras.Any(p => p != title && p.Range.Font.NameFarEast == title.Range.Font.NameFarEast))
+                                .ToString().ToLower();
+                        }
+                        break;
+                    case WordDocumentEnum.FindTableOfContents:
+                        ksAnswer.KsAnswerTxt = (doc.TablesOfContents.Count > 0).ToString().ToLower();
+                        break;
+                    case WordDocumentEnum.FindTableOfContentsSectionNumber:
+                    case WordDocumentEnum.FindTableOfContentsPageNumber:
+                    case WordDocumentEnum.FindTableOfContentParagraphCount:
+                        if (doc.TablesOfContents.Count == 0)
+                        {
+                            ksAnswer.ErrInfo = "未设置过目录";
+                            break;
+                        }
+                        if (propKey == WordDocumentEnum.FindTableOfContentParagraphCount)
+                        {
+                            ksAnswer.KsAnswerTxt = doc.TablesOfContents[1].Range.Paragraphs.Count.ToString();
+                        }
+                        else
+                        {
+                            ksAnswer.KsAnswerTxt = doc.TablesOfContents[1].Range.get_Information(propKey == WordDocumentEnum.FindTableOfContentsPageNumber
+                                ? WdInformation.wdActiveEndPageNumber : WdInformation.wdActiveEndSectionNumber).ToString();
+                        }
+                        break;
+                    case WordDocumentEnum.FindTableOfContentAttr:
+                        ksAnswer.KsAnswerTxt = GeTableOfContentsAttr(doc);
+                        break;
+                    case WordDocumentEnum.FindColumns:
+                        ksAnswer.KsAnswerTxt = doc.Sections[sectionNum].PageSetup.TextColumns.Count.ToString();
+                        break;
+                    case WordDocumentEnum.FindColumnsSpacing:
+                        ksAnswer.KsAnswerTxt = Math.Round(DalmeNo.Utils.ScoringConst.PToCm(doc.Sections[sectionNum].PageSetup.TextColumns.Spacing), 2).ToString();
+                        ksAnswer.KsAnswerDescription = " (单位:厘米) ";
+                        break;
+                    case WordDocumentEnum.FindColumnWidth:
+                        ksAnswer.KsAnswerTxt = Math.Round(DalmeNo.Utils.ScoringConst.PToCm(doc.Sections[sectionNum].PageSetup.TextColumns.Width), 2).ToString();
+                        ksAnswer.KsAnswerDescription = " (单位:厘米) ";
+                        break;
+                    case WordDocumentEnum.CoverFindAllAndNot:
+                        {
+                            // The cover is the text of the first page.
+                            string cover = string.Concat(doc.Paragraphs.Cast<Paragraph>()
+                                .Where(p => Convert.ToInt32(p.Range.get_Information(WdInformation.wdActiveEndPageNumber)) <= 1)
+                                .Select(p => p.Range.Text));
+                            ksAnswer.KsAnswerTxt = IsContains(cover, find).ToString().ToLower();
+                        }
+                        break;
+                    case WordDocumentEnum.FindStyleName:
+                        // Find_Result names the style, Find the text a paragraph of that style holds.
+                        ksAnswer.KsAnswerTxt = doc.Paragraphs.Cast<Paragraph>().Any(p => StyleName(p.Style) == findResult
+                            && (p.Range.Text ?? string.Empty).Contains(find)).ToString().ToLower();
+                        break;
+                    case WordDocumentEnum.IsStyleExist:
+                        ksAnswer.KsAnswerTxt = doc.Styles.Cast<Style>().Any(s => s.NameLocal.Replace(" ", "") == find.Replace(" ", "")).ToString().ToLower();
+                        break;
+                    case WordDocumentEnum.ExistStyleFont:
+                    case WordDocumentEnum.ExistStylePoints:
+                    case WordDocumentEnum.ExistStyleAlignment:
+                    case WordDocumentEnum.ExistStyleCharacterFirstIndent:
+                        {
+                            Style style = doc.Styles.Cast<Style>().FirstOrDefault(s => s.NameLocal.Replace(" ", "") == find.Replace(" ", ""));
+                            if (style == null)
+                            {
+                                ksAnswer.ErrInfo = string.Format("样式'{0}'不存在", find);
+                            }
+                            else if (propKey == WordDocumentEnum.ExistStyleFont)
+                            {
+                                ksAnswer.KsAnswerTxt = style.Font.NameFarEast;
+                            }
+                            else if (propKey == WordDocumentEnum.ExistStylePoints)
+                            {
+                                ksAnswer.KsAnswerTxt = style.Font.Size.ToString();
+                            }
+                            else if (propKey == WordDocumentEnum.ExistStyleAlignment)
+                            {
+                                ksAnswer.KsAnswerTxt = style.ParagraphFormat.Alignment.ToString();
+                            }
+                            else
+                            {
+                                ksAnswer.KsAnswerTxt = style.ParagraphFormat.CharacterUnitFirstLineIndent.ToString();
+                            }
+                        }
+                        break;
+                    case WordDocumentEnum.FindHyperlinkAddress:
+                        // Find is the text shown, Find_Result a part of the address; case is ignored.
+                        ksAnswer.KsAnswerTxt = doc.Hyperlinks.Cast<Hyperlink>().Any(h => (h.Address ?? string.Empty).ToLower().Contains(findResult.ToLower())
+                            && (h.TextToDisplay ?? string.Empty).ToLower().Contains(find.ToLower())).ToString().ToLower();
+                        break;
+                    case WordDocumentEnum.FindFootnoteReference:
+                        {
+                            // A footnote holding Find_Result whose mark stands right after Find.
+                            bool found = false;
+                            foreach (Footnote note in doc.Footnotes)
+                            {
+                                if (!(note.Range.Text ?? string.Empty).ToLower().Contains(findResult.ToLower()))
+                                {
+                                    continue;
+                                }
+                                object start = Math.Max(0, note.Reference.Start - find.Length);
+                                object end = note.Reference.Start;
+                                if ((doc.Range(ref start, ref end).Text ?? string.Empty) == find)
+                                {
+                                    found = true;
+                                    break;
+                                }
+                            }
+                            ksAnswer.KsAnswerTxt = found.ToString().ToLower();
+                        }
+                        break;
+                    case WordDocumentEnum.FootnoteNumberStyle:
+                        ksAnswer.KsAnswerTxt = doc.Footnotes.NumberStyle.ToString();
+                        break;
+                    case WordDocumentEnum.EndNoteSectionNumber:
+                        if (doc.Endnotes.Count < Math.Max(1, Count))
+                        {
+                            ksAnswer.ErrInfo = "文档内未设置过尾注";
+                            break;
+                        }
+                        ksAnswer.KsAnswerTxt = doc.Endnotes[Math.Max(1, Count)].Reference.get_Information(WdInformation.wdActiveEndSectionNumber).ToString();
+                        break;
+                    case WordDocumentEnum.GetAllHeaderFieldCode:
+                    case WordDocumentEnum.GetAllHeaderInnerText:
+                    case WordDocumentEnum.GetAllFooterFieldCode:
+                    case WordDocumentEnum.GetAllFooterInnerText:
+                        {
+                            bool header = propKey == WordDocumentEnum.GetAllHeaderFieldCode || propKey == WordDocumentEnum.GetAllHeaderInnerText;
+                            bool code = propKey == WordDocumentEnum.GetAllHeaderFieldCode || propKey == WordDocumentEnum.GetAllFooterFieldCode;
+                            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+                            foreach (Section section in doc.Sections)
+                            {
+                                foreach (WdHeaderFooterIndex index in new[] { WdHeaderFooterIndex.wdHeaderFooterPrimary, WdHeaderFooterIndex.wdHeaderFooterFirstPage, WdHeaderFooterIndex.wdHeaderFooterEvenPages })
+                                {
+                                    HeaderFooter hf = header ? section.Headers[index] : section.Footers[index];
+                                    if (code)
+                                    {
+                                        foreach (Field field in hf.Range.Fields)
+                                        {
+                                            sb.Append(field.Code.Text);
+                                        }
+                                    }
+                                    else
+                                    {
+                                        sb.Append((hf.Range.Text ?? string.Empty).Replace("\r", ""));
+                                    }
+                                }
+                            }
+                            ksAnswer.KsAnswerTxt = sb.ToString();
+                        }
+                        break;
+                    case WordDocumentEnum.GetHeaderFirstJustification:
+                        {
+                            HeaderFooter hf = doc.Sections[sectionNum].Headers[WdHeaderFooterIndex.wdHeaderFooterPrimary];
+                            if (hf.Range.Paragraphs.Count == 0)
+                            {
+                                ksAnswer.ErrInfo = "未找到GetHeaderFirstJustification";
+                                break;
+                            }
+                            ksAnswer.KsAnswerTxt = hf.Range.Paragraphs[1].Alignment.ToString();
+                        }
+                        break;
+                    case WordDocumentEnum.SectionsCount:
+                        ksAnswer.KsAnswerTxt = doc.Sections.Count.ToString();
+                        break;
+                    case WordDocumentEnum.TotalPages:
+                        ksAnswer.KsAnswerTxt = doc.ComputeStatistics(WdStatistic.wdStatisticPages, ref missing).ToString();
+                        break;
+                    case WordDocumentEnum.ProtectionType:
+                        ksAnswer.KsAnswerTxt = doc.ProtectionType.ToString();
+                        break;
+                    case WordDocumentEnum.ProtectedForForms:
+                        ksAnswer.KsAnswerTxt = (doc.ProtectionType == WdProtectionType.wdAllowOnlyFormFields).ToString().ToLower();
+                        break;
+                    case WordDocumentEnum.HorizontalLineCount:
+                        ksAnswer.KsAnswerTxt = doc.InlineShapes.Cast<InlineShape>().Count(s => s.Type == WdInlineShapeType.wdInlineShapeHorizontalLine
+                            || s.Type == WdInlineShapeType.wdInlineShapePictureHorizontalLine).ToString();
+                        break;
+                    case WordDocumentEnum.IsDocContainShapeOfMsoLine:
+                        ksAnswer.KsAnswerTxt = GetDocShapes(doc.Shapes, new List<Shape>(), MsoShapeType.msoLine.ToString()).Count > 0 ? "true" : "false";
+                        break;
+                    case WordDocumentEnum.DocShapes:
+                        ksAnswer.KsAnswerTxt = GetDocShapes(doc.Shapes, new List<Shape>(), find).Count.ToString();
+                        break;
+                    case WordDocumentEnum.DocContentControls:
+                        {
+                            List<ContentControl> controls = doc.Content.ContentControls.Cast<ContentControl>().ToList();
+                            GetContentControl(doc.Shapes, controls);
+                            ksAnswer.KsAnswerTxt = string.Join("|", controls.Select(c => c.Title + ":" + (c.Range.Text ?? string.Empty)));
+                        }
+                        break;
+                    default:
+                        ksAnswer.ErrInfo = string.Format("[Document]的属性'{0}'不存在Com解析方式", propKey);
+                        break;
+                }
+            }
+            catch (Exception)
+            {
+                ksAnswer.ErrInfo = "无效属性信息";
+            }
             return ksAnswer;
+        }
+
+        /// <summary>
+        /// 段落样式名称：样式对象取 NameLocal，其它（样式名称文本）原样取
+        /// </summary>
+        private string StyleName(object style)
+        {
+            Style s = style as Style;
+            return s != null ? s.NameLocal : Convert.ToString(style);
         }
 
     }

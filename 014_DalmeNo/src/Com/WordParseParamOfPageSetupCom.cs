@@ -1259,10 +1259,36 @@ namespace DalmeNo.Com
 
         #endregion
 
-        // Com方式取值尚未写成：下一步在 Word 替身上实现，这里只报出错误信息，不判分。
+        /// <summary>
+        /// 页眉/页脚的属性：Define1 中列出的每一项（内容、字体、西文字体、字号、加粗、倾斜、下划线、颜色、对齐）
+        /// 按 Define1 中出现的顺序输出为“名称：值|”，最后去掉两端的“|”
+        /// </summary>
         private string GetHeaderOrFooterProperties(Word.Range range)
         {
-            throw new PingException("[HeaderProperties/FooterProperties]的Com解析方式尚未实现");
+            string define = Define1 ?? string.Empty;
+            List<KeyValuePair<int, string>> items = new List<KeyValuePair<int, string>>();
+            Action<string, Func<string>> add = (name, value) =>
+            {
+                int at = define.IndexOf(name, StringComparison.Ordinal);
+                if (at >= 0)
+                {
+                    items.Add(new KeyValuePair<int, string>(at, string.Format("{0}：{1}", name, value())));
+                }
+            };
+            add("内容", () => (range.Text ?? string.Empty).Replace("\r", "").Replace("\n", "").Replace("\a", "").Replace("\v", ""));
+            add("西文字体", () => range.Font.Name);
+            // 西文字体 also contains 字体, so 字体 counts only where it is not part of 西文字体.
+            if (define.Replace("西文字体", "").Contains("字体"))
+            {
+                items.Add(new KeyValuePair<int, string>(define.Replace("西文字体", "    ").IndexOf("字体", StringComparison.Ordinal), string.Format("字体：{0}", range.Font.NameFarEast)));
+            }
+            add("字号", () => range.Font.Size.ToString());
+            add("加粗", () => (range.Font.Bold * -1).ToString());
+            add("倾斜", () => (range.Font.Italic * -1).ToString());
+            add("下划线", () => range.Font.Underline.ToString());
+            add("颜色", () => range.Font.Color.ToString());
+            add("对齐", () => range.ParagraphFormat.Alignment.ToString());
+            return string.Join("|", items.OrderBy(i => i.Key).Select(i => i.Value)).Trim('|');
         }
     }
 }

@@ -2113,10 +2113,358 @@ namespace DalmeNo.Com
             return Result.Trim('|');
         }
 
-        // Com方式取值尚未写成：下一步在 Word 替身上实现，这里只报出错误信息，不判分。
+        /// <summary>
+        /// 段落查找取值：在第para段（para小于等于0时在全文）中找第Count个find，取所找文字（find为空时取整段）的属性wpfe。
+        /// 找不到文字时，IsExists 答 "false"，PageNumber、SectionNumber、HorizontalPositionRelativeToPage 答 "0"，
+        /// 其它属性给出错误信息。
+        /// </summary>
         private string WordParaFind(Microsoft.Office.Interop.Word._Document doc, int para, string find, WordParaFindEnum wpfe, out string errMsg)
         {
-            errMsg = "[ParaFind]的Com解析方式尚未实现";
+            errMsg = string.Empty;
+            Microsoft.Office.Interop.Word.Range range;
+            if (string.IsNullOrEmpty(find))
+            {
+                int paraCount = doc.Paragraphs.Count;
+                object start = para > 0 ? doc.Paragraphs[para].Range.Start : doc.Paragraphs[1].Range.Start;
+                object end = para > 0 ? doc.Paragraphs[para].Range.End : doc.Paragraphs[paraCount].Range.End;
+                range = doc.Range(ref start, ref end);
+            }
+            else
+            {
+                // GetDocRange reads the member Find; the find passed here may be Define1 or Define2.
+                string memberFind = Find;
+                Find = find;
+                try
+                {
+                    range = GetDocRange(doc, para);
+                }
+                finally
+                {
+                    Find = memberFind;
+                }
+            }
+            bool found = !string.IsNullOrEmpty(range.Text);
+            if (wpfe == WordParaFindEnum.IsExists)
+            {
+                return found ? "true" : "false";
+            }
+            if (!found)
+            {
+                if (wpfe == WordParaFindEnum.PageNumber || wpfe == WordParaFindEnum.SectionNumber || wpfe == WordParaFindEnum.HorizontalPositionRelativeToPage)
+                {
+                    return "0";
+                }
+                errMsg = string.Format("未找到要查找的文字'{0}'", find);
+                return string.Empty;
+            }
+            Microsoft.Office.Interop.Word.Font font = range.Font;
+            ParagraphFormat pf = range.ParagraphFormat;
+            int sectionNumber = Math.Max(1, Convert.ToInt32(range.get_Information(WdInformation.wdActiveEndSectionNumber)));
+            switch (wpfe)
+            {
+                case WordParaFindEnum.Points:
+                    return font.Size.ToString();
+                case WordParaFindEnum.Font:
+                    // The East Asian font, or the Latin one when none is set.
+                    return string.IsNullOrEmpty(font.NameFarEast) ? font.Name : font.NameFarEast;
+                case WordParaFindEnum.Font_Xw:
+                    return font.NameAscii;
+                case WordParaFindEnum.FontColor:
+                    return font.TextColor.RGB.ToString();
+                case WordParaFindEnum.ColorIndex:
+                    return font.ColorIndex.ToString();
+                case WordParaFindEnum.Bold:
+                    // Word reports true as -1, so on and off read as "1" and "0".
+                    return (font.Bold * -1).ToString();
+                case WordParaFindEnum.Italic:
+                    return (font.Italic * -1).ToString();
+                case WordParaFindEnum.Underline:
+                    return font.Underline.ToString();
+                case WordParaFindEnum.UnderlineColor:
+                    return font.UnderlineColor.ToString();
+                case WordParaFindEnum.FindBeforeAfterCharacter:
+                    {
+                        // The character before and the character after the found text.
+                        object beforeStart = Math.Max(0, range.Start - 1);
+                        object beforeEnd = range.Start;
+                        object afterStart = range.End;
+                        object afterEnd = range.End + 1;
+                        return doc.Range(ref beforeStart, ref beforeEnd).Text + "|" + doc.Range(ref afterStart, ref afterEnd).Text;
+                    }
+                case WordParaFindEnum.TwoLinesInOne:
+                    return range.TwoLinesInOne.ToString();
+                case WordParaFindEnum.HorizontalPositionRelativeToPage:
+                    return (Convert.ToDouble(range.get_Information(WdInformation.wdHorizontalPositionRelativeToPage)) * 0.03527).ToString("0.00");
+                case WordParaFindEnum.VerticalPositionRelativeToPage:
+                    return (Convert.ToDouble(range.get_Information(WdInformation.wdVerticalPositionRelativeToPage)) * 0.03527).ToString("0.00");
+                case WordParaFindEnum.LineUnitBefore:
+                    // Without line-unit spacing the points are counted at 12 to a line.
+                    return IsEqualFloat(pf.LineUnitBefore, 0f) ? Math.Round(pf.SpaceBefore / 12f, 1).ToString() : pf.LineUnitBefore.ToString();
+                case WordParaFindEnum.LineUnitAfter:
+                    return IsEqualFloat(pf.LineUnitAfter, 0f) ? Math.Round(pf.SpaceAfter / 12f, 1).ToString() : pf.LineUnitAfter.ToString();
+                case WordParaFindEnum.SpaceBefore:
+                    return pf.SpaceBefore.ToString();
+                case WordParaFindEnum.SpaceAfter:
+                    return pf.SpaceAfter.ToString();
+                case WordParaFindEnum.SpaceBeforeAuto:
+                    return (pf.SpaceBeforeAuto * -1).ToString();
+                case WordParaFindEnum.SpaceAfterAuto:
+                    return (pf.SpaceAfterAuto * -1).ToString();
+                case WordParaFindEnum.Orientation:
+                    return range.Orientation.ToString();
+                case WordParaFindEnum.LineSpacingRule:
+                    return pf.LineSpacingRule.ToString();
+                case WordParaFindEnum.LineSpacingRule_1:
+                    // The same labels as the "行距" item of FindParaRangeCustomAttr.
+                    switch (pf.LineSpacingRule)
+                    {
+                        case WdLineSpacing.wdLineSpaceSingle:
+                            return "单倍行距";
+                        case WdLineSpacing.wdLineSpace1pt5:
+                            return "1.5 倍行距";
+                        case WdLineSpacing.wdLineSpaceDouble:
+                            return "2 倍行距";
+                        case WdLineSpacing.wdLineSpaceMultiple:
+                            return string.Format("行距：{0}倍", (pf.LineSpacing / 12).ToString());
+                        default:
+                            return string.Format("行距：{0}磅", pf.LineSpacing.ToString());
+                    }
+                case WordParaFindEnum.LineSpacingRule_2:
+                    return pf.LineSpacing.ToString();
+                case WordParaFindEnum.Alignment:
+                    return pf.Alignment.ToString();
+                case WordParaFindEnum.KeepWithNext:
+                    return (pf.KeepWithNext * -1).ToString();
+                case WordParaFindEnum.KeepTogether:
+                    return (pf.KeepTogether * -1).ToString();
+                case WordParaFindEnum.HalfWidthPunctuationOnTopOfLine:
+                    return (pf.HalfWidthPunctuationOnTopOfLine * -1).ToString();
+                case WordParaFindEnum.AddSpaceBetweenFarEastAndAlpha:
+                    return (pf.AddSpaceBetweenFarEastAndAlpha * -1).ToString();
+                case WordParaFindEnum.AddSpaceBetweenFarEastAndDigit:
+                    return (pf.AddSpaceBetweenFarEastAndDigit * -1).ToString();
+                case WordParaFindEnum.CharacterFirstIndent:
+                    return pf.CharacterUnitFirstLineIndent.ToString();
+                case WordParaFindEnum.CharacterLeftIndent:
+                    return pf.CharacterUnitLeftIndent.ToString();
+                case WordParaFindEnum.CharacterRealLeftIndent:
+                    // The left indent in centimetres.
+                    return ScoringConst.PToCm(pf.LeftIndent).ToString("0.00");
+                case WordParaFindEnum.CharacterRightIndent:
+                    return pf.CharacterUnitRightIndent.ToString();
+                case WordParaFindEnum.FootnoteNumberStyle:
+                    return range.FootnoteOptions.NumberStyle.ToString();
+                case WordParaFindEnum.SectionNumber:
+                    return sectionNumber.ToString();
+                case WordParaFindEnum.AdjustedPageNumber:
+                    return range.get_Information(WdInformation.wdActiveEndAdjustedPageNumber).ToString();
+                case WordParaFindEnum.PageNumber:
+                    return range.get_Information(WdInformation.wdActiveEndPageNumber).ToString();
+                case WordParaFindEnum.IsTextExistOfPage:
+                    // Define1 is the page the text must be on.
+                    return (range.get_Information(WdInformation.wdActiveEndPageNumber).ToString() == (Define1 ?? "").Trim()) ? "true" : "false";
+                case WordParaFindEnum.FontColorFromScheme:
+                    return font.TextColor.ObjectThemeColor.ToString();
+                case WordParaFindEnum.FontRBGColorFromScheme:
+                    return ((int)font.Color).ToString();
+                case WordParaFindEnum.IsBorderBottomVisible:
+                    return pf.Borders[WdBorderType.wdBorderBottom].Visible ? "true" : "false";
+                case WordParaFindEnum.BorderOutsideColor:
+                    return pf.Borders.OutsideColor.ToString();
+                case WordParaFindEnum.BorderLineWidth:
+                    return pf.Borders.OutsideLineWidth.ToString();
+                case WordParaFindEnum.BorderLineStyle:
+                    return pf.Borders.OutsideLineStyle.ToString();
+                case WordParaFindEnum.BorderShadowFlag:
+                    return pf.Borders.Shadow ? "true" : "false";
+                case WordParaFindEnum.ParaStyle:
+                case WordParaFindEnum.ParaStyleDescription:
+                    {
+                        object paraStyle = range.ParagraphStyle;
+                        Style style = paraStyle as Style;
+                        if (wpfe == WordParaFindEnum.ParaStyle)
+                        {
+                            return style != null ? style.NameLocal : Convert.ToString(paraStyle);
+                        }
+                        if (style == null)
+                        {
+                            errMsg = "在指定的段落中没有找到样式。";
+                            return string.Empty;
+                        }
+                        return (style.Description ?? string.Empty).Replace("\r", "").Replace("\n", "");
+                    }
+                case WordParaFindEnum.ParaNumberStyle:
+                case WordParaFindEnum.ParaNumberFontSize:
+                case WordParaFindEnum.ParaNumber_TrailingCharacter:
+                    {
+                        if (range.ListFormat.ListTemplate == null)
+                        {
+                            errMsg = "没有设置自动编号";
+                            return string.Empty;
+                        }
+                        ListLevel level = range.ListFormat.ListTemplate.ListLevels[Math.Max(1, range.ListFormat.ListLevelNumber)];
+                        if (wpfe == WordParaFindEnum.ParaNumberStyle)
+                        {
+                            return level.NumberStyle.ToString();
+                        }
+                        if (wpfe == WordParaFindEnum.ParaNumberFontSize)
+                        {
+                            return level.Font.Size.ToString();
+                        }
+                        return level.TrailingCharacter.ToString();
+                    }
+                case WordParaFindEnum.ParaNumberText:
+                    return range.ListFormat.ListString;
+                case WordParaFindEnum.ParaNumberToInt:
+                    {
+                        // The number in the list text, e.g. "第3章" gives "3".
+                        Match number = Regex.Match(range.ListFormat.ListString ?? string.Empty, @"\d+");
+                        return number.Success ? Convert.ToInt32(number.Value).ToString() : range.ListFormat.ListString;
+                    }
+                case WordParaFindEnum.ParaNumber_ListLevels:
+                    return range.ListFormat.ListLevelNumber.ToString();
+                case WordParaFindEnum.FormulaSuperscript:
+                    return (font.Superscript * -1).ToString();
+                case WordParaFindEnum.FormulaSubscript:
+                    return (font.Subscript * -1).ToString();
+                case WordParaFindEnum.FindColumns:
+                    return doc.Sections[sectionNumber].PageSetup.TextColumns.Count.ToString();
+                case WordParaFindEnum.FindColumnsEvenlySpaced:
+                    return (doc.Sections[sectionNumber].PageSetup.TextColumns.EvenlySpaced * -1).ToString();
+                case WordParaFindEnum.ColLine:
+                    return (doc.Sections[sectionNumber].PageSetup.TextColumns.LineBetween * -1).ToString();
+                case WordParaFindEnum.FindColumnsSpacing:
+                    return Math.Round(ScoringConst.PToCm(doc.Sections[sectionNumber].PageSetup.TextColumns.Spacing), 2).ToString();
+                case WordParaFindEnum.FindColumnWidth:
+                    return Math.Round(ScoringConst.PToCm(doc.Sections[sectionNumber].PageSetup.TextColumns.Width), 2).ToString();
+                case WordParaFindEnum.FindColumnWidthOrder:
+                    {
+                        // Each column's width in centimetres, in column order.
+                        List<string> widths = new List<string>();
+                        foreach (TextColumn column in doc.Sections[sectionNumber].PageSetup.TextColumns)
+                        {
+                            widths.Add(Math.Round(ScoringConst.PToCm(column.Width), 2).ToString());
+                        }
+                        return string.Join("|", widths);
+                    }
+                case WordParaFindEnum.FindBreaksColumns:
+                    // Word writes a column break as character 14.
+                    return range.Text.Contains("\u000e") ? "true" : "false";
+                case WordParaFindEnum.PaperOrientation:
+                    return doc.Sections[sectionNumber].PageSetup.Orientation.ToString();
+                case WordParaFindEnum.OutlineLevel:
+                    return pf.OutlineLevel.ToString();
+                case WordParaFindEnum.PageBreakBefore:
+                    return (pf.PageBreakBefore * -1).ToString();
+                case WordParaFindEnum.WidowControl:
+                    return (pf.WidowControl * -1).ToString();
+                case WordParaFindEnum.IsTextAndCanvasAtTheSamePage:
+                    {
+                        string page = range.get_Information(WdInformation.wdActiveEndPageNumber).ToString();
+                        foreach (Microsoft.Office.Interop.Word.Shape shape in doc.Shapes)
+                        {
+                            if (shape.Type == MsoShapeType.msoCanvas && shape.Anchor.get_Information(WdInformation.wdActiveEndPageNumber).ToString() == page)
+                            {
+                                return "true";
+                            }
+                        }
+                        return "false";
+                    }
+                case WordParaFindEnum.FontScaling:
+                    return font.Scaling.ToString();
+                case WordParaFindEnum.FontSpacing:
+                    return font.Spacing.ToString();
+                case WordParaFindEnum.FontPosition:
+                    return font.Position.ToString();
+                case WordParaFindEnum.CharAccent:
+                    return font.EmphasisMark.ToString();
+                case WordParaFindEnum.Shading_Color:
+                    return range.Shading.BackgroundPatternColor.ToString();
+                case WordParaFindEnum.Shading_ColorIndex:
+                    return range.Shading.BackgroundPatternColorIndex.ToString();
+                case WordParaFindEnum.Shading_Texture:
+                    return range.Shading.Texture.ToString();
+                case WordParaFindEnum.ShadingForegroundPattern_Color:
+                    return range.Shading.ForegroundPatternColor.ToString();
+                case WordParaFindEnum.ShadingForegroundPattern_ColorIndex:
+                    return range.Shading.ForegroundPatternColorIndex.ToString();
+                case WordParaFindEnum.HighlightColor:
+                    return range.HighlightColorIndex.ToString();
+                case WordParaFindEnum.TextShadowStyle:
+                    return font.TextShadow.Style.ToString();
+                case WordParaFindEnum.TextShadowType:
+                    return font.TextShadow.Type.ToString();
+                case WordParaFindEnum.TextShadowForeColor:
+                    return font.TextShadow.ForeColor.RGB.ToString();
+                case WordParaFindEnum.TextShadowOffset:
+                    return string.Format("{0}|{1}", font.TextShadow.OffsetX, font.TextShadow.OffsetY);
+                case WordParaFindEnum.TextShadowInfo:
+                    return GetCustomAttr(range, "阴影");
+                case WordParaFindEnum.FillTextEffect:
+                    return GetCustomAttr(range, "文本填充");
+                case WordParaFindEnum.AllTextEffect:
+                    return GetCustomAttr(range, "恰当的文本效果");
+                case WordParaFindEnum.TextGlowStyle:
+                    return GetCustomAttr(range, "发光");
+                case WordParaFindEnum.FitTextWidth:
+                    return range.FitTextWidth.ToString();
+                case WordParaFindEnum.FitTextWidth_Character:
+                    // The fitted width counted in characters of the font size.
+                    return IsEqualFloat(font.Size, 0f) ? "0" : Math.Round(range.FitTextWidth / font.Size, 1).ToString();
+                case WordParaFindEnum.TabStop_AllDescription:
+                case WordParaFindEnum.CustomTab:
+                    {
+                        // Each tab stop as "位置(厘米),对齐,前导符", joined by '|'; CustomTab gives the
+                        // Count-th one only.
+                        List<string> tabs = new List<string>();
+                        foreach (TabStop tab in pf.TabStops)
+                        {
+                            tabs.Add(string.Format("{0},{1},{2}", Math.Round(ScoringConst.PToCm(tab.Position), 2), tab.Alignment, tab.Leader));
+                        }
+                        if (wpfe == WordParaFindEnum.TabStop_AllDescription)
+                        {
+                            return string.Join("|", tabs);
+                        }
+                        if (tabs.Count < Math.Max(1, Count))
+                        {
+                            errMsg = string.Format("没有设置第{0}个制表位", Math.Max(1, Count));
+                            return string.Empty;
+                        }
+                        return tabs[Math.Max(1, Count) - 1];
+                    }
+                case WordParaFindEnum.CustomTabIsSame:
+                    {
+                        // Every paragraph of the range has the same tab stops.
+                        string first = null;
+                        foreach (Paragraph p in range.Paragraphs)
+                        {
+                            string tabs = string.Join("|", p.Format.TabStops.Cast<TabStop>().Select(t => t.Position + "," + t.Alignment + "," + t.Leader));
+                            if (first != null && first != tabs)
+                            {
+                                return "false";
+                            }
+                            first = tabs;
+                        }
+                        return "true";
+                    }
+                case WordParaFindEnum.FindHyperlinkAddress:
+                    if (range.Hyperlinks.Count == 0)
+                    {
+                        errMsg = string.Format("'{0}'没有设置超链接", find);
+                        return string.Empty;
+                    }
+                    return range.Hyperlinks[1].Address;
+                case WordParaFindEnum.FindCustomAttr:
+                    {
+                        string define = Define1 ?? string.Empty;
+                        string attr = FindParaRangeCustomAttr(range, define);
+                        string effect = GetCustomAttr(range, define);
+                        return string.IsNullOrEmpty(effect) ? attr : (string.IsNullOrEmpty(attr) ? effect : attr + "|" + effect);
+                    }
+                case WordParaFindEnum.FindParaContent:
+                    return FindParaContentAttr(range, Define1 ?? string.Empty);
+            }
+            errMsg = "不支持的属性类型！";
             return string.Empty;
         }
     }

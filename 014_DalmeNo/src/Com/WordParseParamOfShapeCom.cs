@@ -349,10 +349,122 @@ namespace DalmeNo.Com
             return lst;
         }
 
-        // Com方式取值尚未写成：下一步在 Word 替身上实现，这里只报出错误信息，不判分。
+        /// <summary>
+        /// 图形对齐位置：Left/Top 为 WdShapePosition 的特殊值时给出其名称，否则给出厘米数
+        /// </summary>
+        private string ShapePosition(float pos)
+        {
+            if (Enum.IsDefined(typeof(WdShapePosition), (int)pos) && pos == (int)pos)
+            {
+                return ((WdShapePosition)(int)pos).ToString();
+            }
+            return (pos * 0.03527).ToString("0.00");
+        }
+
+        /// <summary>
+        /// 取一个图形的属性值。单个图形的属性（颜色、尺寸、类型等）取到即置 flag 结束查找；
+        /// “是否存在”一类的属性在找到时答 true 并结束，否则答 false 继续查下一个图形；
+        /// GetAllCanvasItemsName 累加所有画布中的图形名称。Find 不为空时只看类型名（AutoShapeType 或 Type）含 Find 的图形。
+        /// doc 为空（组合中的图形）时，与页面比较的属性跳过该图形。
+        /// </summary>
         private KsAnswerOfString GetRes(WordShapeEnu propKey, ShapeRange shape, KsAnswerOfString ksAnswer, ref bool flag, _Document doc)
         {
-            ksAnswer.ErrInfo = "[Shape]的Com解析方式尚未实现";
+            bool isCanvas = shape.Type == MsoShapeType.msoCanvas;
+            bool selected = string.IsNullOrEmpty(Find) || Find.Contains(shape.AutoShapeType.ToString()) || Find.Contains(shape.Type.ToString());
+            switch (propKey)
+            {
+                case WordShapeEnu.IsCanvasContainsItems:
+                    ksAnswer.KsAnswerTxt = (isCanvas && shape.CanvasItems.Count > 0).ToString().ToLower();
+                    flag = ksAnswer.KsAnswerTxt == "true";
+                    return ksAnswer;
+                case WordShapeEnu.IsCanvasItemsContainText:
+                    ksAnswer.KsAnswerTxt = "false";
+                    if (isCanvas)
+                    {
+                        foreach (Shape item in shape.CanvasItems)
+                        {
+                            string text = string.Empty;
+                            try
+                            {
+                                text = item.TextFrame.TextRange.Text ?? string.Empty;
+                            }
+                            catch (Exception)
+                            {
+                            }
+                            if (text.Contains(Find ?? string.Empty))
+                            {
+                                ksAnswer.KsAnswerTxt = "true";
+                                flag = true;
+                                break;
+                            }
+                        }
+                    }
+                    return ksAnswer;
+                case WordShapeEnu.IsDocContainShapeOfMsoLine:
+                    ksAnswer.KsAnswerTxt = (shape.Type == MsoShapeType.msoLine).ToString().ToLower();
+                    flag = ksAnswer.KsAnswerTxt == "true";
+                    return ksAnswer;
+                case WordShapeEnu.GetAllCanvasItemsName:
+                    if (isCanvas)
+                    {
+                        foreach (Shape item in shape.CanvasItems)
+                        {
+                            ksAnswer.KsAnswerTxt += item.Name + "|";
+                        }
+                    }
+                    return ksAnswer;
+                case WordShapeEnu.CanvasShapeWidth_CM:
+                case WordShapeEnu.CanvasShapeHeight_CM:
+                    if (isCanvas)
+                    {
+                        float size = propKey == WordShapeEnu.CanvasShapeWidth_CM ? shape.Width : shape.Height;
+                        ksAnswer.KsAnswerTxt = (size * 0.03527).ToString("0.00");
+                        flag = true;
+                    }
+                    return ksAnswer;
+            }
+            if (!selected)
+            {
+                return ksAnswer;
+            }
+            switch (propKey)
+            {
+                case WordShapeEnu.FillForeColor:
+                    ksAnswer.KsAnswerTxt = shape.Fill.ForeColor.RGB.ToString();
+                    break;
+                case WordShapeEnu.ShapeWidth_CM:
+                    ksAnswer.KsAnswerTxt = (shape.Width * 0.03527).ToString("0.00");
+                    break;
+                case WordShapeEnu.ShapeHeight_CM:
+                    ksAnswer.KsAnswerTxt = (shape.Height * 0.03527).ToString("0.00");
+                    break;
+                case WordShapeEnu.ShapeAndPageEqualsWidth:
+                    if (doc == null)
+                    {
+                        return ksAnswer;
+                    }
+                    // Widths within one point count as equal.
+                    ksAnswer.KsAnswerTxt = (Math.Abs(shape.Width - doc.PageSetup.PageWidth) < 1).ToString().ToLower();
+                    break;
+                case WordShapeEnu.AutoShapeType_LineDashStyle:
+                    ksAnswer.KsAnswerTxt = string.Format("{0}|{1}", shape.AutoShapeType, shape.Line.DashStyle);
+                    break;
+                case WordShapeEnu.AutoShapeType_FillForeColor:
+                    ksAnswer.KsAnswerTxt = string.Format("{0}|{1}", shape.AutoShapeType, shape.Fill.ForeColor.RGB);
+                    break;
+                case WordShapeEnu.ShapeType:
+                    ksAnswer.KsAnswerTxt = shape.Type.ToString();
+                    break;
+                case WordShapeEnu.EndArrowheadStyle_LineForeColor:
+                    ksAnswer.KsAnswerTxt = string.Format("{0}|{1}", shape.Line.EndArrowheadStyle, shape.Line.ForeColor.RGB);
+                    break;
+                case WordShapeEnu.ShapeAlign:
+                    ksAnswer.KsAnswerTxt = string.Format("{0}|{1}|{2}|{3}", shape.RelativeHorizontalPosition, ShapePosition(shape.Left), shape.RelativeVerticalPosition, ShapePosition(shape.Top));
+                    break;
+                default:
+                    ksAnswer.ErrInfo = "不支持的属性类型！";
+                    break;
+            }
             flag = true;
             return ksAnswer;
         }

@@ -727,10 +727,108 @@ namespace DalmeNo.Com
             return KsAnswerTxt.Trim('|');
         }
 
-        // Com方式取值尚未写成：下一步在 Word 替身上实现，这里只报出错误信息，不判分。
+        /// <summary>
+        /// 取第SmartArtNum个SmartArt（先数嵌入式，再接着数浮动的）的属性值。节点为第SmartArtNodeNum个节点，
+        /// 子节点为其下第Define2个（Define2为空时第1个）节点。
+        /// </summary>
         private string GetSmartArtPropVal(MSWord.Document doc, WordSmartArtEnum vbcType, out string errMsg)
         {
-            errMsg = "[SmartArt]的Com解析方式尚未实现";
+            errMsg = string.Empty;
+            dynamic shape = null;
+            int num = 0;
+            foreach (MSWord.InlineShape item in doc.InlineShapes)
+            {
+                if (item.HasSmartArt == MSOffice.MsoTriState.msoTrue && ++num == SmartArtNum)
+                {
+                    shape = item;
+                    break;
+                }
+            }
+            if (shape == null)
+            {
+                foreach (MSWord.Shape item in doc.Shapes)
+                {
+                    if (item.HasSmartArt == MSOffice.MsoTriState.msoTrue && ++num == SmartArtNum)
+                    {
+                        shape = item;
+                        break;
+                    }
+                }
+            }
+            if (vbcType == WordSmartArtEnum.IsExistsSmartArt)
+            {
+                return (shape != null).ToString().ToLower();
+            }
+            if (shape == null)
+            {
+                errMsg = string.Format("第{0}个SmartArt不存在！", SmartArtNum);
+                return string.Empty;
+            }
+            MSOffice.SmartArt sa = shape.SmartArt;
+            switch (vbcType)
+            {
+                case WordSmartArtEnum.SmartArtLayout:
+                    return sa.Layout.Name;
+                case WordSmartArtEnum.SmartArtQuickStyle:
+                    return sa.QuickStyle.Name;
+                case WordSmartArtEnum.SmartArtColor:
+                    return sa.Color.Name;
+                case WordSmartArtEnum.SmartArtNodeCount:
+                    return sa.Nodes.Count.ToString();
+                case WordSmartArtEnum.SmartArtCustomAttr:
+                    return SmartArtAttr(shape);
+                case WordSmartArtEnum.SmartArtNodeCustomAttr:
+                    return NodeAttr(sa, ref errMsg);
+                case WordSmartArtEnum.SmartArtNodeTextCustomAttr:
+                    return NodeTextAttr(sa, ref errMsg);
+                case WordSmartArtEnum.SmartArtShapeCustomAttr:
+                    return ShapeCustomAttr(shape);
+                case WordSmartArtEnum.WrapFormat:
+                    // An inline SmartArt has no wrap format of its own; it reads as inline.
+                    return shape is MSWord.Shape ? ((MSWord.Shape)shape).WrapFormat.Type.ToString() : MSWord.WdWrapType.wdWrapInline.ToString();
+            }
+            if (sa.Nodes.Count < SmartArtNodeNum || SmartArtNodeNum < 1)
+            {
+                errMsg = "要找的节点不存在！";
+                return string.Empty;
+            }
+            MSOffice.SmartArtNode node = sa.Nodes[SmartArtNodeNum];
+            if (vbcType == WordSmartArtEnum.SmartArtSubNodeCount)
+            {
+                return node.Nodes.Count.ToString();
+            }
+            if (vbcType == WordSmartArtEnum.SmartArtSubNodeFontSize || vbcType == WordSmartArtEnum.SmartArtSubNodeFontName)
+            {
+                int sub = string.IsNullOrWhiteSpace(Define2) ? 1 : Convert.ToInt32(Define2);
+                if (node.Nodes.Count < sub || sub < 1)
+                {
+                    errMsg = string.Format("要找的节点{0}-{1}不存在！", SmartArtNodeNum, sub);
+                    return string.Empty;
+                }
+                node = node.Nodes[sub];
+            }
+            MSOffice.TextRange2 text = node.TextFrame2.TextRange;
+            switch (vbcType)
+            {
+                case WordSmartArtEnum.SmartArtNodeText:
+                    return text.Text;
+                case WordSmartArtEnum.SmartArtNodeFontSize:
+                case WordSmartArtEnum.SmartArtSubNodeFontSize:
+                    return text.Font.Size.ToString();
+                case WordSmartArtEnum.SmartArtNodeFontName:
+                case WordSmartArtEnum.SmartArtSubNodeFontName:
+                    return text.Font.Name;
+                case WordSmartArtEnum.SmartArtNodeFontBold:
+                    return (text.Font.Bold == MSOffice.MsoTriState.msoTrue).ToString().ToLower();
+                case WordSmartArtEnum.SmartArtNodeFindSubTextColor:
+                    if (string.IsNullOrEmpty(Find) || !(text.Text ?? string.Empty).Contains(Find))
+                    {
+                        errMsg = string.Format("第{0}个节点中没有文本'{1}'", SmartArtNodeNum, Find);
+                        return string.Empty;
+                    }
+                    return text.Font.Fill.ForeColor.RGB.ToString();
+            }
+            errMsg = "无效的属性类型[" + vbcType.ToString() + "]";
             return string.Empty;
         }
     }

@@ -923,10 +923,26 @@ namespace DalmeNo.Com
             return string.Empty;
         }
 
-        // Com方式取值尚未写成：下一步在 Word 替身上实现，这里只报出错误信息，不判分。
+        /// <summary>
+        /// 在第textFrameNum个文本框（Shape）中查找；textFrameNum小于等于0时依次查找每个文本框，
+        /// 返回第一个非空的结果，都为空时返回空串和最后一个文本框的错误信息
+        /// </summary>
         private string WordParaFind(MSWord._Document doc, int textFrameNum, string find, int para, ParseParam.WordTextFrameFindEnum wpf, out string errMsg)
         {
-            errMsg = "[TextFrameFind]的Com解析方式尚未实现";
+            errMsg = string.Empty;
+            int first = textFrameNum > 0 ? textFrameNum : 1;
+            int last = textFrameNum > 0 ? textFrameNum : doc.Shapes.Count;
+            for (int i = first; i <= last; i++)
+            {
+                object index = i;
+                MSWord.ShapeRange shape = doc.Shapes.Range(ref index);
+                string content = ShapeFind(shape, find, para, wpf, out errMsg);
+                if (!string.IsNullOrEmpty(content))
+                {
+                    errMsg = string.Empty;
+                    return content;
+                }
+            }
             return string.Empty;
         }
     }
