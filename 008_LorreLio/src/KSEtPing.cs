@@ -922,11 +922,10 @@ namespace LorreLio
         #endregion
         private static Excel._Application GetApplication_Excel()
         {
-            // Creates a new instance from the ProgID each call rather than attaching to a running
-            // one. The ProgID resolves to whichever spreadsheet application is registered for it.
-            string progId = "Excel.Application";
-            Type t = Type.GetTypeFromProgID(progId);
-            return System.Activator.CreateInstance(t) as Excel.Application;
+            // Creates a new instance each call rather than attaching to a running one (ProgID
+            // "Excel.Application", which resolves to whichever spreadsheet application is registered
+            // for it); here it is the WPS stand-in's Application: no COM activation.
+            return new Excel.Application();
         }
 
         /// <summary>

@@ -1100,15 +1100,14 @@ namespace GalleRio
         //尝试3次 正常，修复，强制打开
         private object InitExcelWorBookCom(string fileFullName, string passWord, int officeType)
         {
-            // OfficeType 5 creates the WPS spreadsheet application by ProgID. Otherwise Excel is
-            // created by its CLSID, which also appears in the COM error keys above.
+            // OfficeType 5 creates the WPS spreadsheet application (ProgID "Ket.Application"). Otherwise
+            // Excel is created (CLSID 00024500-0000-0000-C000-000000000046, also in the COM error keys
+            // above). Both are the Excel stand-in's Application here: no COM activation.
             if (officeType == 5)
             {
-                System.Type type = System.Type.GetTypeFromProgID("Ket.Application");
-                objAppExcel = System.Activator.CreateInstance(type) as Microsoft.Office.Interop.Excel.Application;
+                objAppExcel = new Microsoft.Office.Interop.Excel.Application();
             }
-            else objAppExcel = (Microsoft.Office.Interop.Excel.Application)System.Activator.CreateInstance(
-                System.Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+            else objAppExcel = new Microsoft.Office.Interop.Excel.Application();
 
             try
             {

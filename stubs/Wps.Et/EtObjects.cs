@@ -1,9 +1,12 @@
 // Stand-in for the WPS Spreadsheets (ET) object model in its "Excel" namespace, as 008_LorreLio uses it:
 // plain classes with settable state and collections, only the members the grader calls, no COM.
 // Collections count from 1 as in WPS. VARIANT members are dynamic, as the embedded interop types give them.
+// A workbook's content is a Workbook a test or example holds for its path in Workbooks.Held; opening the
+// path gives that model (an empty one when none is held).
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 
 namespace Excel
 {
@@ -18,6 +21,19 @@ namespace Excel
     {
     }
 
+    /// <summary>Compares file paths as the same file whichever separators they are written with.</summary>
+    public class FilePathComparer : IEqualityComparer<string>
+    {
+        private static string Normal(string path)
+        {
+            return Path.GetFullPath(path.Replace('\\', '/')).TrimEnd('/');
+        }
+
+        public bool Equals(string x, string y) { return Normal(x) == Normal(y); }
+
+        public int GetHashCode(string path) { return Normal(path).GetHashCode(); }
+    }
+
     public class Workbooks : IEnumerable
     {
         public List<Workbook> Items { get; } = new List<Workbook>();
@@ -25,7 +41,7 @@ namespace Excel
         public int Count { get { return Items.Count; } }
 
         /// <summary>Stand-in state: the workbook model held for each path.</summary>
-        public Dictionary<string, Workbook> Held { get; } = new Dictionary<string, Workbook>(StringComparer.OrdinalIgnoreCase);
+        public static Dictionary<string, Workbook> Held { get; } = new Dictionary<string, Workbook>(new FilePathComparer());
 
         public Workbook Open(string Filename, object UpdateLinks, object ReadOnly, object Format, object Password,
             object WriteResPassword, object IgnoreReadOnlyRecommended, object Origin, object Delimiter, object Editable,
@@ -125,6 +141,18 @@ namespace Excel
             }
             return range;
         }
+
+        public ChartObjects ChartObjectsHeld { get; set; } = new ChartObjects();
+
+        /// <summary>All the sheet's embedded charts (Index missing), or the Index-th.</summary>
+        public object ChartObjects(object Index)
+        {
+            if (Index == null || Index is System.Reflection.Missing)
+            {
+                return ChartObjectsHeld;
+            }
+            return ChartObjectsHeld.Item(Index);
+        }
     }
 
     public class Worksheet : _Worksheet
@@ -211,5 +239,63 @@ namespace Excel
         xlEdgeRight = 10,
         xlInsideVertical = 11,
         xlInsideHorizontal = 12
+    }
+
+    public class ChartObjects
+    {
+        public List<ChartObject> Items { get; } = new List<ChartObject>();
+
+        public int Count { get { return Items.Count; } }
+
+        public object Item(object Index) { return Items[Convert.ToInt32(Index) - 1]; }
+    }
+
+    public class ChartObject
+    {
+        public Chart Chart { get; set; } = new Chart();
+    }
+
+    public class Chart
+    {
+        public dynamic ChartType { get; set; } = 51;
+
+        public bool HasTitle { get; set; }
+
+        public ChartTitle ChartTitle { get; set; } = new ChartTitle();
+
+        public SeriesCollection SeriesHeld { get; set; } = new SeriesCollection();
+
+        /// <summary>All the chart's series (Index missing), or the Index-th.</summary>
+        public object SeriesCollection(object Index)
+        {
+            if (Index == null || Index is System.Reflection.Missing)
+            {
+                return SeriesHeld;
+            }
+            return SeriesHeld.Item(Index);
+        }
+    }
+
+    public class ChartTitle
+    {
+        public string Text { get; set; } = "";
+    }
+
+    public class SeriesCollection
+    {
+        public List<Series> Items { get; } = new List<Series>();
+
+        public int Count { get { return Items.Count; } }
+
+        public object Item(object Index) { return Items[Convert.ToInt32(Index) - 1]; }
+    }
+
+    public class Series
+    {
+        public string Name { get; set; } = "";
+
+        public dynamic Values { get; set; }
+
+        public dynamic XValues { get; set; }
     }
 }

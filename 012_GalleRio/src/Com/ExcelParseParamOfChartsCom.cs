@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace GalleRio.Com
 {
@@ -10,12 +11,396 @@ namespace GalleRio.Com
         public const String StringSplitConst = ",";
 
         /// <summary>
-        /// The COM reading of this check comes with the Excel stand-in's runnable object model (next
-        /// issue); until then the rule fails with this message instead of reading the workbook.
+        /// Reads the property PropKey names (ExcelChartsEnu) of the FndChartIndex-th chart (from 1) on
+        /// the sheet named SheetName (a chart sheet of that name is the chart itself), else on the
+        /// SheetNameAlias-th worksheet. Find_SeriesIndex and Find_SeriesPoints pick a series and a
+        /// point; for the axis keys Define1 names the axis ("分类"/"X" the category axis, else the value
+        /// axis; "次" the secondary one; for FormatAxis also what is read). Failures come back in ErrInfo.
         /// </summary>
         public override KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
         {
-            return new KsAnswerOfString { ErrInfo = "[ExcelParseParamOfChartsCom]COM解析方式暂未接入" };
+            KsAnswerOfString ksAnswer = new KsAnswerOfString();
+            Microsoft.Office.Interop.Excel._Workbook workbook = obj as Microsoft.Office.Interop.Excel._Workbook;
+            if (workbook == null)
+            {
+                ksAnswer.ErrInfo = "[ExcelParseParamOfChartsCom]不是要求的MSExcel._Workbook类型！";
+                return ksAnswer;
+            }
+            GalleRio.ParseParam.ExcelChartsEnu chartsEnu = GalleRio.ParseParam.ExcelChartsEnu.NotSupport;
+            try
+            {
+                chartsEnu = (GalleRio.ParseParam.ExcelChartsEnu)Enum.Parse(typeof(GalleRio.ParseParam.ExcelChartsEnu), OpvbKey.PropKey, true);
+            }
+            catch (Exception)
+            {
+                chartsEnu = GalleRio.ParseParam.ExcelChartsEnu.NotSupport;
+            }
+            if (chartsEnu == GalleRio.ParseParam.ExcelChartsEnu.NotSupport)
+            {
+                ksAnswer.ErrInfo = "不支持的属性类型！";
+                return ksAnswer;
+            }
+
+            try
+            {
+                Microsoft.Office.Interop.Excel.Chart chart = null;
+                Microsoft.Office.Interop.Excel.ChartObject chartObject = null;
+                foreach (Microsoft.Office.Interop.Excel.Chart chartSheet in workbook.Charts)
+                {
+                    if (chartSheet.Name.Equals(SheetName, StringComparison.OrdinalIgnoreCase))
+                    {
+                        chart = chartSheet;
+                        break;
+                    }
+                }
+                if (chart == null)
+                {
+                    Microsoft.Office.Interop.Excel.Worksheet sheet = null;
+                    foreach (Microsoft.Office.Interop.Excel.Worksheet ws in workbook.Worksheets)
+                    {
+                        if (ws.Name.Equals(SheetName, StringComparison.OrdinalIgnoreCase))
+                        {
+                            sheet = ws;
+                            break;
+                        }
+                    }
+                    if (sheet == null)
+                    {
+                        if (SheetNameAlias > 0 && workbook.Worksheets.Count >= SheetNameAlias)
+                        {
+                            sheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Worksheets[SheetNameAlias];
+                        }
+                        else
+                        {
+                            ksAnswer.ErrInfo = "参数指定的sheet:'" + SheetName + "'不存在！";
+                            return ksAnswer;
+                        }
+                    }
+                    int chartCount = ((Microsoft.Office.Interop.Excel.ChartObjects)sheet.ChartObjects()).Count;
+                    int chartIndex = FndChartIndex <= 0 ? 1 : FndChartIndex;
+                    if (chartsEnu == GalleRio.ParseParam.ExcelChartsEnu.HasChart)
+                    {
+                        ksAnswer.KsAnswerTxt = (chartCount >= chartIndex).ToString();
+                        return ksAnswer;
+                    }
+                    if (chartCount < chartIndex)
+                    {
+                        ksAnswer.ErrInfo = "没有找到第" + chartIndex + "个Chart";
+                        return ksAnswer;
+                    }
+                    chartObject = (Microsoft.Office.Interop.Excel.ChartObject)sheet.ChartObjects(chartIndex);
+                    chart = chartObject.Chart;
+                }
+                else if (chartsEnu == GalleRio.ParseParam.ExcelChartsEnu.HasChart)
+                {
+                    ksAnswer.KsAnswerTxt = true.ToString();
+                    return ksAnswer;
+                }
+
+                // The series the series keys read (Find_SeriesIndex, from 1).
+                Func<Microsoft.Office.Interop.Excel.Series> series = () => (Microsoft.Office.Interop.Excel.Series)chart.SeriesCollection(Find_SeriesIndex);
+                // The axis the axis keys read.
+                string axisName = Define1 ?? "";
+                int axisType = axisName.Contains("分类") || axisName.ToUpper().Contains("X") ? 1 : 2;
+                int axisGroup = axisName.Contains("次") ? 2 : 1;
+                Func<dynamic> axis = () => chart.Axes(axisType, axisGroup);
+
+                switch (chartsEnu)
+                {
+                    case GalleRio.ParseParam.ExcelChartsEnu.ChartType:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)chart.ChartType);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetChartName:
+                        ksAnswer.KsAnswerTxt = chartObject != null ? chartObject.Name : chart.Name;
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.ChartLocked:
+                        ksAnswer.KsAnswerTxt = chartObject != null ? chartObject.Locked.ToString() : "";
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.ChartRange:
+                        // The cells the chart covers, e.g. "D2:J16".
+                        if (chartObject == null)
+                        {
+                            ksAnswer.ErrInfo = "图表工作表没有单元格位置";
+                            return ksAnswer;
+                        }
+                        ksAnswer.KsAnswerTxt = (chartObject.TopLeftCell.Address + ":" + chartObject.BottomRightCell.Address).Replace("$", "");
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.HasChartTitle:
+                        ksAnswer.KsAnswerTxt = chart.HasTitle.ToString();
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetChartTitle:
+                    case GalleRio.ParseParam.ExcelChartsEnu.ChartTitle:
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetChartTitleFormula:
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetTitleOverlay:
+                        if (!chart.HasTitle)
+                        {
+                            ksAnswer.ErrInfo = "图表没有标题";
+                            return ksAnswer;
+                        }
+                        if (chartsEnu == GalleRio.ParseParam.ExcelChartsEnu.GetChartTitleFormula)
+                            ksAnswer.KsAnswerTxt = Convert.ToString((object)chart.ChartTitle.Formula);
+                        else if (chartsEnu == GalleRio.ParseParam.ExcelChartsEnu.GetTitleOverlay)
+                            // A title laid over the chart is one not included in the layout.
+                            ksAnswer.KsAnswerTxt = (!(bool)chart.ChartTitle.IncludeInLayout).ToString();
+                        else
+                            ksAnswer.KsAnswerTxt = Convert.ToString((object)chart.ChartTitle.Text);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GapWidth:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)chart.ChartGroups(1).GapWidth);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetPlotBy:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)chart.PlotBy);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetChartStyle:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)chart.ChartStyle);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetChartColor:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)chart.ChartColor);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetHasLegend:
+                        ksAnswer.KsAnswerTxt = chart.HasLegend.ToString();
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.LegendAttr:
+                        if (!chart.HasLegend)
+                        {
+                            ksAnswer.ErrInfo = "图表没有图例";
+                            return ksAnswer;
+                        }
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)chart.Legend.Position);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetHasDataTable:
+                        ksAnswer.KsAnswerTxt = chart.HasDataTable.ToString();
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetDataTableShowType:
+                        if (!chart.HasDataTable)
+                        {
+                            ksAnswer.ErrInfo = "图表没有模拟运算表";
+                            return ksAnswer;
+                        }
+                        ksAnswer.KsAnswerTxt = (bool)chart.DataTable.ShowLegendKey ? "显示图例项标示" : "无图例项标示";
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.SeriesAllName:
+                        {
+                            List<string> names = new List<string>();
+                            foreach (Microsoft.Office.Interop.Excel.Series s in (System.Collections.IEnumerable)chart.SeriesCollection())
+                            {
+                                names.Add(s.Name);
+                            }
+                            ksAnswer.KsAnswerTxt = string.Join(StringSplitConst, names);
+                        }
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.SeriesName:
+                        ksAnswer.KsAnswerTxt = series().Name;
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.SeriesChartType:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)series().ChartType);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.SeriesValue:
+                        ksAnswer.KsAnswerTxt = GetSeriesValues(series());
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.SeriesXValues:
+                        ksAnswer.KsAnswerTxt = GetSeriesXValues(series());
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.SeriesFormula:
+                        ksAnswer.KsAnswerTxt = series().Formula;
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetPrimarySecondaryAxisOfSeries:
+                        {
+                            int group = Convert.ToInt32((object)series().AxisGroup);
+                            ksAnswer.KsAnswerTxt = group == 1 ? "主坐标轴" : (group == 2 ? "次坐标轴" : group.ToString());
+                        }
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetPrimarySecondaryAxis:
+                        ksAnswer.KsAnswerTxt = chart.get_HasAxis(2, 2).ToString();
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.SeriesInteriorSolidThemeColor:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)((dynamic)series()).Format.Fill.ForeColor.ObjectThemeColor);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetHasDataLabel:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)series().HasDataLabels);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.SeriesPointsHasDataLabel:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)series().Points(Find_SeriesPoints).HasDataLabel);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.SeriesPointsDataLabelValue:
+                    case GalleRio.ParseParam.ExcelChartsEnu.SeriesPointsDataLabelStyle:
+                        {
+                            dynamic point = series().Points(Find_SeriesPoints);
+                            if (!(bool)point.HasDataLabel)
+                            {
+                                ksAnswer.ErrInfo = "第" + Find_SeriesPoints + "个数据点没有数据标签";
+                                return ksAnswer;
+                            }
+                            dynamic label = point.DataLabel;
+                            if (chartsEnu == GalleRio.ParseParam.ExcelChartsEnu.SeriesPointsDataLabelValue)
+                            {
+                                ksAnswer.KsAnswerTxt = Convert.ToString((object)label.Text);
+                                break;
+                            }
+                            // What the label shows, in Excel's dialog order.
+                            string shown = "";
+                            if ((bool)label.ShowSeriesName) shown += "系列名称|";
+                            if ((bool)label.ShowCategoryName) shown += "类别名称|";
+                            if ((bool)label.ShowValue) shown += "值|";
+                            if ((bool)label.ShowPercentage) shown += "百分比|";
+                            ksAnswer.KsAnswerTxt = shown.Trim('|');
+                        }
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.Trendlines:
+                    case GalleRio.ParseParam.ExcelChartsEnu.Trendlines_DisplayRSquared:
+                    case GalleRio.ParseParam.ExcelChartsEnu.Trendlines_DisplayEquation:
+                        {
+                            dynamic trendlines = series().Trendlines();
+                            if (trendlines.Count == 0)
+                            {
+                                ksAnswer.ErrInfo = "第" + Find_SeriesIndex + "个数据系列没有趋势线";
+                                return ksAnswer;
+                            }
+                            dynamic trendline = trendlines.Item(1);
+                            ksAnswer.KsAnswerTxt = Convert.ToString((object)(chartsEnu == GalleRio.ParseParam.ExcelChartsEnu.Trendlines ? trendline.Type
+                                : chartsEnu == GalleRio.ParseParam.ExcelChartsEnu.Trendlines_DisplayRSquared ? trendline.DisplayRSquared : trendline.DisplayEquation));
+                        }
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.MarkerStyle:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)series().MarkerStyle);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.MarkerSize:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)series().MarkerSize);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.MarkerBackgroundColor:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)series().MarkerBackgroundColor);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.IsExistAxes:
+                        ksAnswer.KsAnswerTxt = chart.get_HasAxis(axisType, axisGroup).ToString();
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetMinimumScale:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)axis().MinimumScale);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetMaximumScale:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)axis().MaximumScale);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetMajorUnit:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)axis().MajorUnit);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetMinorUnit:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)axis().MinorUnit);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GerMajorTickMark:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)axis().MajorTickMark);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetCrossesAt:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)axis().CrossesAt);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetNumberFormat:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)axis().TickLabels.NumberFormat);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetGridlines:
+                        ksAnswer.KsAnswerTxt = Convert.ToString((object)axis().HasMajorGridlines);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetAxesLine:
+                        // Line.Visible is an MsoTriState: msoTrue is -1, so anything but 0 shows.
+                        ksAnswer.KsAnswerTxt = (Convert.ToInt32((object)axis().Format.Line.Visible) != 0).ToString();
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.AxisTitle:
+                    case GalleRio.ParseParam.ExcelChartsEnu.AxisTitleFontColor:
+                    case GalleRio.ParseParam.ExcelChartsEnu.AxisTitleOrientation:
+                        {
+                            dynamic theAxis = axis();
+                            if (!(bool)theAxis.HasTitle)
+                            {
+                                ksAnswer.ErrInfo = "坐标轴没有标题";
+                                return ksAnswer;
+                            }
+                            dynamic title = theAxis.AxisTitle;
+                            ksAnswer.KsAnswerTxt = Convert.ToString((object)(chartsEnu == GalleRio.ParseParam.ExcelChartsEnu.AxisTitle ? title.Text
+                                : chartsEnu == GalleRio.ParseParam.ExcelChartsEnu.AxisTitleFontColor ? title.Font.Color : title.Orientation));
+                        }
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.FormatAxis:
+                        {
+                            // Define1 names the axis and what is read: 最小值, 最大值, 主要单位, 次要单位.
+                            dynamic theAxis = axis();
+                            string format = "";
+                            if (axisName.Contains("最小值")) format += "最小值:" + Convert.ToString((object)theAxis.MinimumScale) + "|";
+                            if (axisName.Contains("最大值")) format += "最大值:" + Convert.ToString((object)theAxis.MaximumScale) + "|";
+                            if (axisName.Contains("主要单位")) format += "主要单位:" + Convert.ToString((object)theAxis.MajorUnit) + "|";
+                            if (axisName.Contains("次要单位")) format += "次要单位:" + Convert.ToString((object)theAxis.MinorUnit) + "|";
+                            ksAnswer.KsAnswerTxt = format.Trim('|');
+                        }
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetHasLegendBorderLine:
+                        if (!chart.HasLegend)
+                        {
+                            ksAnswer.ErrInfo = "图表没有图例";
+                            return ksAnswer;
+                        }
+                        ksAnswer.KsAnswerTxt = (Convert.ToInt32((object)chart.Legend.Format.Line.Visible) != 0).ToString();
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.SeriesLine:
+                        {
+                            // The series' line: hidden, or its colour and width.
+                            dynamic line = ((dynamic)series()).Format.Line;
+                            ksAnswer.KsAnswerTxt = Convert.ToInt32((object)line.Visible) == 0 ? "无线条"
+                                : string.Format("颜色:{0}|宽度:{1}", line.ForeColor.RGB, line.Weight);
+                        }
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.ChartShapes:
+                        {
+                            // The names of the shapes drawn on the chart.
+                            List<string> shapes = new List<string>();
+                            foreach (Microsoft.Office.Interop.Excel.Shape shape in chart.Shapes)
+                            {
+                                shapes.Add(shape.Name);
+                            }
+                            ksAnswer.KsAnswerTxt = string.Join(StringSplitConst, shapes);
+                        }
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.ChartFill:
+                        ksAnswer.KsAnswerTxt = GetChartFill(chart);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.ChartFillForeColor:
+                        {
+                            string kind = "";
+                            dynamic part = GetChartObject(chart, ref kind);
+                            if (part == null)
+                            {
+                                ksAnswer.ErrInfo = "Define1没有指定图表元素";
+                                return ksAnswer;
+                            }
+                            ksAnswer.KsAnswerTxt = Convert.ToString((object)part.Format.Fill.ForeColor.RGB);
+                        }
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.ChartFormat:
+                        ksAnswer.KsAnswerTxt = GetChartFormat(chart);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.ChartCustomProperties:
+                        ksAnswer.KsAnswerTxt = GetChartCustomProperties(chart);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.ShowAllFieldButtons:
+                        ksAnswer.KsAnswerTxt = chart.ShowAllFieldButtons.ToString();
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.ShowReportFilterFieldButtons:
+                        ksAnswer.KsAnswerTxt = chart.ShowReportFilterFieldButtons.ToString();
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.ShowLegendFieldButtons:
+                        ksAnswer.KsAnswerTxt = chart.ShowLegendFieldButtons.ToString();
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.ShowAxisFieldButtons:
+                        ksAnswer.KsAnswerTxt = chart.ShowAxisFieldButtons.ToString();
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.ShowValueFieldButtons:
+                        ksAnswer.KsAnswerTxt = chart.ShowValueFieldButtons.ToString();
+                        break;
+                    default:
+                        ksAnswer.ErrInfo = "不支持的属性类型！";
+                        break;
+                }
+            }
+            catch
+            {
+                ksAnswer.ErrInfo = "无效属性信息";
+            }
+            return ksAnswer;
         }
     }
 }

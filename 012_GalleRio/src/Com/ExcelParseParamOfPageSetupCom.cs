@@ -176,14 +176,14 @@ namespace GalleRio.Com
                         case ExcelPageSetupEnum.FooterMargin: result.KsAnswerTxt = (pageSet.FooterMargin * 0.03527).ToString();
                             break;
                         case ExcelPageSetupEnum.PageBreaks:
+                            // The number of pages the breaks make: one more than the breaks' count.
                             if (Define1.ToUpper().Contains("H"))
                             {
-                                result.KsAnswerTxt = sheet.HPageBreaks + 1;
-                                HPageBreaks hpb = (HPageBreaks) sheet.HPageBreaks[1];
+                                result.KsAnswerTxt = (sheet.HPageBreaks.Count + 1).ToString();
                             }
                             else if (Define1.ToUpper().Contains("V"))
                             {
-                                result.KsAnswerTxt = sheet.VPageBreaks + 1;
+                                result.KsAnswerTxt = (sheet.VPageBreaks.Count + 1).ToString();
                             }
                             break;
                         case ExcelPageSetupEnum.Margin:

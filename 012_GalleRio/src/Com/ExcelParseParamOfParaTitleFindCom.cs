@@ -90,9 +90,9 @@ namespace GalleRio.Com
                 int y = Convert.ToInt32(Range.Substring(1));
                 string findCell = "";
                 Excel.Range cell = null;
-                // The scan runs row by row, and left to right within each row. The break below
-                // leaves only the inner column loop, so later rows are still scanned.
-                for (int cellY = x; cellY <= y; cellY++)
+                // The scan runs row by row, and left to right within each row, and stops at the
+                // first match: the break below leaves the column loop, the row loop's condition ends.
+                for (int cellY = x; cellY <= y && findCell == ""; cellY++)
                 {
                     for (int cellX = rowIndexL; cellX <= rowIndexR; cellX++)
                     {
