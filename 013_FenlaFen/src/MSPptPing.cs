@@ -111,7 +111,7 @@ namespace FenlaFen
                 }
                 // The PowerPoint add-ins are unloaded before any presentation is opened for
                 // scoring.
-                OfficeAddin.UnloadOfficeAddin(OfficeType.PowerPoint);
+                OfficeAddin.UnloadOfficeAddin(DalmeNo.Utils.OfficeType.PowerPoint);
 
                 //3、计算得分
                 m_PingInfo = new ArrayList();   //初始化评分结果

@@ -137,7 +137,7 @@ namespace FenlaFen.Com {
                             var series = (Office.Series)chart.SeriesCollection(SeriesIndex);
                             StringBuilder strBld = new StringBuilder();
                             foreach (var obj2 in series.XValues as Array) {
-                                strBld.JoinToString(obj2.ToString());
+                                JoinToString(strBld, obj2.ToString());
                                 // This is an ordinal substring test on each X value's text. The
                                 // first hit returns "true". If no value matches, KsAnswerTxt stays
                                 // unset unless it was set above.
@@ -523,7 +523,7 @@ namespace FenlaFen.Com {
         private void GetChartAxisProps(KsAnswerOfString ksResult, PptChartEnum pptEnum, Office.Chart chart) {
             var iAxisGroup = 1;//坐标轴类型（1为X轴，2为Y轴）
             // Define1 text that is not an integer keeps the default of 1 rather than failing.
-            if (!string.IsNullOrEmpty(Define1) && Define1.IsInteger()) {
+            if (!string.IsNullOrEmpty(Define1) && StringUtils.IsInteger(Define1)) {
                 iAxisGroup = Convert.ToInt32(Define1);
             }
             var nAxis = default(pp.Axis);
@@ -658,7 +658,7 @@ namespace FenlaFen.Com {
             } else {
                 int iSeriesIndex = 1;
                 // Define1 text that is not an integer falls back to series 1.
-                if (Define1.IsInteger()) {//系列线默认为1
+                if (StringUtils.IsInteger(Define1)) {//系列线默认为1
                     iSeriesIndex = Convert.ToInt32(Define1);
                 }
 

@@ -104,16 +104,16 @@ namespace FenlaFen.Com
                             switch (pptEnm)
                             {
                                 case PptShapeEnum.ShapeLeft:
-                                    ksResult.KsAnswerTxt = FenlaFen.Utils.ScoringConst.PToCm(mShape.Left).ToString();
+                                    ksResult.KsAnswerTxt = ScoringConst.PToCm(mShape.Left).ToString();
                                     break;
                                 case PptShapeEnum.ShapeTop:
-                                    ksResult.KsAnswerTxt = FenlaFen.Utils.ScoringConst.PToCm(mShape.Top).ToString();
+                                    ksResult.KsAnswerTxt = ScoringConst.PToCm(mShape.Top).ToString();
                                     break;
                                 case PptShapeEnum.ShapeHeight:
-                                    ksResult.KsAnswerTxt = FenlaFen.Utils.ScoringConst.PToCm(mShape.Height).ToString();
+                                    ksResult.KsAnswerTxt = ScoringConst.PToCm(mShape.Height).ToString();
                                     break;
                                 case PptShapeEnum.ShapeWidth:
-                                    ksResult.KsAnswerTxt = FenlaFen.Utils.ScoringConst.PToCm(mShape.Width).ToString();
+                                    ksResult.KsAnswerTxt = ScoringConst.PToCm(mShape.Width).ToString();
                                     break;
                                 case PptShapeEnum.ShapeStyle:
                                     ksResult.KsAnswerTxt = mShape.ShapeStyle.ToString();
@@ -480,22 +480,22 @@ namespace FenlaFen.Com
                     // Centred when Left equals half the slide width minus half the shape width.
                     // For example, slide 720 and shape 200 give 260. The comparison is done by
                     // IsEqualOfNumberic on the text forms.
-                    ksResult.KsAnswerTxt = FenlaFen.Utils.StringUtils.IsEqualOfNumberic(shape.Left.ToString(), (fWid / 2d - shape.Width / 2d).ToString()) ? "true" : "false";
+                    ksResult.KsAnswerTxt = StringUtils.IsEqualOfNumberic(shape.Left.ToString(), (fWid / 2d - shape.Width / 2d).ToString()) ? "true" : "false";
                     break;
                 case PptShapeEnum.ShapeVertCenter:
-                    ksResult.KsAnswerTxt = FenlaFen.Utils.StringUtils.IsEqualOfNumberic(shape.Top.ToString(), (fHet / 2d - shape.Height / 2d).ToString()) ? "true" : "false";
+                    ksResult.KsAnswerTxt = StringUtils.IsEqualOfNumberic(shape.Top.ToString(), (fHet / 2d - shape.Height / 2d).ToString()) ? "true" : "false";
                     break;
                 case PptShapeEnum.ShapeLeftByFindTxt:
-                    ksResult.KsAnswerTxt = FenlaFen.Utils.ScoringConst.PToCm(shape.Left).ToString();
+                    ksResult.KsAnswerTxt = ScoringConst.PToCm(shape.Left).ToString();
                     break;
                 case PptShapeEnum.ShapeTopByFindTxt:
-                    ksResult.KsAnswerTxt = FenlaFen.Utils.ScoringConst.PToCm(shape.Top).ToString();
+                    ksResult.KsAnswerTxt = ScoringConst.PToCm(shape.Top).ToString();
                     break;
                 case PptShapeEnum.ShapeWidthByFindTxt:
-                    ksResult.KsAnswerTxt = FenlaFen.Utils.ScoringConst.PToCm(shape.Width).ToString();
+                    ksResult.KsAnswerTxt = ScoringConst.PToCm(shape.Width).ToString();
                     break;
                 case PptShapeEnum.ShapeHeightByFindTxt:
-                    ksResult.KsAnswerTxt = FenlaFen.Utils.ScoringConst.PToCm(shape.Height).ToString();
+                    ksResult.KsAnswerTxt = ScoringConst.PToCm(shape.Height).ToString();
                     break;
                 case PptShapeEnum.ShapeFillBackColorByFindTxt:
                     ksResult.KsAnswerTxt = shape.Fill.BackColor.RGB.ToString();

@@ -4,7 +4,6 @@ using FenlaFen.Utils;
 using FenlaFen.ParseParam;
 using FenlaFen.OpenXML;
 using System.Xml;
-using FenlaFen.Model;
 
 namespace FenlaFen.Com
 {
@@ -16,7 +15,7 @@ namespace FenlaFen.Com
     class PptParseParamOfSlideCustomCom : IFindParseParam
     {
         public XmlElement xeFindParams;
-        public override FenlaFen.ParseParam.KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
+        public override KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
         {
             // WepType selects the checker branch in ParseFindParam. An unknown value throws there
             // rather than returning an empty answer.

@@ -10,9 +10,9 @@ namespace FenlaFen.Com
 {
     class PptParseParamOfSlideFindCom : FenlaFen.ParseParam.AbstractPptParseParamOfSlideFind
     {
-        public override FenlaFen.ParseParam.KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
+        public override KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
         {
-            FenlaFen.ParseParam.KsAnswerOfString kAnswer = new FenlaFen.ParseParam.KsAnswerOfString();
+            KsAnswerOfString kAnswer = new KsAnswerOfString();
 
             MSPowerPoint._Presentation objPres = obj as MSPowerPoint._Presentation;
             if (objPres == null)
@@ -84,7 +84,7 @@ namespace FenlaFen.Com
                             }
                             else
                             {
-                                bool isContains = FenlaFen.Utils.StringUtils.IsContainsString(temp, Find);
+                                bool isContains = StringUtils.IsContainsString(temp, Find);
                                 kAnswer.KsAnswerTxt = isContains ? "true" : "false";
                             }
                         }
@@ -145,7 +145,7 @@ namespace FenlaFen.Com
                         for (int i = 1; i <= objPres.Slides.Count; i++)
                         {
                             String temp = ParaFindText(objPres, i, -1, out msg);
-                            if (FenlaFen.Utils.StringUtils.IsContainsString(temp, this.Find))
+                            if (StringUtils.IsContainsString(temp, this.Find))
                             {
                                 kAnswer.KsAnswerTxt = "true";
                                 return kAnswer;
@@ -783,9 +783,9 @@ namespace FenlaFen.Com
                             }
 
                             if (Define2.Contains("宽度")) 
-                                kAnswer.KsAnswerTxt += FenlaFen.Utils.ScoringConst.PToCm(shape.Width) + "|";
+                                kAnswer.KsAnswerTxt += ScoringConst.PToCm(shape.Width) + "|";
                             if (Define2.Contains("高度"))
-                                kAnswer.KsAnswerTxt += FenlaFen.Utils.ScoringConst.PToCm(shape.Height) + "|";
+                                kAnswer.KsAnswerTxt += ScoringConst.PToCm(shape.Height) + "|";
                             if (Define2.Contains("形状效果") || Define2.Contains("形状轮廓") || Define2.Contains("形状填充"))
                                 kAnswer.KsAnswerTxt += FenlaFen.Utils.PptComUntils.FindShapeStyle(shape, Define2);
                         }
@@ -1178,9 +1178,9 @@ namespace FenlaFen.Com
         /// With a Find, this returns the property of the first notes shape whose whole text equals
         /// Find, ignoring case. Without one, it joins the property of every notes shape.
         /// </summary>
-        private FenlaFen.ParseParam.KsAnswerOfString GetNotePageShpPropVal(MSPowerPoint._Presentation objPres, FenlaFen.ParseParam.PptSlideFindEnum pptEnum)
+        private KsAnswerOfString GetNotePageShpPropVal(MSPowerPoint._Presentation objPres, FenlaFen.ParseParam.PptSlideFindEnum pptEnum)
         {
-            FenlaFen.ParseParam.KsAnswerOfString ksAnswer = new ParseParam.KsAnswerOfString();
+            KsAnswerOfString ksAnswer = new KsAnswerOfString();
 
             if (objPres.Slides.Count < this.SlideNum)
             {
@@ -1230,11 +1230,11 @@ namespace FenlaFen.Com
         /// The first shape whose text contains Find with a visible bullet decides the answer. Table
         /// cells are not searched here.
         /// </summary>
-        private FenlaFen.ParseParam.KsAnswerOfString SlidesFindTextCharactorWithBulletTypeStyle(
+        private KsAnswerOfString SlidesFindTextCharactorWithBulletTypeStyle(
             MSPowerPoint._Presentation objPres, int slideNum, string findText,
             FenlaFen.ParseParam.PptSlideFindEnum pptEnum)
         {
-            FenlaFen.ParseParam.KsAnswerOfString ksAnswer = new ParseParam.KsAnswerOfString();
+            KsAnswerOfString ksAnswer = new KsAnswerOfString();
 
             if (objPres.Slides.Count < slideNum)
             {
@@ -1545,9 +1545,9 @@ namespace FenlaFen.Com
                     case ParseParam.PptSlideFindEnum.ParaFmt_LeftIndent:
                         // findText is lower-cased, and Find is called with case matching off, so
                         // the search still matches the text whatever its case.
-                        return FenlaFen.Utils.ScoringConst.PointsToCm_Mm_Inch(shape.TextFrame2.TextRange.Find(findText.ToLower(), 0, Office.MsoTriState.msoFalse, Office.MsoTriState.msoFalse).ParagraphFormat.LeftIndent, "厘米").ToString();
+                        return ScoringConst.PointsToCm_Mm_Inch(shape.TextFrame2.TextRange.Find(findText.ToLower(), 0, Office.MsoTriState.msoFalse, Office.MsoTriState.msoFalse).ParagraphFormat.LeftIndent, "厘米").ToString();
                     case ParseParam.PptSlideFindEnum.ParaFmt_FirstIndent:
-                        return FenlaFen.Utils.ScoringConst.PointsToCm_Mm_Inch(shape.TextFrame2.TextRange.Find(findText.ToLower(), 0, Office.MsoTriState.msoFalse, Office.MsoTriState.msoFalse).ParagraphFormat.FirstLineIndent, "厘米").ToString();
+                        return ScoringConst.PointsToCm_Mm_Inch(shape.TextFrame2.TextRange.Find(findText.ToLower(), 0, Office.MsoTriState.msoFalse, Office.MsoTriState.msoFalse).ParagraphFormat.FirstLineIndent, "厘米").ToString();
                     case ParseParam.PptSlideFindEnum.ColumnNumber:
                         return shape.TextFrame2.Column.Number.ToString();
                     case ParseParam.PptSlideFindEnum.ColumnSpacing:
@@ -1625,9 +1625,9 @@ namespace FenlaFen.Com
                                     case ParseParam.PptSlideFindEnum.Spacing:
                                         return shape.Table.Cell(i, j).Shape.TextFrame2.TextRange.Font.Spacing.ToString();
                                     case ParseParam.PptSlideFindEnum.ParaFmt_LeftIndent:
-                                        return FenlaFen.Utils.ScoringConst.PointsToCm_Mm_Inch(shape.Table.Cell(i, j).Shape.TextFrame2.TextRange.Find(findText.ToLower(), 0, Office.MsoTriState.msoFalse, Office.MsoTriState.msoFalse).ParagraphFormat.LeftIndent, "厘米").ToString();
+                                        return ScoringConst.PointsToCm_Mm_Inch(shape.Table.Cell(i, j).Shape.TextFrame2.TextRange.Find(findText.ToLower(), 0, Office.MsoTriState.msoFalse, Office.MsoTriState.msoFalse).ParagraphFormat.LeftIndent, "厘米").ToString();
                                     case ParseParam.PptSlideFindEnum.ParaFmt_FirstIndent:
-                                        return FenlaFen.Utils.ScoringConst.PointsToCm_Mm_Inch(shape.Table.Cell(i, j).Shape.TextFrame2.TextRange.Find(findText.ToLower(), 0, Office.MsoTriState.msoFalse, Office.MsoTriState.msoFalse).ParagraphFormat.FirstLineIndent, "厘米").ToString();
+                                        return ScoringConst.PointsToCm_Mm_Inch(shape.Table.Cell(i, j).Shape.TextFrame2.TextRange.Find(findText.ToLower(), 0, Office.MsoTriState.msoFalse, Office.MsoTriState.msoFalse).ParagraphFormat.FirstLineIndent, "厘米").ToString();
                                     case ParseParam.PptSlideFindEnum.ColumnNumber:
                                         // Column values are read from the table shape itself, not
                                         // from the matching cell.
@@ -1772,10 +1772,10 @@ namespace FenlaFen.Com
             return false;
         }
 
-        private FenlaFen.ParseParam.KsAnswerOfString SlidesFindTextCharactorWithBulletIndentLevel(
+        private KsAnswerOfString SlidesFindTextCharactorWithBulletIndentLevel(
             MSPowerPoint._Presentation objPres, int slideNum, string findText)
         {
-            FenlaFen.ParseParam.KsAnswerOfString ksAnswer = new ParseParam.KsAnswerOfString();
+            KsAnswerOfString ksAnswer = new KsAnswerOfString();
 
             if (objPres.Slides.Count < slideNum)
             {
@@ -1934,13 +1934,13 @@ namespace FenlaFen.Com
                         if (this.Define1.Contains("Type"))
                             sb.Append(subShp.Type.ToString() + "|");
                         if (this.Define1.Contains("宽"))
-                            sb.Append(string.Format("宽:{0}|", FenlaFen.Utils.ScoringConst.PointsToCm_Mm_Inch(subShp.Width, "厘米").ToString("0.0").Replace(".0", "")));
+                            sb.Append(string.Format("宽:{0}|", ScoringConst.PointsToCm_Mm_Inch(subShp.Width, "厘米").ToString("0.0").Replace(".0", "")));
                         if (this.Define1.Contains("高"))
-                            sb.Append(string.Format("高:{0}|", FenlaFen.Utils.ScoringConst.PointsToCm_Mm_Inch(subShp.Height, "厘米").ToString("0.0").Replace(".0", "")));
+                            sb.Append(string.Format("高:{0}|", ScoringConst.PointsToCm_Mm_Inch(subShp.Height, "厘米").ToString("0.0").Replace(".0", "")));
                         if (this.Define1.Contains("Top"))
-                            sb.Append(string.Format("Top:{0}|", FenlaFen.Utils.ScoringConst.PointsToCm_Mm_Inch(subShp.Top, "厘米").ToString("0.0").Replace(".0", "")));
+                            sb.Append(string.Format("Top:{0}|", ScoringConst.PointsToCm_Mm_Inch(subShp.Top, "厘米").ToString("0.0").Replace(".0", "")));
                         if (this.Define1.Contains("Left"))
-                            sb.Append(string.Format("Left:{0}|", FenlaFen.Utils.ScoringConst.PointsToCm_Mm_Inch(subShp.Left, "厘米").ToString("0.0").Replace(".0", "")));
+                            sb.Append(string.Format("Left:{0}|", ScoringConst.PointsToCm_Mm_Inch(subShp.Left, "厘米").ToString("0.0").Replace(".0", "")));
                         if (this.Define1.Contains("文字") && subShp.TextFrame.HasText == Office.MsoTriState.msoTrue)
                             sb.Append(subShp.TextFrame.TextRange.Text + "|");
                     }
@@ -2317,13 +2317,13 @@ namespace FenlaFen.Com
                 foreach (MSPowerPoint.Shape shape in shapeFoundList)
                 {
                     if (attr.Contains("Left"))
-                        tempReturn += string.Format("Left：{0}|", FenlaFen.Utils.ScoringConst.PointsToCm_Mm_Inch(shape.Left,"厘米").ToString("0.0"));
+                        tempReturn += string.Format("Left：{0}|", ScoringConst.PointsToCm_Mm_Inch(shape.Left,"厘米").ToString("0.0"));
                     if (attr.Contains("Top"))
-                        tempReturn += string.Format("Top：{0}|", FenlaFen.Utils.ScoringConst.PointsToCm_Mm_Inch(shape.Top, "厘米").ToString("0.0"));
+                        tempReturn += string.Format("Top：{0}|", ScoringConst.PointsToCm_Mm_Inch(shape.Top, "厘米").ToString("0.0"));
                     if (attr.Contains("Width"))
-                        tempReturn += string.Format("Width：{0}|", FenlaFen.Utils.ScoringConst.PointsToCm_Mm_Inch(shape.Width, "厘米").ToString("0.0"));
+                        tempReturn += string.Format("Width：{0}|", ScoringConst.PointsToCm_Mm_Inch(shape.Width, "厘米").ToString("0.0"));
                     if (attr.Contains("Height"))
-                        tempReturn += string.Format("Height：{0}|", FenlaFen.Utils.ScoringConst.PointsToCm_Mm_Inch(shape.Height, "厘米").ToString("0.0"));
+                        tempReturn += string.Format("Height：{0}|", ScoringConst.PointsToCm_Mm_Inch(shape.Height, "厘米").ToString("0.0"));
                     //是否锁定纵横比
                     if (attr.Contains("锁定纵横比"))
                         tempReturn += string.Format("锁定纵横比：{0}|", shape.LockAspectRatio.ToString());
@@ -2428,7 +2428,7 @@ namespace FenlaFen.Com
                         tempReturn += string.Format("图形位置：{0}|", Result);
                     }
                     if (attr.Contains("宽高相差"))
-                        tempReturn += string.Format("宽高相差：{0}|", FenlaFen.Utils.ScoringConst.PointsToCm_Mm_Inch(Math.Abs(shape.Width - shape.Height), "厘米"));
+                        tempReturn += string.Format("宽高相差：{0}|", ScoringConst.PointsToCm_Mm_Inch(Math.Abs(shape.Width - shape.Height), "厘米"));
                     if(attr.Contains("文本框对齐方式") && shape.TextFrame.HasText == Office.MsoTriState.msoTrue)
                         tempReturn += string.Format("文本框对齐方式：{0}|", shape.TextFrame.VerticalAnchor.ToString());
                 }
@@ -2440,10 +2440,10 @@ namespace FenlaFen.Com
                 List<double> tops = new List<double>();
                 foreach (MSPowerPoint.Shape shape in shapeFoundList)
                 {
-                    widths.Add(FenlaFen.Utils.ScoringConst.PointsToCm_Mm_Inch(shape.Width, "厘米"));
-                    heights.Add(FenlaFen.Utils.ScoringConst.PointsToCm_Mm_Inch(shape.Height, "厘米"));
-                    lefts.Add(FenlaFen.Utils.ScoringConst.PointsToCm_Mm_Inch(shape.Left, "厘米"));
-                    tops.Add(FenlaFen.Utils.ScoringConst.PointsToCm_Mm_Inch(shape.Top, "厘米"));
+                    widths.Add(ScoringConst.PointsToCm_Mm_Inch(shape.Width, "厘米"));
+                    heights.Add(ScoringConst.PointsToCm_Mm_Inch(shape.Height, "厘米"));
+                    lefts.Add(ScoringConst.PointsToCm_Mm_Inch(shape.Left, "厘米"));
+                    tops.Add(ScoringConst.PointsToCm_Mm_Inch(shape.Top, "厘米"));
                 }
                 if (attr.Contains("宽相同"))
                 {
@@ -2497,7 +2497,7 @@ namespace FenlaFen.Com
                         // With tops of 10 and 60 points and a height of 40 for the first shape,
                         // the gap is 10 points, which is then converted to centimetres.
                         // Overlapping shapes give a negative gap.
-                        dis.Add(FenlaFen.Utils.ScoringConst.PointsToCm_Mm_Inch(lst[i].Top - (lst[i - 1].Top + lst[i - 1].Height), "厘米"));
+                        dis.Add(ScoringConst.PointsToCm_Mm_Inch(lst[i].Top - (lst[i - 1].Top + lst[i - 1].Height), "厘米"));
                     }
                     // This needs at least three gaps to report True, so at least four shapes,
                     // because isEquals rejects two or fewer values.

@@ -21,9 +21,9 @@ namespace FenlaFen.Com
         /// property. Any exception thrown inside the property switch is caught and reported as
         /// "无效属性信息". That includes interop failures, failed index conversions and bad enum names.
         /// </summary>
-        public override ParseParam.KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
+        public override KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
         {
-            ParseParam.KsAnswerOfString result = new ParseParam.KsAnswerOfString();
+            KsAnswerOfString result = new KsAnswerOfString();
 
             Microsoft.Office.Interop.PowerPoint._Presentation objPres = obj as Microsoft.Office.Interop.PowerPoint._Presentation;
             if (objPres == null)
@@ -564,7 +564,7 @@ namespace FenlaFen.Com
                         int count1 = objPres.Designs.Count;
                         // This case returns a fresh result object. The list is placed in
                         // LstResult, not in KsAnswerTxt.
-                        ParseParam.KsAnswerOfString ksResult = new ParseParam.KsAnswerOfString();
+                        KsAnswerOfString ksResult = new KsAnswerOfString();
                         List<string> listTxt = new List<string>();
                         // ShapeNum -1 collects layout names from every design in order. Otherwise
                         // only the design at 1-based index ShapeNum is used. An index out of range
@@ -1196,9 +1196,9 @@ namespace FenlaFen.Com
         /// Define3 is "Name", "Left" or "Top", ignoring case, and Left and Top are given in points.
         /// Any other Define3 returns an empty answer with no error.
         /// </summary>
-        private ParseParam.KsAnswerOfString GetSildeMstByShapeType(Microsoft.Office.Interop.PowerPoint._Presentation objPres)
+        private KsAnswerOfString GetSildeMstByShapeType(Microsoft.Office.Interop.PowerPoint._Presentation objPres)
         {
-            ParseParam.KsAnswerOfString result = new ParseParam.KsAnswerOfString();
+            KsAnswerOfString result = new KsAnswerOfString();
 
             int designIndex = 0;
             var mstShpType = MsoShapeType.msoPlaceholder;
@@ -1361,7 +1361,7 @@ namespace FenlaFen.Com
             return "false";
         }
 
-        private void GetMasterShapeTextAttri(Microsoft.Office.Interop.PowerPoint._Presentation objPres, ParseParam.KsAnswerOfString ksResult)
+        private void GetMasterShapeTextAttri(Microsoft.Office.Interop.PowerPoint._Presentation objPres, KsAnswerOfString ksResult)
         {
             foreach (Microsoft.Office.Interop.PowerPoint.Design design in objPres.Designs)
             {

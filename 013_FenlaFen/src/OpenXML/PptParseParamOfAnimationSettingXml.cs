@@ -52,9 +52,8 @@ namespace FenlaFen.OpenXML
 
             try
             {
-                // Opened writable although nothing is saved, so a file locked or marked read-only
-                // fails here and lands in the catch.
-                using (PresentationDocument presentationDocument = PresentationDocument.Open(targetPptPath, true))
+                // Opened read-only: the candidate's file is only read, never rewritten.
+                using (PresentationDocument presentationDocument = PresentationDocument.Open(targetPptPath, false))
                 {
                     PresentationPart presentationPart = presentationDocument.PresentationPart;
                     if (presentationPart != null && presentationPart.Presentation != null)

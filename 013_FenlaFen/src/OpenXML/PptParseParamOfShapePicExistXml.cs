@@ -8,6 +8,8 @@ using DocumentFormat.OpenXml.Presentation;
 using DocumentFormat.OpenXml.Drawing;
 using FenlaFen.ParseParam;
 using System.Drawing;
+using Picture = DocumentFormat.OpenXml.Presentation.Picture;
+using HslColor = DocumentFormat.OpenXml.Drawing.HslColor;
 
 namespace FenlaFen.OpenXML
 {
@@ -74,9 +76,8 @@ namespace FenlaFen.OpenXML
                     return ksA;
                 }
 
-                // The package is opened for writing even though it is only read, so a file that is
-                // read-only or held open elsewhere fails here and lands in the general catch.
-                using (PresentationDocument ppdoc = PresentationDocument.Open(csdaFilePath, true))
+                // Opened read-only: the candidate's file is only read, never rewritten.
+                using (PresentationDocument ppdoc = PresentationDocument.Open(csdaFilePath, false))
                 {
 
                     PresentationPart presentationPart = ppdoc.PresentationPart;

@@ -21,9 +21,9 @@ namespace FenlaFen.OpenXML
         /// <param name="obj">考生作答的对象</param>
         /// <param name="scoringResourcePath">给分点目录</param>
         /// <returns>返回考生的属性答案</returns>
-        public override FenlaFen.ParseParam.KsAnswerOfString GetKsAnswer(object obj, String scoringResourcePath)
+        public override KsAnswerOfString GetKsAnswer(object obj, String scoringResourcePath)
         {
-            FenlaFen.ParseParam.KsAnswerOfString ksAns = new FenlaFen.ParseParam.KsAnswerOfString();
+            KsAnswerOfString ksAns = new KsAnswerOfString();
             string ksFileName = obj as string;
             // obj must be the path of the submitted file as a string. Any other type fails the
             // cast to null and is reported the same way as an empty path.
@@ -61,10 +61,8 @@ namespace FenlaFen.OpenXML
 
                 #region  【获取属性值操作】
 
-                // The package is opened with editing allowed even though it is only read. A
-                // read-only or locked file throws here, and the outer catch reports that as
-                // "无效属性信息".
-                using (PresentationDocument ksPackage = PresentationDocument.Open(ksFileName, true))
+                // Opened read-only: the candidate's file is only read, never rewritten.
+                using (PresentationDocument ksPackage = PresentationDocument.Open(ksFileName, false))
                 {
                     PresentationPart ksPresPart = ksPackage.PresentationPart;
                     if (ksPresPart != null && ksPresPart.Presentation != null)
@@ -1009,7 +1007,7 @@ namespace FenlaFen.OpenXML
         /// </summary>
         /// <param name="ksAns"></param>
         /// <returns></returns>
-        private FenlaFen.ParseParam.KsAnswerOfString GetPicNvDrawingTitle(FenlaFen.ParseParam.KsAnswerOfString ksAns, SlidePart slidePart)
+        private KsAnswerOfString GetPicNvDrawingTitle(KsAnswerOfString ksAns, SlidePart slidePart)
         {
             StringBuilder titleDescription = new StringBuilder();
             IEnumerable<DocumentFormat.OpenXml.Presentation.Picture> pptPictures = slidePart.Slide.Descendants<DocumentFormat.OpenXml.Presentation.Picture>();
@@ -1031,7 +1029,7 @@ namespace FenlaFen.OpenXML
         /// </summary>
         /// <param name="ksAns"></param>
         /// <returns></returns>
-        private FenlaFen.ParseParam.KsAnswerOfString GetSmartNvDrawingTitle(FenlaFen.ParseParam.KsAnswerOfString ksAns, SlidePart slidePart)
+        private KsAnswerOfString GetSmartNvDrawingTitle(KsAnswerOfString ksAns, SlidePart slidePart)
         {
             StringBuilder titleDescriptionSmart = new StringBuilder();
             IEnumerable<DocumentFormat.OpenXml.Packaging.DiagramDataPart> pptSmartArts = slidePart.DiagramDataParts;

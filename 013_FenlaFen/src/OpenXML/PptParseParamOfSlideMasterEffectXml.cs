@@ -47,7 +47,7 @@ namespace FenlaFen.OpenXML
 
                 try
                 {
-                    using (PresentationDocument Open_pptxDoc = PresentationDocument.Open(Output_PPTX, true))
+                    using (PresentationDocument Open_pptxDoc = PresentationDocument.Open(Output_PPTX, false))
                     {
                         //--------------------------------------------------------
                         PresentationPart presentationPart = Open_pptxDoc.PresentationPart;

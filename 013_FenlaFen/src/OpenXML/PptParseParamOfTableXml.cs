@@ -3,7 +3,6 @@ using System.Linq;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Presentation;
 using System.Xml.Linq;
-using CXmlType;
 using DocumentFormat.OpenXml.Drawing;
 using FenlaFen.ParseParam;
 

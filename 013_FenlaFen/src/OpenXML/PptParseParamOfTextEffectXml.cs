@@ -5,10 +5,8 @@ using System.Text;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Presentation;
 using System.Xml.Linq;
-using CXmlType;
 using DocumentFormat.OpenXml.Drawing;
 using DocumentFormat.OpenXml;
-using PptHyhb;
 using DocumentFormat.OpenXml.Drawing.Diagrams;
 using FenlaFen.ParseParam;
 

@@ -2,7 +2,6 @@ using Microsoft.Office.Interop.PowerPoint;
 using System;
 using System.Linq;
 using System.Reflection;
-using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Core;
 
 

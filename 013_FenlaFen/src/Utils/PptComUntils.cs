@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace FenlaFen.Utils
 {
-    class PptComUntils
+    partial class PptComUntils
     {
         /// <summary>
         /// Returns a '|'-separated summary of the word-art styling of the first match of find in
