@@ -1,3 +1,5 @@
+// Stand-in for the Office enumerations of WPS's type library (the "Office" namespace WPS Writer's types use), from
+// 010_MinoNex's own fragment; plain enums, no COM. Member names and values stay as the library defines them.
 namespace Office
 {
   using System.ComponentModel;
@@ -6,11 +8,6 @@ namespace Office
   using System.Runtime.InteropServices;
   using System.Security;
 
-  /// <summary>
-  /// These are embedded interop types. TypeIdentifier binds each one to the type library by the
-  /// GUID and name shown, so member names and values must stay as the library defines them.
-  /// </summary>
-  [TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Office.MsoColorType")]
   public enum MsoColorType
   {
     /// <summary>
@@ -26,7 +23,6 @@ namespace Office
     msoColorTypeInk = 5
   }
 
-  [TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Office.MsoFillType")]
   public enum MsoFillType
   {
     [Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]
@@ -39,7 +35,6 @@ namespace Office
     msoFillPicture = 6
   }
 
-  [TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Office.MsoReflectionType")]
   public enum MsoReflectionType
   {
     [EditorBrowsable(EditorBrowsableState.Never), Browsable(false)]
@@ -56,7 +51,6 @@ namespace Office
     msoReflectionType9 = 9
   }
 
-  [TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Office.MsoShapeType")]
   public enum MsoShapeType
   {
     [Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]

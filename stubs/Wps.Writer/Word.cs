@@ -1,92 +1,83 @@
+// Stand-in for the WPS Writer interop types of 010_MinoNex's own fragment (the "Word" namespace WPS exposes):
+// plain classes with settable state, no COM. The rest of the object model is in WordObjects.cs.
 namespace Word
 {
   using Office;
   using System;
   using System.Collections;
-  using System.Diagnostics.CodeAnalysis;
-  using System.Reflection;
-  using System.Runtime.CompilerServices;
-  using System.Runtime.InteropServices;
-  using System.Security;
+  using System.Collections.Generic;
 
   /// <summary>
-  /// These are embedded interop interfaces. The GUIDs and DispIds must match the Word type library,
-  /// or calls bind to the wrong member.
+  /// A border line; Visible is its default member.
   /// </summary>
-  [Guid("0002093B-0000-0000-C000-000000000046"), ComImport, TypeIdentifier, DefaultMember("Visible")]
-  public interface Border
+  public class Border
   {
-    [DispId(0)]
-    bool Visible { [MethodImpl(MethodImplOptions.InternalCall), DispId(0)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0)] [param: In] set; }
+    public bool Visible { get; set; }
   }
 
-  [Guid("0002094A-0000-0000-C000-000000000046"), TypeIdentifier, ComImport]
-  public interface Cells : IEnumerable
+  public class Cells : IEnumerable
   {
-    [DispId(2)]
-    int Count { [MethodImpl(MethodImplOptions.InternalCall), DispId(2)] get; }
+    public List<Cell> Items { get; } = new List<Cell>();
+
+    public int Count { get { return Items.Count; } }
 
     /// <summary>
     /// Word collections are 1-based, so index 1 is the first cell.
     /// </summary>
-    [DispId(0)]
-    Cell this[[In] int Index] { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(0)]
-    get; }
+    public Cell this[int Index] { get { return Items[Index - 1]; } }
+
+    public IEnumerator GetEnumerator() { return Items.GetEnumerator(); }
   }
 
-  [TypeIdentifier, ComImport, Guid("0002095D-0000-0000-C000-000000000046")]
-  public interface Characters : IEnumerable
+  public class Characters : IEnumerable
   {
-    [DispId(2)]
-    int Count { [MethodImpl(MethodImplOptions.InternalCall), DispId(2)] get; }
+    public List<Range> Items { get; } = new List<Range>();
 
-    [DispId(0)]
-    Range this[[In] int Index] { [MethodImpl(MethodImplOptions.InternalCall), DispId(0)] [return: MarshalAs(UnmanagedType.Interface)]
-    get; }
+    public int Count { get { return Items.Count; } }
+
+    public Range this[int Index] { get { return Items[Index - 1]; } }
+
+    public IEnumerator GetEnumerator() { return Items.GetEnumerator(); }
   }
 
   /// <summary>
-  /// Range is the default member with DispId 0, so the cell's text range is what a late-bound
-  /// default read returns.
+  /// Range is the default member, so the cell's text range is what a late-bound default read
+  /// returns.
   /// </summary>
-  [TypeIdentifier, ComImport, DefaultMember("Range"), Guid("0002094E-0000-0000-C000-000000000046")]
-  public interface Cell
+  public class Cell
   {
-    [DispId(0)]
-    Range Range { [DispId(0), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)]
-    get; }
+    public Range Range { get; set; } = new Range();
 
     /// <summary>
     /// Width and Height are in points. Callers convert them with PointsToCm_Mm_Inch before
     /// comparing.
     /// </summary>
-    [DispId(6)]
-    float Width { [DispId(6), MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(6)] [param: In] set; }
+    public float Width { get; set; }
 
-    [DispId(7)]
-    float Height { [DispId(7), MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(7)] [param: In] set; }
+    public float Height { get; set; }
 
     /// <summary>
     /// ToString on this value gives the enum member name when defined, otherwise the number.
     /// </summary>
-    [DispId(0x458)]
-    WdCellVerticalAlignment VerticalAlignment { [DispId(0x458), MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x458)] [param: In] set; }
+    public WdCellVerticalAlignment VerticalAlignment { get; set; }
 
-    [DispId(0x69)]
-    Shading Shading { [DispId(0x69), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+    public Shading Shading { get; set; } = new Shading();
   }
 
-  [ComImport, Guid("396F9073-F9FD-11D3-8EA0-0050049A1A01"), TypeIdentifier]
-  public interface CanvasShapes : IEnumerable
+  public class CanvasShapes : IEnumerable
   {
-    [DispId(2)]
-    int Count { [DispId(2), MethodImpl(MethodImplOptions.InternalCall)] get; }
+    public List<Shape> Items { get; } = new List<Shape>();
+
+    public int Count { get { return Items.Count; } }
 
     /// <summary>
-    /// The index is passed as a VARIANT, so either a position or a name can be supplied.
+    /// The index is either a position (from 1) or a name.
     /// </summary>
-    [DispId(0)]
-    Shape this[[In, MarshalAs(UnmanagedType.Struct)] object Index] { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] [DispId(0)]
-    get; }
+    public Shape this[object Index]
+    {
+      get { return Index is string ? Items.Find(s => s.Name == (string)Index) : Items[Convert.ToInt32(Index) - 1]; }
+    }
+
+    public IEnumerator GetEnumerator() { return Items.GetEnumerator(); }
   }
 }

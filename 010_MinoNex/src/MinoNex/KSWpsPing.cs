@@ -1,3 +1,4 @@
+extern alias Wps;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -6,7 +7,7 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Xml;
 using System.Text;
-using Word;
+using Word = Wps::Word;
 using MinoNex.Com;
 using MinoNex.ParseParam;
 using MinoNex.Utils;
@@ -237,7 +238,7 @@ namespace MinoNex
                         //获得文件大小。
                         sizeKB = sizeKB / 1024 / 1024;
                         if (sizeKB > 100) { throw new PingException(string.Format("评分目标文件‘{0}’超过系统的大小限制(100M)。", scorePointGroup.FileName)); }
-                        // This starts a new Word instance and stores it in objAppWps. CloseApp
+                        // This starts a new WPS Writer instance and stores it in objAppWps. CloseApp
                         // later quits that instance.
                         object objReferFile = GetOperObjectByType(strFile);
 
@@ -403,7 +404,7 @@ namespace MinoNex
                     {
                         m_PingInfo.Add(alPingMsg);
                         // This runs after every group, whether it passed or failed. It quits the
-                        // instance used for this group, and any Word process still running is
+                        // instance used for this group, and any WPS process still running is
                         // killed, including ones not started here.
                         CloseApp();//关闭Word程序 
                     }
@@ -537,16 +538,17 @@ namespace MinoNex
                         foreach (MarkRule scoreItem in lstMarkRule)
                         {
                             strErrMsg = "";
-                            // The loop does not stop on a pass, so every child is checked and
-                            // logged. The result kept is that of the last child.
+                            // The loop stops at the first child that passes; children before it
+                            // are logged with their failures.
                             bolOr = PingMarkRule(obj, PingFile, scoreItem, ref RuleInfo1, out strErrMsg);
                             //记录未满足规则的信息。
                             if (!bolOr)
                             {
                                 ErrorInfo = ErrorInfo + strErrMsg;
                             }
+                            else { break; }
                         }
-                        //最后一条规则满足，则认为该规则正确（错误信息置空）。
+                        //有一条规则满足，则认为该规则正确（错误信息置空）。
                         if (bolOr) { ErrorInfo = ""; }
                         MsgInfo.Add(RuleInfo1);
                         return bolOr;
@@ -830,7 +832,7 @@ namespace MinoNex
                             //找到文本。
                             wpsParseParamOfParaFindCom.Find = markRuleEle.GetAttribute("Find");
                             //需要查找文本出现的次数。
-                            wpsParseParamOfParaFindCom.Count = ScoringConst.SetFindParam(markRuleEle.GetAttribute("Count"));
+                            if (!string.IsNullOrEmpty(markRuleEle.GetAttribute("Count"))) wpsParseParamOfParaFindCom.Count = ScoringConst.SetFindParam(markRuleEle.GetAttribute("Count"));
                             //考生的答案值。
                             wpsParseParamOfParaFindCom.OpvbKey = OfficePropValueBase.SetStdAnswer(markRuleEle);
 
@@ -866,18 +868,18 @@ namespace MinoNex
                         {
                             WpsParseParamOfTableTestCom wpsParseParamOfTableTestCom = new WpsParseParamOfTableTestCom();
                             //行。
-                            wpsParseParamOfTableTestCom.Row = ScoringConst.SetFindParam(markRuleEle.GetAttribute("Row"));
+                            if (!string.IsNullOrEmpty(markRuleEle.GetAttribute("Row"))) wpsParseParamOfTableTestCom.Row = ScoringConst.SetFindParam(markRuleEle.GetAttribute("Row"));
                             //列。
-                            wpsParseParamOfTableTestCom.Col = ScoringConst.SetFindParam(markRuleEle.GetAttribute("Col"));
+                            if (!string.IsNullOrEmpty(markRuleEle.GetAttribute("Col"))) wpsParseParamOfTableTestCom.Col = ScoringConst.SetFindParam(markRuleEle.GetAttribute("Col"));
                             //第几个表格。
-                            wpsParseParamOfTableTestCom.TableNo = ScoringConst.SetFindParam(markRuleEle.GetAttribute("TableNo"));
+                            if (!string.IsNullOrEmpty(markRuleEle.GetAttribute("TableNo"))) wpsParseParamOfTableTestCom.TableNo = ScoringConst.SetFindParam(markRuleEle.GetAttribute("TableNo"));
                             //转换单位种类。
                             if (!string.IsNullOrWhiteSpace(markRuleEle.GetAttribute("ConversionUnit")))
                             {
                                 wpsParseParamOfTableTestCom.ConversionUnit = markRuleEle.GetAttribute("ConversionUnit");
                             }
                             //第几行。
-                            wpsParseParamOfTableTestCom.Count = ScoringConst.SetFindParam(markRuleEle.GetAttribute("Count"));
+                            if (!string.IsNullOrEmpty(markRuleEle.GetAttribute("Count"))) wpsParseParamOfTableTestCom.Count = ScoringConst.SetFindParam(markRuleEle.GetAttribute("Count"));
                             //考生的答案值。
                             wpsParseParamOfTableTestCom.OpvbKey = OfficePropValueBase.SetStdAnswer(markRuleEle);
 
@@ -888,11 +890,11 @@ namespace MinoNex
                         {
                             WpsParseParamOfTableSelectRowColCom wpsParseParamOfTableSelectRowColCom = new WpsParseParamOfTableSelectRowColCom();
                             //行。
-                            wpsParseParamOfTableSelectRowColCom.Row = ScoringConst.SetFindParam(markRuleEle.GetAttribute("Row"));
+                            if (!string.IsNullOrEmpty(markRuleEle.GetAttribute("Row"))) wpsParseParamOfTableSelectRowColCom.Row = ScoringConst.SetFindParam(markRuleEle.GetAttribute("Row"));
                             //列。
-                            wpsParseParamOfTableSelectRowColCom.Col = ScoringConst.SetFindParam(markRuleEle.GetAttribute("Col"));
+                            if (!string.IsNullOrEmpty(markRuleEle.GetAttribute("Col"))) wpsParseParamOfTableSelectRowColCom.Col = ScoringConst.SetFindParam(markRuleEle.GetAttribute("Col"));
                             //第几个表格。
-                            wpsParseParamOfTableSelectRowColCom.TableNo = ScoringConst.SetFindParam(markRuleEle.GetAttribute("TableNo"));
+                            if (!string.IsNullOrEmpty(markRuleEle.GetAttribute("TableNo"))) wpsParseParamOfTableSelectRowColCom.TableNo = ScoringConst.SetFindParam(markRuleEle.GetAttribute("TableNo"));
                             //查找字符串。
                             wpsParseParamOfTableSelectRowColCom.Find = markRuleEle.GetAttribute("Find");
                             //考生的答案值。
@@ -905,7 +907,7 @@ namespace MinoNex
                         {
                             WpsParseParamOfPageSetupCom wpsParseParamOfPageSetupCom = new WpsParseParamOfPageSetupCom();
                             //节数。
-                            wpsParseParamOfPageSetupCom.SectionsNum = ScoringConst.SetFindParam(markRuleEle.GetAttribute("SectionsNum"));
+                            if (!string.IsNullOrEmpty(markRuleEle.GetAttribute("SectionsNum"))) wpsParseParamOfPageSetupCom.SectionsNum = ScoringConst.SetFindParam(markRuleEle.GetAttribute("SectionsNum"));
                             //查找字符串。
                             wpsParseParamOfPageSetupCom.Find = markRuleEle.GetAttribute("Find");
                             //考生的答案值。
@@ -1044,8 +1046,8 @@ namespace MinoNex
                     }
                     finally
                     {
-                        //关闭残留的Word对象进程
-                        KillProcess("WINWORD");
+                        //关闭残留的WPS文字对象进程
+                        KillProcess("WPS");
                     }
                 }
             }
@@ -1081,9 +1083,8 @@ namespace MinoNex
         /// <returns>Word.Application。</returns>
         private Word._Application GetApplication_Word()
         {
-            // Creating from the ProgID starts a separate Word process for each call.
-            System.Type WordType = System.Type.GetTypeFromProgID("Word.Application");
-            Word.Application MyWord = Activator.CreateInstance(WordType) as Word.Application;
+            // Each call starts a separate WPS Writer instance (here the WPS Writer stand-in).
+            Word.Application MyWord = new Word.Application();
             return MyWord;
         }
 

@@ -64,5 +64,10 @@ namespace DalmeNo.ParseParam
             set { lstMarkRuleLst = value; }
         }
 
+        /// <summary>
+        /// 评分规则深度：规则组为1，其下的规则逐层加1（WPS 文字评分解析规则时记下）。
+        /// </summary>
+        public int Level { get; set; }
+
     }
 }

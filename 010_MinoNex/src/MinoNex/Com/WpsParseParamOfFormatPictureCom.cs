@@ -1,3 +1,4 @@
+extern alias Wps;
 using MinoNex.ParseParam;
 using MinoNex.Utils;
 using System;

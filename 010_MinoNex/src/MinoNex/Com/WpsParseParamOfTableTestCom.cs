@@ -1,8 +1,10 @@
+extern alias Wps;
 using System;
 using System.Linq;
 using MinoNex.ParseParam;
 using MinoNex.Utils;
-using Word;
+using Wps::Word;
+using Word = Wps::Word;
 
 namespace MinoNex.Com
 {
