@@ -568,9 +568,8 @@ namespace SysaTix
                         alInfo.Add("Or|" + markRule.MarkRuleLst.Count.ToString());
 
                         bool PingRtn = false;
-                        // Or evaluates every child without short-circuiting, and the result is the
-                        // last child's result, not "any passed". A passing child followed by a
-                        // failing one returns false.
+                        // Or stops at the first child that passes; failure messages are kept only
+                        // when no child passes.
                         foreach (MarkRule subMarkRule in lstMarkRule)
                         {
                             PingRtn = PingMarkRule(obj, PingFile, subMarkRule, ref alInfo, out nodeScore);
@@ -578,10 +577,14 @@ namespace SysaTix
                             {
                                 ErrorInfo += nodeScore;
                             }
+                            else
+                            {
+                                break;
+                            }
                         }
                         if (PingRtn)
                         {
-                            // The accumulated failure text is cleared when the final child passed.
+                            // The accumulated failure text is cleared when a child passed.
                             ErrorInfo = "";
                         }
                         MsgInfo.Add(alInfo);
@@ -1104,9 +1107,8 @@ namespace SysaTix
         /// <returns></returns>
         private static PowerPoint._Application GetApplication_PowerPoint()
         {
-            Type type = Type.GetTypeFromProgID("PowerPoint.Application");
-            // A fresh COM instance is created on each call through its ProgID.
-            return Activator.CreateInstance(type) as PowerPoint.Application;
+            // A fresh instance is created on each call (ProgID "PowerPoint.Application").
+            return new PowerPoint.Application();
         }
         #endregion
 

@@ -1313,13 +1313,12 @@ namespace FenlaFen
             Microsoft.Office.Interop.PowerPoint._Application objApp;
             if (OfficeType == (int)Utils.OfficeType.Wps)
             {
-                Type ProcType = Type.GetTypeFromProgID("Kwpp.Application");
-                objApp = Activator.CreateInstance(ProcType) as Microsoft.Office.Interop.PowerPoint.Application;
+                objApp = new Microsoft.Office.Interop.PowerPoint.Application(); // ProgID "Kwpp.Application"
             }
             else
             {
                 System.Guid guid = new Guid("91493441-5A91-11CF-8700-00AA0060263B");
-                Microsoft.Office.Interop.PowerPoint._Application Officeappliaction = (Microsoft.Office.Interop.PowerPoint.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(guid));
+                Microsoft.Office.Interop.PowerPoint._Application Officeappliaction = new Microsoft.Office.Interop.PowerPoint.Application();
                 objApp = Officeappliaction;
             }
 

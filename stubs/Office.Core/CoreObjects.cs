@@ -77,6 +77,8 @@ namespace Microsoft.Office.Core
 		public MsoPresetTextEffect WordArtFormat { get; set; }
 		public TextRange2 TextRange { get; set; } = new TextRange2();
 		public ThreeDFormat ThreeD { get; set; } = new ThreeDFormat();
+		public MsoPathFormat PathFormat { get; set; }
+		public MsoTriState WordWrap { get; set; }
 	}
 
 	public class TextRange2 : _IMsoDispObj

@@ -28,7 +28,7 @@ namespace Microsoft.Office.Core
 			[param: In]
 			[param: MarshalAs(UnmanagedType.Interface)]
 			set;
-		}
+		} = new ColorFormat();
 
 		public ColorFormat ForeColor
 		{
@@ -39,7 +39,7 @@ namespace Microsoft.Office.Core
 			[param: In]
 			[param: MarshalAs(UnmanagedType.Interface)]
 			set;
-		}
+		} = new ColorFormat();
 
 		/// <summary>
 		/// Read-only; no setter is declared.
@@ -88,5 +88,6 @@ namespace Microsoft.Office.Core
 		public float GradientDegree { get; set; }
 
 		public int GradientVariant { get; set; }
+		public MsoTriState Visible { get; set; }
 	}
 }

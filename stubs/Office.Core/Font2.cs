@@ -46,7 +46,7 @@ namespace Microsoft.Office.Core
 			[return: MarshalAs(UnmanagedType.Interface)]
 			get;
 			set;
-		}
+		} = new FillFormat();
 
 		public GlowFormat Glow
 		{
@@ -54,7 +54,7 @@ namespace Microsoft.Office.Core
 			[return: MarshalAs(UnmanagedType.Interface)]
 			get;
 			set;
-		}
+		} = new GlowFormat();
 
 		public ReflectionFormat Reflection
 		{
@@ -62,7 +62,7 @@ namespace Microsoft.Office.Core
 			[return: MarshalAs(UnmanagedType.Interface)]
 			get;
 			set;
-		}
+		} = new ReflectionFormat();
 
 		public LineFormat Line
 		{
@@ -70,7 +70,7 @@ namespace Microsoft.Office.Core
 			[return: MarshalAs(UnmanagedType.Interface)]
 			get;
 			set;
-		}
+		} = new LineFormat();
 
 		public ShadowFormat Shadow
 		{
@@ -78,7 +78,7 @@ namespace Microsoft.Office.Core
 			[return: MarshalAs(UnmanagedType.Interface)]
 			get;
 			set;
-		}
+		} = new ShadowFormat();
 
 		/// <summary>
 		/// Font name, marshalled as a BSTR string.

@@ -30,7 +30,7 @@ namespace Microsoft.Office.Core
 			[return: MarshalAs(UnmanagedType.Interface)]
 			get;
 			set;
-		}
+		} = new ColorFormat();
 
 		/// <summary>
 		/// Glow transparency as a float.

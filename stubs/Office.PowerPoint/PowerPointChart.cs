@@ -53,6 +53,8 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public class SeriesCollection : PptCollection<Series>
     {
+        /// <summary>Count as the grader spells it late-bound (COM names are case-insensitive; this stand-in's are not).</summary>
+        public int count { get { return Count; } }
     }
 
     public class Series

@@ -1,8 +1,11 @@
 // Stand-in for Microsoft.Office.Interop.PowerPoint (PowerPoint's object model): plain classes with settable
 // state and collections, only the members the graders call, no COM. Collections count from 1 as in PowerPoint.
+// A presentation's content is a Presentation a test or example holds for its path in Presentations.Held;
+// opening the path gives that model (an empty one when none is held).
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using Microsoft.Office.Core;
 
 namespace Microsoft.Office.Interop.PowerPoint
@@ -30,10 +33,23 @@ namespace Microsoft.Office.Interop.PowerPoint
     {
     }
 
+    /// <summary>Compares file paths as the same file whichever separators they are written with.</summary>
+    public class FilePathComparer : IEqualityComparer<string>
+    {
+        private static string Normal(string path)
+        {
+            return Path.GetFullPath(path.Replace('\\', '/')).TrimEnd('/');
+        }
+
+        public bool Equals(string x, string y) { return Normal(x) == Normal(y); }
+
+        public int GetHashCode(string path) { return Normal(path).GetHashCode(); }
+    }
+
     public class Presentations : PptCollection<Presentation>
     {
         /// <summary>Stand-in state: the presentation model held for each path.</summary>
-        public Dictionary<string, Presentation> Held { get; } = new Dictionary<string, Presentation>(StringComparer.OrdinalIgnoreCase);
+        public static Dictionary<string, Presentation> Held { get; } = new Dictionary<string, Presentation>(new FilePathComparer());
 
         public Presentation Open(string FileName, MsoTriState ReadOnly = MsoTriState.msoFalse, MsoTriState Untitled = MsoTriState.msoFalse,
             MsoTriState WithWindow = MsoTriState.msoTrue)

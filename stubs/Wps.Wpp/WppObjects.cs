@@ -1,8 +1,11 @@
 // Stand-in for WPS Presentation's object model (the `PowerPoint` interop namespace of WPS Office): plain classes
 // with settable state and collections, only the members the WPS grader calls, no COM. Collections count from 1.
+// A presentation's content is a Presentation a test or example holds for its path in Presentations.Held;
+// opening the path gives that model (an empty one when none is held).
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 
 namespace PowerPoint
 {
@@ -29,10 +32,23 @@ namespace PowerPoint
     {
     }
 
+    /// <summary>Compares file paths as the same file whichever separators they are written with.</summary>
+    public class FilePathComparer : IEqualityComparer<string>
+    {
+        private static string Normal(string path)
+        {
+            return Path.GetFullPath(path.Replace('\\', '/')).TrimEnd('/');
+        }
+
+        public bool Equals(string x, string y) { return Normal(x) == Normal(y); }
+
+        public int GetHashCode(string path) { return Normal(path).GetHashCode(); }
+    }
+
     public class Presentations : WppCollection<Presentation>
     {
         /// <summary>Stand-in state: the presentation model held for each path.</summary>
-        public Dictionary<string, Presentation> Held { get; } = new Dictionary<string, Presentation>(StringComparer.OrdinalIgnoreCase);
+        public static Dictionary<string, Presentation> Held { get; } = new Dictionary<string, Presentation>(new FilePathComparer());
 
         public Presentation Open(string FileName, MsoTriState ReadOnly = MsoTriState.msoFalse, MsoTriState Untitled = MsoTriState.msoFalse,
             MsoTriState WithWindow = MsoTriState.msoTrue)

@@ -192,13 +192,13 @@ namespace SysaTix.Com
                         }
                         else if (tempS.HasTable == MsoTriState.msoTrue)
                         {
-                            // The table loops start at index 0, and the break only leaves the
-                            // inner loop, so the scan of the table's rows keeps going.
+                            // The table loops count from 1 as PowerPoint does; the break only leaves
+                            // the inner loop, so the scan of the table's rows keeps going.
                             int cloumsNum = tempS.Table.Columns.Count;
                             int rowsNum = tempS.Table.Rows.Count;
-                            for (int i = 0; i < rowsNum; i++)
+                            for (int i = 1; i <= rowsNum; i++)
                             {
-                                for (int j = 0; j < cloumsNum; j++)
+                                for (int j = 1; j <= cloumsNum; j++)
                                 {
                                     if (tempS.Table.Cell(i, j).Shape.HasTextFrame == MsoTriState.msoTrue && tempS.Table.Cell(i, j).Shape.TextFrame.HasText == MsoTriState.msoTrue)
                                     {
@@ -410,10 +410,10 @@ namespace SysaTix.Com
                 {
                     int cloumsNum = tempSlide.Shapes[TextFrame].Table.Columns.Count;
                     int rowsNum = tempSlide.Shapes[TextFrame].Table.Rows.Count;
-                    // Table cells are read starting from index 0.
-                    for (int i = 0; i < rowsNum; i++)
+                    // Table cells are read starting from index 1, as PowerPoint counts.
+                    for (int i = 1; i <= rowsNum; i++)
                     {
-                        for (int j = 0; j < cloumsNum; j++)
+                        for (int j = 1; j <= cloumsNum; j++)
                         {
                             if (tempSlide.Shapes[TextFrame].Table.Cell(i, j).Shape.HasTextFrame == MsoTriState.msoTrue && tempSlide.Shapes[TextFrame].Table.Cell(i, j).Shape.TextFrame.HasText == MsoTriState.msoTrue)
                             {

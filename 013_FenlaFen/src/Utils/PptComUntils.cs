@@ -36,9 +36,10 @@ namespace FenlaFen.Utils
                         propName += "阴影";
                         propName += "文本轮廓";
                         // This list also brings in 类型, 宽度, 高度 and 预设, which the bevel and
-                        // reflection blocks test for.
+                        // reflection blocks test for; 发光 runs the glow block.
                         propName += "文本效果：顶部棱台类型|顶部棱台宽度|顶部棱台高度|底部棱台类型|底部棱台宽度|底部棱台高度|棱台深度|曲面图大小|材料";
                         propName += "文本效果:映像|预设";
+                        propName += "发光";
                         propName += "阴影";
                         findAll = true;
 
@@ -293,7 +294,7 @@ namespace FenlaFen.Utils
                         tt += string.Format("边框：{0}|", !curValue.Contains("文本边框：无线条"));
                         tt += string.Format("棱台：{0}|", !curValue.Contains("顶部棱台类型:msoBevelTypeMixed|顶部棱台宽度:0|顶部棱台高度:0|底部棱台类型:msoBevelTypeMixed|底部棱台宽度:0|底部棱台高度:0|深度:0|曲面图大小:0|材料:msoPresetMaterialMixed"));
                         tt += string.Format("映像：{0}|", !curValue.Contains("映像预设:msoReflectionTypeNone"));
-                        tt += string.Format("发光：{0}|", !curValue.Contains("发光：0 0 wdNotThemeColor"));
+                        tt += string.Format("发光：{0}|", !System.Text.RegularExpressions.Regex.IsMatch(curValue, @"发光:颜色:-?\d+\|大小:0\|"));
                         // With 任意 the result is just "True" if any effect flag is True, otherwise
                         // "False".
                         if (propName.Contains("任意"))
