@@ -1341,8 +1341,9 @@ namespace DalmeNo
             }
             else
             {
-                Type t = Type.GetTypeFromProgID("Kwps.Application");
-                object comObject = Activator.CreateInstance(t);
+                // WPS Writer (ProgID "Kwps.Application") answers through Word's object model: the Word
+                // stand-in's Application here, no COM activation.
+                object comObject = new Microsoft.Office.Interop.Word.Application();
                 objAppWord = comObject as Microsoft.Office.Interop.Word.Application;
             }
 

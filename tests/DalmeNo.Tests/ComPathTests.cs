@@ -110,9 +110,9 @@ namespace DalmeNo.Tests
                 + "<StdAnswer><Value>" + value + "</Value><ValueDesc>期望</ValueDesc></StdAnswer></MarkRule>";
         }
 
-        private static string Quest(string wepType, string rule)
+        private static string Quest(string wepType, string rule, int officeType = 1)
         {
-            return "<QuestItem SubjectType=\"Word\"><ScorePointGroup FileName=\"answer.docx\" ParseType=\"1\" OfficeType=\"1\">"
+            return "<QuestItem SubjectType=\"Word\"><ScorePointGroup FileName=\"answer.docx\" ParseType=\"1\" OfficeType=\"" + officeType + "\">"
                 + "<ScorePoint WepName=\"p\" WepType=\"" + wepType + "\"><MarkRuleGroup LogicOper=\"And\" FullScore=\"1\">" + rule
                 + "</MarkRuleGroup><ScorePointDesc>d</ScorePointDesc></ScorePoint></ScorePointGroup></QuestItem>";
         }
@@ -126,10 +126,12 @@ namespace DalmeNo.Tests
 
         // ---- through DraleLio.QuestPing ------------------------------------------------------------
 
-        [Fact]
-        public void QuestPingGradesAComRuleOnTheWordModel()
+        [Theory]
+        [InlineData(1)]
+        [InlineData(4)]
+        public void QuestPingGradesAComRuleOnTheWordModel(int officeType)
         {
-            string rule = Quest("ParaFind", Rule("PropKey=\"Points\" Para=\"1\" Find=\"Hello\"", 1, 0, "12"));
+            string rule = Quest("ParaFind", Rule("PropKey=\"Points\" Para=\"1\" Find=\"Hello\"", 1, 0, "12"), officeType);
 
             QuestPing right = new QuestPing { GetTotalScore = 10, TestPath = dir, AnsCont = rule };
             Assert.Equal(10f, right.Ping(), 3);
