@@ -38,4 +38,17 @@ namespace Microsoft.Office.Interop.Excel
         xlGreaterEqual = 7,
         xlLessEqual = 8
     }
+
+    public enum XlConnectionType
+    {
+        xlConnectionTypeOLEDB = 1,
+        xlConnectionTypeODBC = 2,
+        xlConnectionTypeXMLMAP = 3,
+        xlConnectionTypeTEXT = 4,
+        xlConnectionTypeWEB = 5,
+        xlConnectionTypeDATAFEED = 6,
+        xlConnectionTypeMODEL = 7,
+        xlConnectionTypeWORKSHEET = 8,
+        xlConnectionTypeNOSOURCE = 9
+    }
 }

@@ -105,6 +105,10 @@ namespace Microsoft.Office.Interop.Excel
 
         public Connections Connections { get; set; } = new Connections();
 
+        public Model Model { get; set; } = new Model();
+
+        public Microsoft.Vbe.Interop.VBProject VBProject { get; set; } = new Microsoft.Vbe.Interop.VBProject();
+
         public void Close(object SaveChanges = null, object Filename = null, object RouteWorkbook = null) { }
     }
 
@@ -1050,6 +1054,45 @@ namespace Microsoft.Office.Interop.Excel
     public class WorkbookConnection
     {
         public string Name { get; set; } = "";
+
+        public XlConnectionType Type { get; set; } = XlConnectionType.xlConnectionTypeWORKSHEET;
+
+        public WorksheetDataConnection WorksheetDataConnection { get; set; } = new WorksheetDataConnection();
+    }
+
+    /// <summary>A connection to a worksheet range; CommandText is the range, e.g. "数据!$A$1:$B$7".</summary>
+    public class WorksheetDataConnection
+    {
+        public dynamic CommandText { get; set; } = "";
+    }
+
+    /// <summary>The workbook's data model (Excel 2013 and later): its tables and their relationships.</summary>
+    public class Model
+    {
+        public ExcelCollection<ModelTable> ModelTables { get; set; } = new ExcelCollection<ModelTable>();
+
+        public ExcelCollection<ModelRelationship> ModelRelationships { get; set; } = new ExcelCollection<ModelRelationship>();
+    }
+
+    public class ModelTable
+    {
+        public string Name { get; set; } = "";
+    }
+
+    public class ModelTableColumn
+    {
+        public string Name { get; set; } = "";
+    }
+
+    public class ModelRelationship
+    {
+        public ModelTable ForeignKeyTable { get; set; } = new ModelTable();
+
+        public ModelTableColumn ForeignKeyColumn { get; set; } = new ModelTableColumn();
+
+        public ModelTable PrimaryKeyTable { get; set; } = new ModelTable();
+
+        public ModelTableColumn PrimaryKeyColumn { get; set; } = new ModelTableColumn();
     }
 
     public class PivotFilters : ExcelCollection<PivotFilter>

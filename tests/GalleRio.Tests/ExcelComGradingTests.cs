@@ -80,8 +80,10 @@ namespace GalleRio.Tests
 
             data.ListObjects.Items.Add(new ListObject { Name = "表1", Range = new Range { Address = "$A$1:$B$7" }, TableStyle = new TableStyle { Name = "TableStyleMedium2" } });
 
-            Series sales = new Series { Name = "销售额", Values = new object[] { 10.0, 20.0 }, XValues = new object[] { "北京", "上海" } };
-            ChartObject chart = new ChartObject { Name = "图表 1" };
+            Series sales = new Series { Name = "销售额", Values = new object[] { 10.0, 20.0 }, XValues = new object[] { "北京", "上海" },
+                Formula = "=SERIES(数据!$B$1,数据!$A$2:$A$3,数据!$B$2:$B$3,1)" };
+            sales.Format.Line.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineDash;
+            ChartObject chart = new ChartObject { Name = "图表 1", TopLeftCell = new Range { Address = "$D$3" }, BottomRightCell = new Range { Address = "$H$15" } };
             chart.Chart.SeriesHeld.Items.Add(sales);
             data.ChartObjectsHeld.Items.Add(chart);
 
@@ -94,6 +96,19 @@ namespace GalleRio.Tests
 
             data.HPageBreaks.Items.Add(new object());
             data.HPageBreaks.Items.Add(new object());
+
+            // two macro modules, a worksheet connection beside the data model's own, a model of two related tables
+            Microsoft.Vbe.Interop.VBComponent sorting = new Microsoft.Vbe.Interop.VBComponent(), totals = new Microsoft.Vbe.Interop.VBComponent();
+            sorting.CodeModule.CodeLines.AddRange(new[] { "Sub 排序()", "End Sub" });
+            totals.CodeModule.CodeLines.AddRange(new[] { "Private Sub 汇总()", "    Range(\"B7\").Value = 35", "End Sub" });
+            book.VBProject.VBComponents.Add(sorting);
+            book.VBProject.VBComponents.Add(totals);
+            book.Connections.Items.Add(new WorkbookConnection { Name = "ThisWorkbookDataModel", Type = XlConnectionType.xlConnectionTypeMODEL });
+            book.Connections.Items.Add(new WorkbookConnection { Name = "WorksheetConnection_数据", WorksheetDataConnection = new WorksheetDataConnection { CommandText = "数据!$A$1:$B$7" } });
+            ModelTable sold = new ModelTable { Name = "销售" }, regions = new ModelTable { Name = "地区" };
+            book.Model.ModelTables.Items.AddRange(new[] { sold, regions });
+            book.Model.ModelRelationships.Items.Add(new ModelRelationship { ForeignKeyTable = sold, ForeignKeyColumn = new ModelTableColumn { Name = "地区ID" },
+                PrimaryKeyTable = regions, PrimaryKeyColumn = new ModelTableColumn { Name = "ID" } });
 
             Workbooks.Held[path] = book;
         }
@@ -124,8 +139,17 @@ namespace GalleRio.Tests
         {
             yield return new object[] { "ParaFind", "SheetName=\"数据\" PropKey=\"Formula\" Row=\"B7\"", "=SUBTOTAL(9,B2:B6)" };
             // the sheet's filter range, from its built-in name
+            // a procedure with a scope word, in the second module
+            yield return new object[] { "ParaFind", "SheetName=\"数据\" PropKey=\"IsExistMacro\" Find=\"汇总\"", "True" };
+            // the data model's own connection is not a range
+            yield return new object[] { "ParaFind", "SheetName=\"数据\" PropKey=\"RangeConnection\"", "数据!A1:B7" };
+            yield return new object[] { "ParaFind", "SheetName=\"数据\" PropKey=\"ModelRelationships\"", "销售[地区ID]->地区[ID]" };
             yield return new object[] { "ParaFont", "SheetName=\"数据\" PropKey=\"FilterDatabaseRange\"", "A1:B7" };
             yield return new object[] { "Chart", "SheetName=\"数据\" PropKey=\"SeriesXValues\" FndChartIndex=\"1\"", "北京,上海" };
+            // the block spanning the series' name, categories and values
+            yield return new object[] { "Chart", "SheetName=\"数据\" PropKey=\"GetChartDataRange\" FndChartIndex=\"1\"", "数据!A1:B3" };
+            yield return new object[] { "Chart", "SheetName=\"数据\" PropKey=\"IsExistChartOfRange\" Define1=\"D2:J16\"", "True" };
+            yield return new object[] { "Chart", "SheetName=\"数据\" PropKey=\"FormatDataSeries\" Define1=\"短划线类型\"", "短划线类型:短划线" };
             // Range picks the table that covers E5 before PivotTablesNum does
             yield return new object[] { "PivotTable", "SheetName=\"数据\" PropKey=\"PivoTableRow\" Range=\"E5\" PivotTablesNum=\"2\"", "地区" };
             yield return new object[] { "Table", "SheetName=\"数据\" PropKey=\"ExcelTableStyle\" FindTableIndex=\"1\"", "TableStyleMedium2" };

@@ -83,6 +83,17 @@ namespace GalleRio.Com
                         ksAnswer.KsAnswerTxt = (chartCount >= chartIndex).ToString();
                         return ksAnswer;
                     }
+                    if (chartsEnu == GalleRio.ParseParam.ExcelChartsEnu.IsExistChartOfRange)
+                    {
+                        // Whether a chart of the sheet lies wholly inside the cells Define1 names ("A10:H25").
+                        bool inside = false;
+                        foreach (Microsoft.Office.Interop.Excel.ChartObject co in (Microsoft.Office.Interop.Excel.ChartObjects)sheet.ChartObjects())
+                        {
+                            inside |= IsInBlock(co.TopLeftCell.Address, Define1) && IsInBlock(co.BottomRightCell.Address, Define1);
+                        }
+                        ksAnswer.KsAnswerTxt = inside.ToString();
+                        return ksAnswer;
+                    }
                     if (chartCount < chartIndex)
                     {
                         ksAnswer.ErrInfo = "没有找到第" + chartIndex + "个Chart";
@@ -391,6 +402,28 @@ namespace GalleRio.Com
                     case GalleRio.ParseParam.ExcelChartsEnu.ShowValueFieldButtons:
                         ksAnswer.KsAnswerTxt = chart.ShowValueFieldButtons.ToString();
                         break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.IsExistChartOfRange:
+                        // A chart sheet has no cells to lie in.
+                        ksAnswer.KsAnswerTxt = false.ToString();
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.GetChartDataRange:
+                        ksAnswer.KsAnswerTxt = GetChartDataRange(chart);
+                        break;
+                    case GalleRio.ParseParam.ExcelChartsEnu.FormatDataSeries:
+                        {
+                            // The format of series Find_SeriesIndex; Define1 names what is read: 填充颜色,
+                            // 线条颜色, 线条宽度, 短划线类型.
+                            dynamic part = series();
+                            string asked = Define1 ?? "";
+                            string format = "";
+                            if (asked.Contains("填充颜色")) format += "填充颜色:" + Convert.ToString((object)part.Format.Fill.ForeColor.RGB) + "|";
+                            if (asked.Contains("线条颜色")) format += "线条颜色:" + Convert.ToString((object)part.Format.Line.ForeColor.RGB) + "|";
+                            if (asked.Contains("线条宽度")) format += "线条宽度:" + Convert.ToString((object)part.Format.Line.Weight) + "|";
+                            if (asked.Contains("短划线类型")) format += "短划线类型:" + DashStyleName(Convert.ToInt32((object)part.Format.Line.DashStyle)) + "|";
+                            ksAnswer.KsAnswerTxt = format.Trim('|');
+                            ksAnswer.KsAnswerDescription = string.Format("系列{0}格式", Find_SeriesIndex);
+                        }
+                        break;
                     default:
                         ksAnswer.ErrInfo = "不支持的属性类型！";
                         break;
@@ -401,6 +434,78 @@ namespace GalleRio.Com
                 ksAnswer.ErrInfo = "无效属性信息";
             }
             return ksAnswer;
+        }
+
+        /// <summary>
+        /// The chart's source data: the block spanning every reference of its series formulas
+        /// (=SERIES(name,categories,values,order)), "$" dropped, with the sheet of the first one, e.g. "数据!A1:B5";
+        /// empty when no series refers to cells.
+        /// </summary>
+        private static string GetChartDataRange(Microsoft.Office.Interop.Excel.Chart chart)
+        {
+            string sheetName = null;
+            int top = int.MaxValue, left = int.MaxValue, bottom = 0, right = 0;
+            foreach (Microsoft.Office.Interop.Excel.Series s in (System.Collections.IEnumerable)chart.SeriesCollection())
+            {
+                // References in the arguments: [sheet!]cell[:cell], a sheet name may be quoted; literals
+                // in quotes or braces are skipped.
+                string formula = System.Text.RegularExpressions.Regex.Replace(s.Formula ?? "", @"""[^""]*""|\{[^}]*\}", "");
+                foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(formula,
+                    @"(?:('[^']+'|[^,()=!']+)!)?(\$?[A-Za-z]{1,3}\$?\d+)(?::(\$?[A-Za-z]{1,3}\$?\d+))?"))
+                {
+                    if (sheetName == null && m.Groups[1].Success) sheetName = m.Groups[1].Value.Trim();
+                    foreach (System.Text.RegularExpressions.Group g in new[] { m.Groups[2], m.Groups[3] })
+                    {
+                        if (!g.Success) continue;
+                        int[] cell = CellOf(g.Value);
+                        top = Math.Min(top, cell[0]); left = Math.Min(left, cell[1]);
+                        bottom = Math.Max(bottom, cell[0]); right = Math.Max(right, cell[1]);
+                    }
+                }
+            }
+            if (bottom == 0)
+            {
+                return "";
+            }
+            return (sheetName == null ? "" : sheetName + "!") + ColumnName(left) + top + ":" + ColumnName(right) + bottom;
+        }
+
+        /// <summary>Whether the cell address lies in the block ("A10:H25", or one cell); "$" ignored.</summary>
+        private static bool IsInBlock(string address, string block)
+        {
+            string[] corners = (block ?? "").Split(':');
+            int[] cell = CellOf(address), from = CellOf(corners[0]), to = CellOf(corners[corners.Length - 1]);
+            return cell[0] >= Math.Min(from[0], to[0]) && cell[0] <= Math.Max(from[0], to[0])
+                && cell[1] >= Math.Min(from[1], to[1]) && cell[1] <= Math.Max(from[1], to[1]);
+        }
+
+        /// <summary>Row and column (from 1) of a cell address such as "$B$12".</summary>
+        private static int[] CellOf(string address)
+        {
+            int row = 0, col = 0;
+            foreach (char ch in address.ToUpper())
+            {
+                if (ch >= 'A' && ch <= 'Z') col = col * 26 + (ch - 'A' + 1);
+                else if (ch >= '0' && ch <= '9') row = row * 10 + (ch - '0');
+            }
+            return new[] { row, col };
+        }
+
+        private static string ColumnName(int n)
+        {
+            string name = "";
+            for (; n > 0; n = (n - 1) / 26)
+            {
+                name = (char)('A' + (n - 1) % 26) + name;
+            }
+            return name;
+        }
+
+        /// <summary>The dash style's name as the PowerPoint chart reader gives it (1 to 8, else 无).</summary>
+        private static string DashStyleName(int style)
+        {
+            string[] names = { "实线", "圆点", "方点", "短划线", "划线-点", "长线划", "长线划-点", "长划线-点-点" };
+            return style >= 1 && style <= names.Length ? names[style - 1] : "无";
         }
     }
 }

@@ -732,6 +732,59 @@ namespace GalleRio.Com
                             ksAnswer.KsAnswerDescription = "打印缩放";
                         }
                         break;
+                    case ExcelParaFindEnum.RowHeight_Compare:
+                        {
+                            // Whether the rows of the cells Row and Range are as high as each other.
+                            Range other = sheet.get_Range(string.IsNullOrEmpty(Range) ? first : Range.ToUpper(), Type.Missing);
+                            ksAnswer.KsAnswerTxt = (Convert.ToString((object)sheet.get_Range(first, Type.Missing).RowHeight)
+                                == Convert.ToString((object)other.RowHeight)).ToString();
+                        }
+                        break;
+                    case ExcelParaFindEnum.IsExistMacro:
+                    case ExcelParaFindEnum.MacroCode:
+                        {
+                            // The macros of the workbook's VBA project: the procedure named Find (any code
+                            // when Find is empty). MacroCode gives its lines, from its Sub or Function line
+                            // to its End line; with Find empty, all the code.
+                            List<string> code = new List<string>();
+                            foreach (Microsoft.Vbe.Interop.VBComponent component in workbook.VBProject.VBComponents)
+                            {
+                                Microsoft.Vbe.Interop.CodeModule module = component.CodeModule;
+                                if (module.CountOfLines > 0)
+                                {
+                                    code.AddRange(module.get_Lines(1, module.CountOfLines).Split(new[] { "\r\n" }, StringSplitOptions.None));
+                                }
+                            }
+                            List<string> macro = string.IsNullOrEmpty(find) ? code : MacroLines(code, find);
+                            if (findEnum == ExcelParaFindEnum.IsExistMacro)
+                            {
+                                ksAnswer.KsAnswerTxt = macro.Any(l => l.Trim() != "").ToString();
+                                break;
+                            }
+                            if (macro.Count == 0)
+                            {
+                                ksAnswer.ErrInfo = "不存在宏'" + find + "'";
+                                return ksAnswer;
+                            }
+                            ksAnswer.KsAnswerTxt = string.Join("\r\n", macro);
+                        }
+                        break;
+                    case ExcelParaFindEnum.RangeConnection:
+                        // The ranges the workbook's worksheet connections take their data from.
+                        ksAnswer.KsAnswerTxt = string.Join(",", workbook.Connections.Cast<WorkbookConnection>()
+                            .Where(wc => wc.Type == XlConnectionType.xlConnectionTypeWORKSHEET)
+                            .Select(wc => Convert.ToString((object)wc.WorksheetDataConnection.CommandText).Replace("$", "")));
+                        break;
+                    case ExcelParaFindEnum.WorkBookModel:
+                        // The tables of the workbook's data model.
+                        ksAnswer.KsAnswerTxt = string.Join(",", workbook.Model.ModelTables.Cast<ModelTable>().Select(t => t.Name));
+                        break;
+                    case ExcelParaFindEnum.ModelRelationships:
+                        // Each relationship of the data model as "table[column]->table[column]", the
+                        // foreign key first.
+                        ksAnswer.KsAnswerTxt = string.Join(",", workbook.Model.ModelRelationships.Cast<ModelRelationship>()
+                            .Select(mr => string.Format("{0}[{1}]->{2}[{3}]", mr.ForeignKeyTable.Name, mr.ForeignKeyColumn.Name, mr.PrimaryKeyTable.Name, mr.PrimaryKeyColumn.Name)));
+                        break;
                     default:
                         ksAnswer.ErrInfo = "不支持的属性类型！";
                         break;
@@ -763,6 +816,33 @@ namespace GalleRio.Com
                 }
             }
             return cells;
+        }
+
+        /// <summary>
+        /// The lines of the procedure named name (Sub or Function, any scope, case ignored) up to its End
+        /// line; empty when no such procedure.
+        /// </summary>
+        private static List<string> MacroLines(List<string> code, string name)
+        {
+            List<string> lines = new List<string>();
+            foreach (string line in code)
+            {
+                string words = " " + line.Trim().ToUpper();
+                if (lines.Count == 0)
+                {
+                    string head = System.Text.RegularExpressions.Regex.Match(words, @"^\s*(?:(?:PUBLIC|PRIVATE|FRIEND|STATIC)\s+)*(?:SUB|FUNCTION)\s+(\w+)").Groups[1].Value;
+                    if (!head.Equals(name.Trim(), StringComparison.OrdinalIgnoreCase))
+                    {
+                        continue;
+                    }
+                }
+                lines.Add(line);
+                if (words.StartsWith(" END SUB") || words.StartsWith(" END FUNCTION"))
+                {
+                    break;
+                }
+            }
+            return lines;
         }
 
         /// <summary>"A" is 1, "Z" 26, "AA" 27.</summary>
