@@ -156,3 +156,27 @@ namespace Microsoft.Office.Core
 		msoAlignJustifyLow = 7
 	}
 }
+
+namespace Microsoft.Office.Core
+{
+	/// <summary>A built-in or custom document property.</summary>
+	public class DocumentProperty : _IMsoDispObj
+	{
+		public string Name { get; set; }
+		public object Value { get; set; }
+		public MsoDocProperties Type { get; set; }
+	}
+
+	public class DocumentProperties : OfficeCollection<DocumentProperty>
+	{
+	}
+
+	public enum MsoDocProperties
+	{
+		msoPropertyTypeNumber = 1,
+		msoPropertyTypeBoolean = 2,
+		msoPropertyTypeDate = 3,
+		msoPropertyTypeString = 4,
+		msoPropertyTypeFloat = 5
+	}
+}

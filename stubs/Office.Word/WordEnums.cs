@@ -111,7 +111,38 @@ namespace Microsoft.Office.Interop.Word
         wdMaximumNumberOfRows = 15,
         wdStartOfRangeColumnNumber = 16,
         wdEndOfRangeColumnNumber = 17,
-        wdMaximumNumberOfColumns = 18
+        wdMaximumNumberOfColumns = 18,
+        wdHeaderFooterType = 33
+    }
+
+    public enum WdMailMergeMainDocType
+    {
+        wdNotAMergeDocument = -1,
+        wdFormLetters = 0,
+        wdMailingLabels = 1,
+        wdEnvelopes = 2,
+        wdCatalog = 3,
+        wdEMail = 4,
+        wdFax = 5
+    }
+
+    public enum WdTofFormat
+    {
+        wdTOFTemplate = 0,
+        wdTOFClassic = 1,
+        wdTOFDistinctive = 2,
+        wdTOFCentered = 3,
+        wdTOFFormal = 4,
+        wdTOFSimple = 5
+    }
+
+    public enum WdSectionStart
+    {
+        wdSectionContinuous = 0,
+        wdSectionNewColumn = 1,
+        wdSectionNewPage = 2,
+        wdSectionEvenPage = 3,
+        wdSectionOddPage = 4
     }
 
     public enum WdInlineShapeType

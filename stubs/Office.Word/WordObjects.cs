@@ -93,6 +93,27 @@ namespace Microsoft.Office.Interop.Word
         public Range Content { get; set; } = new Range();
         public Hyperlinks Hyperlinks { get; set; } = new Hyperlinks();
         public WdProtectionType ProtectionType { get; set; } = WdProtectionType.wdNoProtection;
+        public MailMerge MailMerge { get; set; } = new MailMerge();
+        public OMaths OMaths { get; set; } = new OMaths();
+        /// <summary>The page background: its fill.</summary>
+        public Shape Background { get; set; } = new Shape();
+        public bool LockQuickStyleSet { get; set; }
+
+        /// <summary>Stand-in state: the password the protection was set with.</summary>
+        public string ProtectionPassword { get; set; } = "";
+
+        /// <summary>Lifts the protection when the password matches; Word raises an error otherwise.</summary>
+        public void Unprotect(ref object Password)
+        {
+            if (ProtectionType == WdProtectionType.wdNoProtection || Convert.ToString(Password) != ProtectionPassword)
+            {
+                throw new InvalidOperationException("The password is incorrect or the document is not protected.");
+            }
+            ProtectionType = WdProtectionType.wdNoProtection;
+        }
+        /// <summary>Office DocumentProperties, late bound as in Word.</summary>
+        public dynamic BuiltInDocumentProperties { get; set; } = new DocumentProperties();
+        public dynamic CustomDocumentProperties { get; set; } = new DocumentProperties();
 
         /// <summary>Stand-in state: the statistics Word would compute.</summary>
         public Dictionary<WdStatistic, int> Statistics { get; } = new Dictionary<WdStatistic, int>();
@@ -151,6 +172,27 @@ namespace Microsoft.Office.Interop.Word
     {
     }
 
+    public class MailMerge
+    {
+        public WdMailMergeMainDocType MainDocumentType { get; set; } = WdMailMergeMainDocType.wdNotAMergeDocument;
+        public MailMergeDataSource DataSource { get; set; } = new MailMergeDataSource();
+    }
+
+    public class MailMergeDataSource
+    {
+        public string ConnectString { get; set; } = "";
+        public string QueryString { get; set; } = "";
+    }
+
+    public class OMath
+    {
+        public Range Range { get; set; } = new Range();
+    }
+
+    public class OMaths : WordCollection<OMath>
+    {
+    }
+
     public class Window
     {
         public View View { get; set; }
@@ -198,6 +240,7 @@ namespace Microsoft.Office.Interop.Word
         public Fields Fields { get; set; } = new Fields();
         public ContentControls ContentControls { get; set; } = new ContentControls();
         public Tables Tables { get; set; } = new Tables();
+        public Cells Cells { get; set; } = new Cells();
         public Hyperlinks Hyperlinks { get; set; } = new Hyperlinks();
         public WdTwoLinesInOneType TwoLinesInOne { get; set; }
         public WdColorIndex HighlightColorIndex { get; set; }
@@ -658,6 +701,7 @@ namespace Microsoft.Office.Interop.Word
         public float FooterDistance { get; set; }
         public float Gutter { get; set; }
         public WdOrientation Orientation { get; set; }
+        public WdSectionStart SectionStart { get; set; }
         public TextColumns TextColumns { get; set; } = new TextColumns();
 
         public float CharsLine { get; set; }
@@ -919,6 +963,7 @@ namespace Microsoft.Office.Interop.Word
 
     public class TablesOfFigures : WordCollection<TableOfFigures>
     {
+        public WdTofFormat Format { get; set; }
     }
 
     public class ContentControl
@@ -1119,6 +1164,10 @@ namespace Microsoft.Office.Interop.Word
         public float GradientDegree { get; set; }
 
         public int GradientVariant { get; set; }
+
+        public MsoTextureType TextureType { get; set; }
+
+        public MsoPresetGradientType PresetGradientType { get; set; }
     }
 
     public class LineFormat

@@ -71,8 +71,40 @@ namespace DalmeNo.Tests
             section.Headers[Word.WdHeaderFooterIndex.wdHeaderFooterPrimary].Range = new Word.Range { Text = "页眉文字\r" };
             section.Headers[Word.WdHeaderFooterIndex.wdHeaderFooterPrimary].Range.Font.Size = 9;
             doc.Sections.Items.Add(section);
+            // a continuous section; a page number aligned right in the header, one centred in the footer
+            section.PageSetup.SectionStart = Word.WdSectionStart.wdSectionContinuous;
+            foreach (int story in new[] { 1, 3 })
+            {
+                Word.Shape number = new Word.Shape { Left = story == 1 ? (float)Word.WdShapePosition.wdShapeRight : (float)Word.WdShapePosition.wdShapeCenter };
+                number.Anchor.InformationValues[Word.WdInformation.wdHeaderFooterType] = story;
+                section.Headers[Word.WdHeaderFooterIndex.wdHeaderFooterPrimary].Shapes.Items.Add(number);
+            }
+
+            doc.ProtectionType = Word.WdProtectionType.wdAllowOnlyReading;
+            doc.ProtectionPassword = "123";
+            doc.MailMerge.MainDocumentType = Word.WdMailMergeMainDocType.wdFormLetters;
+            doc.MailMerge.DataSource.ConnectString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=C:\\数据\\通讯录.xlsx;Mode=Read";
+            doc.MailMerge.DataSource.QueryString = "SELECT * FROM `Sheet1$`";
+            doc.OMaths.Items.Add(new Word.OMath { Range = Text("a+b") });
+            doc.OMaths.Items.Add(new Word.OMath { Range = Text("c=d") });
+            ((DocumentProperties)doc.CustomDocumentProperties).Items.Add(new DocumentProperty { Name = "部门", Value = "财务", Type = MsoDocProperties.msoPropertyTypeString });
+            foreach (string[] p in new[] { new[] { "Author", "张三" }, new[] { "Title", "销售" }, new[] { "Subject", "汇总" } })
+            {
+                ((DocumentProperties)doc.BuiltInDocumentProperties).Items.Add(new DocumentProperty { Name = p[0], Value = p[1] });
+            }
+
+            // a cover page: a content control holding a table whose second cell holds the abstract
+            Word.Table cover = new Word.Table();
+            cover.Range.Cells.Items.Add(new Word.Cell { Range = Text("论文题目\r\a") });
+            Word.Cell summary = new Word.Cell { Range = Text("本文研究\r\a") };
+            summary.Range.ContentControls.Items.Add(new Word.ContentControl { Title = "摘要" });
+            cover.Range.Cells.Items.Add(summary);
+            Word.ContentControl coverControl = new Word.ContentControl { Title = "封面" };
+            coverControl.Range.Tables.Items.Add(cover);
+            doc.Content.ContentControls.Items.Add(coverControl);
 
             Word.Table table = new Word.Table();
+            table.Range.InformationValues[Word.WdInformation.wdActiveEndSectionNumber] = 1;
             table.Borders.OutsideLineStyle = Word.WdLineStyle.wdLineStyleDouble;
             doc.Tables.Items.Add(table);
 
@@ -151,6 +183,16 @@ namespace DalmeNo.Tests
         [InlineData("FormatParaGraph", "PropKey=\"LineSpacingRule\" FindWordString=\"Hello\"", 0, 0, "wdLineSpace1pt5")]
         [InlineData("PageSetup", "PropKey=\"HeaderProperties\" Define1=\"内容|字号\"", 0, 0, "内容：页眉文字|字号：9")]
         [InlineData("Document", "PropKey=\"InSertMERGEFIELD\" Find=\"姓名\"", 0, 0, "true")]
+        // the data source file and query; section break around the first table; header shapes only, as OpenXML names them;
+        // equations picked by number; properties in OpenXML's formats; the abstract cell of the cover page; unprotecting
+        [InlineData("Document", "PropKey=\"MailMergeFile\"", 0, 0, "通讯录.xlsxSELECT * FROM `Sheet1$`")]
+        [InlineData("Document", "PropKey=\"FindSectionType\" Find=\"continuous\"", 0, 0, "true")]
+        [InlineData("Document", "PropKey=\"PageNumberAtMarginPosition\"", 0, 0, "margin_right")]
+        [InlineData("Document", "PropKey=\"GetOfficeMath\" Find=\"002\"", 0, 0, "c=d")]
+        [InlineData("Document", "PropKey=\"CustomDocumentProperties\"", 0, 0, "Name:部门|Value:财务|Type:4")]
+        [InlineData("Document", "PropKey=\"PackageProperties\"", 0, 0, "作者：张三|标题：销售|主题：汇总")]
+        [InlineData("Document", "PropKey=\"SdtBlockAbstract\"", 0, 0, "摘要：本文研究")]
+        [InlineData("Document", "PropKey=\"ExecuteUnprotect\" Find=\"123\"", 0, 0, "true")]
         [InlineData("TableTestRowCol", "PropKey=\"OutsideLineStyle\" TableNo=\"1\"", 0, 0, "wdLineStyleDouble")]
         [InlineData("Shape", "PropKey=\"FillForeColor\" ShapeNum=\"1\"", 1, 0, "255")]
         [InlineData("TextFrameFind", "PropKey=\"Points\" Find_TextFrameNum=\"1\" Find=\"文本框\" Count=\"2\"", 1, 0, "14")]

@@ -360,6 +360,8 @@ namespace DalmeNo.Com
                         }
                         break;
                     case WordDocumentEnum.MailMergeFile:
+                        ksAnswer.KsAnswerTxt = MailMergeSource(doc.MailMerge);
+                        break;
                     case WordDocumentEnum.FindFiles:
                         // The file named in Find must lie beside the graded document.
                         ksAnswer.KsAnswerTxt = IsExistFile(Path.GetDirectoryName(scoringResourcePath.Replace('\\', Path.DirectorySeparatorChar)), find).ToString().ToLower();
@@ -594,6 +596,185 @@ namespace DalmeNo.Com
                             ksAnswer.KsAnswerTxt = string.Join("|", controls.Select(c => c.Title + ":" + (c.Range.Text ?? string.Empty)));
                         }
                         break;
+                    case WordDocumentEnum.FindSectionType:
+                        {
+                            // Find names the section break as OpenXML does ("nextPage",
+                            // "continuous"...): the start of the section holding the first table or
+                            // of the one before it.
+                            if (doc.Tables.Count == 0)
+                            {
+                                ksAnswer.KsAnswerDescription = "未设置过图表";
+                                return ksAnswer;
+                            }
+                            int tableSection = Convert.ToInt32(doc.Tables[1].Range.get_Information(WdInformation.wdActiveEndSectionNumber));
+                            bool found = false;
+                            for (int i = tableSection; i >= Math.Max(1, tableSection - 1) && i <= doc.Sections.Count; i--)
+                            {
+                                found = found || SectionStartName(doc.Sections[i].PageSetup.SectionStart) == find;
+                            }
+                            ksAnswer.KsAnswerTxt = found.ToString().ToLower();
+                        }
+                        break;
+                    case WordDocumentEnum.FindTableOfContentsColumns:
+                        if (doc.TablesOfContents.Count == 0)
+                        {
+                            ksAnswer.ErrInfo = "未设置过目录";
+                            break;
+                        }
+                        ksAnswer.KsAnswerTxt = doc.Sections[Convert.ToInt32(doc.TablesOfContents[1].Range.get_Information(WdInformation.wdActiveEndSectionNumber))]
+                            .PageSetup.TextColumns.Count.ToString();
+                        break;
+                    case WordDocumentEnum.GetOfficeMath:
+                        {
+                            // Equations are numbered from 1; Find keeps those whose three-digit
+                            // number it holds ("001,003"), a blank Find keeps all.
+                            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+                            for (int i = 1; i <= doc.OMaths.Count; i++)
+                            {
+                                if (string.IsNullOrWhiteSpace(find) || find.Contains(i.ToString().PadLeft(3, '0')))
+                                {
+                                    sb.Append(doc.OMaths[i].Range.Text);
+                                }
+                            }
+                            ksAnswer.KsAnswerTxt = sb.ToString();
+                        }
+                        break;
+                    case WordDocumentEnum.PageNumberAtMarginPosition:
+                        {
+                            // Word gives every header and footer shape through any one of them;
+                            // those anchored in a header (even 0, primary 1, first page 4) and
+                            // aligned rather than placed by offset give "relativeFrom_align" as in
+                            // OpenXML, e.g. "margin_right".
+                            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+                            if (doc.Sections.Count > 0)
+                            {
+                                foreach (Shape shape in doc.Sections[1].Headers[WdHeaderFooterIndex.wdHeaderFooterPrimary].Shapes)
+                                {
+                                    int story = Convert.ToInt32(shape.Anchor.get_Information(WdInformation.wdHeaderFooterType));
+                                    string align = ShapeAlignName(shape.Left);
+                                    if ((story == 0 || story == 1 || story == 4) && align != null)
+                                    {
+                                        sb.Append(RelativeFromName(shape.RelativeHorizontalPosition) + "_" + align);
+                                    }
+                                }
+                            }
+                            ksAnswer.KsAnswerTxt = sb.ToString();
+                        }
+                        break;
+                    case WordDocumentEnum.PackageProperties:
+                        ksAnswer.KsAnswerTxt = "作者：" + DocPropertyValue(doc.BuiltInDocumentProperties, "Author")
+                            + "|标题：" + DocPropertyValue(doc.BuiltInDocumentProperties, "Title")
+                            + "|主题：" + DocPropertyValue(doc.BuiltInDocumentProperties, "Subject");
+                        break;
+                    case WordDocumentEnum.CustomDocumentProperties:
+                    case WordDocumentEnum.BuiltInDocumentProperties:
+                        {
+                            // "Name:x|Value:y|Type:t" per property, run together, as the Excel
+                            // grader's custom properties; built-in ones only the one Find names when
+                            // given, and those Word has no value for are left out.
+                            dynamic props = propKey == WordDocumentEnum.CustomDocumentProperties ? doc.CustomDocumentProperties : doc.BuiltInDocumentProperties;
+                            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+                            for (int i = 1; i <= props.Count; i++)
+                            {
+                                dynamic prop = props[i];
+                                string name = prop.Name;
+                                if (propKey == WordDocumentEnum.BuiltInDocumentProperties && find.Length > 0 && name != find)
+                                {
+                                    continue;
+                                }
+                                try
+                                {
+                                    sb.Append(string.Format("Name:{0}|Value:{1}|Type:{2}", name, (object)prop.Value, Convert.ToInt32(prop.Type)));
+                                }
+                                catch (Exception)
+                                {
+                                }
+                            }
+                            ksAnswer.KsAnswerTxt = sb.ToString();
+                        }
+                        break;
+                    case WordDocumentEnum.SdtBlockAbstract:
+                    case WordDocumentEnum.SdtBlockText:
+                    case WordDocumentEnum.SdtAliasLst:
+                        {
+                            // The first content control is taken as the cover page; a content
+                            // control's Title is its OpenXML alias.
+                            ContentControls controls = doc.Content.ContentControls;
+                            if (controls.Count == 0)
+                            {
+                                ksAnswer.KsAnswerTxt = "未设置封面";
+                                break;
+                            }
+                            if (propKey == WordDocumentEnum.SdtAliasLst)
+                            {
+                                ksAnswer.KsAnswerTxt = string.Concat(controls.Cast<ContentControl>().Select(c => c.Title + "|"));
+                                break;
+                            }
+                            foreach (Table table in controls[1].Range.Tables)
+                            {
+                                foreach (Cell cell in table.Range.Cells)
+                                {
+                                    if (propKey == WordDocumentEnum.SdtBlockAbstract && ksAnswer.KsAnswerTxt != null)
+                                    {
+                                        break;
+                                    }
+                                    string text = (cell.Range.Text ?? string.Empty).Replace("\r", "").Replace("\a", "");
+                                    if (propKey == WordDocumentEnum.SdtBlockText)
+                                    {
+                                        if (text.Length > 0)
+                                        {
+                                            ksAnswer.KsAnswerTxt = ksAnswer.KsAnswerTxt + text + "|";
+                                        }
+                                    }
+                                    else if (cell.Range.ContentControls.Count > 0 && cell.Range.ContentControls[1].Title == "摘要")
+                                    {
+                                        ksAnswer.KsAnswerTxt = "摘要：" + text;
+                                    }
+                                }
+                            }
+                        }
+                        break;
+                    case WordDocumentEnum.FindTableOfFiguresFormat:
+                        if (doc.TablesOfFigures.Count == 0)
+                        {
+                            ksAnswer.ErrInfo = "未设置过图表目录";
+                            break;
+                        }
+                        ksAnswer.KsAnswerTxt = doc.TablesOfFigures.Format.ToString();
+                        break;
+                    case WordDocumentEnum.ExecuteUnprotect:
+                        {
+                            // Find is the password the protection should have been set with; Word
+                            // refuses a wrong one with an error.
+                            object password = find;
+                            try
+                            {
+                                doc.Unprotect(ref password);
+                                ksAnswer.KsAnswerTxt = (doc.ProtectionType == WdProtectionType.wdNoProtection).ToString().ToLower();
+                            }
+                            catch (Exception)
+                            {
+                                ksAnswer.KsAnswerTxt = "false";
+                                ksAnswer.KsAnswerDescription = "未能以给定密码取消保护";
+                            }
+                        }
+                        break;
+                    case WordDocumentEnum.StyleLockStylesPart:
+                        ksAnswer.KsAnswerTxt = doc.LockQuickStyleSet.ToString();
+                        ksAnswer.KsAnswerDescription = "阻止快速样式集";
+                        break;
+                    case WordDocumentEnum.BackgroundForeColor:
+                        ksAnswer.KsAnswerTxt = doc.Background.Fill.ForeColor.RGB.ToString();
+                        break;
+                    case WordDocumentEnum.BackgroundTextureType:
+                        ksAnswer.KsAnswerTxt = doc.Background.Fill.TextureType.ToString();
+                        break;
+                    case WordDocumentEnum.GradientStyle:
+                        ksAnswer.KsAnswerTxt = doc.Background.Fill.GradientStyle.ToString();
+                        break;
+                    case WordDocumentEnum.PresetGradientType:
+                        ksAnswer.KsAnswerTxt = doc.Background.Fill.PresetGradientType.ToString();
+                        break;
                     default:
                         ksAnswer.ErrInfo = string.Format("[Document]的属性'{0}'不存在Com解析方式", propKey);
                         break;
@@ -604,6 +785,106 @@ namespace DalmeNo.Com
                 ksAnswer.ErrInfo = "无效属性信息";
             }
             return ksAnswer;
+        }
+
+        /// <summary>
+        /// 邮件合并数据源：数据源文件名后接查询语句（同 OpenXML 方式）；未合并的文档为空
+        /// </summary>
+        private string MailMergeSource(MailMerge mailMerge)
+        {
+            if (mailMerge.MainDocumentType == WdMailMergeMainDocType.wdNotAMergeDocument)
+            {
+                return "";
+            }
+            string connect = mailMerge.DataSource.ConnectString;
+            if (string.IsNullOrEmpty(connect))
+            {
+                return "没有按照题目要求设置数据源";
+            }
+            string xlsxName = "";
+            const string dataSourceStr = "Data Source";
+            int index = connect.IndexOf(dataSourceStr);
+            if (index > -1)
+            {
+                // "Provider=x;Data Source=C:\a\b.xlsx;Mode=1" gives "b.xlsx".
+                connect = connect.Substring(index + dataSourceStr.Length + 1);
+                int semicolon = connect.IndexOf(";");
+                if (semicolon > -1)
+                {
+                    connect = connect.Substring(0, semicolon);
+                    int slash = connect.LastIndexOf("\\");
+                    if (slash > -1)
+                    {
+                        xlsxName = connect.Substring(slash + 1);
+                    }
+                }
+            }
+            return xlsxName + mailMerge.DataSource.QueryString;
+        }
+
+        /// <summary>
+        /// 分节符类型的 OpenXML 名称
+        /// </summary>
+        private static string SectionStartName(WdSectionStart start)
+        {
+            switch (start)
+            {
+                case WdSectionStart.wdSectionContinuous: return "continuous";
+                case WdSectionStart.wdSectionNewColumn: return "nextColumn";
+                case WdSectionStart.wdSectionEvenPage: return "evenPage";
+                case WdSectionStart.wdSectionOddPage: return "oddPage";
+                default: return "nextPage";
+            }
+        }
+
+        /// <summary>
+        /// 水平位置参照的 OpenXML 名称（relativeFrom）
+        /// </summary>
+        private static string RelativeFromName(WdRelativeHorizontalPosition position)
+        {
+            switch (position)
+            {
+                case WdRelativeHorizontalPosition.wdRelativeHorizontalPositionPage: return "page";
+                case WdRelativeHorizontalPosition.wdRelativeHorizontalPositionColumn: return "column";
+                case WdRelativeHorizontalPosition.wdRelativeHorizontalPositionCharacter: return "character";
+                case WdRelativeHorizontalPosition.wdRelativeHorizontalPositionLeftMarginArea: return "leftMargin";
+                case WdRelativeHorizontalPosition.wdRelativeHorizontalPositionRightMarginArea: return "rightMargin";
+                case WdRelativeHorizontalPosition.wdRelativeHorizontalPositionInnerMarginArea: return "insideMargin";
+                case WdRelativeHorizontalPosition.wdRelativeHorizontalPositionOuterMarginArea: return "outsideMargin";
+                default: return "margin";
+            }
+        }
+
+        /// <summary>
+        /// 形状水平对齐的 OpenXML 名称；按距离定位的形状为 null
+        /// </summary>
+        private static string ShapeAlignName(float left)
+        {
+            switch ((int)left)
+            {
+                case (int)WdShapePosition.wdShapeLeft: return "left";
+                case (int)WdShapePosition.wdShapeCenter: return "center";
+                case (int)WdShapePosition.wdShapeRight: return "right";
+                case (int)WdShapePosition.wdShapeInside: return "inside";
+                case (int)WdShapePosition.wdShapeOutside: return "outside";
+                default: return null;
+            }
+        }
+
+        /// <summary>
+        /// 按名称取文档属性值，没有时为空
+        /// </summary>
+        private static string DocPropertyValue(dynamic props, string name)
+        {
+            for (int i = 1; i <= props.Count; i++)
+            {
+                dynamic prop = props[i];
+                if ((string)prop.Name == name)
+                {
+                    return Convert.ToString((object)prop.Value);
+                }
+            }
+            return "";
         }
 
         /// <summary>
