@@ -320,4 +320,62 @@ namespace Word
         wdBorderLeft = -2,
         wdBorderTop = -1
     }
+
+    public enum WdThemeColorIndex
+    {
+        wdNotThemeColor = -1,
+        wdThemeColorMainDark1 = 0,
+        wdThemeColorMainLight1 = 1,
+        wdThemeColorMainDark2 = 2,
+        wdThemeColorMainLight2 = 3,
+        wdThemeColorAccent1 = 4,
+        wdThemeColorAccent2 = 5,
+        wdThemeColorAccent3 = 6,
+        wdThemeColorAccent4 = 7,
+        wdThemeColorAccent5 = 8,
+        wdThemeColorAccent6 = 9,
+        wdThemeColorHyperlink = 10,
+        wdThemeColorHyperlinkFollowed = 11,
+        wdThemeColorBackground1 = 12,
+        wdThemeColorText1 = 13,
+        wdThemeColorBackground2 = 14,
+        wdThemeColorText2 = 15
+    }
+
+    public enum WdListNumberStyle
+    {
+        wdListNumberStyleArabic = 0,
+        wdListNumberStyleUppercaseRoman = 1,
+        wdListNumberStyleLowercaseRoman = 2,
+        wdListNumberStyleUppercaseLetter = 3,
+        wdListNumberStyleLowercaseLetter = 4,
+        wdListNumberStyleOrdinal = 5,
+        wdListNumberStyleBullet = 23,
+        wdListNumberStyleNone = 255
+    }
+
+    public enum WdNoteNumberStyle
+    {
+        wdNoteNumberStyleArabic = 0,
+        wdNoteNumberStyleUppercaseRoman = 1,
+        wdNoteNumberStyleLowercaseRoman = 2,
+        wdNoteNumberStyleUppercaseLetter = 3,
+        wdNoteNumberStyleLowercaseLetter = 4,
+        wdNoteNumberStyleSymbol = 9,
+        wdNoteNumberStyleArabicFullWidth = 14
+    }
+
+    public enum WdFieldType
+    {
+        wdFieldEmpty = -1,
+        wdFieldRef = 3,
+        wdFieldIndexEntry = 4,
+        wdFieldSequence = 12,
+        wdFieldTOC = 13,
+        wdFieldPage = 33,
+        wdFieldLink = 56,
+        wdFieldEmbed = 58,
+        wdFieldMergeField = 59,
+        wdFieldHyperlink = 88
+    }
 }

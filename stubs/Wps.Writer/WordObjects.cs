@@ -73,6 +73,9 @@ namespace Word
         public InlineShapes InlineShapes { get; set; } = new InlineShapes();
         public Tables Tables { get; set; } = new Tables();
         public Shape Background { get; set; } = new Shape();
+        public Fields Fields { get; set; } = new Fields();
+        public Indexes Indexes { get; set; } = new Indexes();
+        public Footnotes Footnotes { get; set; } = new Footnotes();
 
         /// <summary>The whole text: the paragraphs' text in order (Content as set when there are none).</summary>
         public Range Content
@@ -150,6 +153,8 @@ namespace Word
         public ListFormat ListFormat { get; set; } = new ListFormat();
         public WdColorIndex HighlightColorIndex { get; set; }
         public object ParagraphStyle { get; set; }
+        public FootnoteOptions FootnoteOptions { get; set; } = new FootnoteOptions();
+        public Fields Fields { get; set; } = new Fields();
 
         /// <summary>Stand-in state: what get_Information answers for this range.</summary>
         public Dictionary<WdInformation, object> InformationValues { get; private set; } = new Dictionary<WdInformation, object>();
@@ -202,6 +207,7 @@ namespace Word
                 ListFormat = f.ListFormat;
                 HighlightColorIndex = f.HighlightColorIndex;
                 ParagraphStyle = f.ParagraphStyle;
+                FootnoteOptions = f.FootnoteOptions;
                 InformationValues = f.InformationValues;
             }
         }
@@ -256,6 +262,15 @@ namespace Word
         public float Spacing { get; set; }
         public int Emboss { get; set; }
         public int Shadow { get; set; }
+        public ColorFormat TextColor { get; set; } = new ColorFormat();
+        public Microsoft.Office.Core.ShadowFormat TextShadow { get; set; } = new Microsoft.Office.Core.ShadowFormat();
+        public Microsoft.Office.Core.FillFormat Fill { get; set; } = new Microsoft.Office.Core.FillFormat();
+        public Microsoft.Office.Core.GlowFormat Glow { get; set; } = new Microsoft.Office.Core.GlowFormat();
+    }
+
+    public class ColorFormat
+    {
+        public WdThemeColorIndex ObjectThemeColor { get; set; }
     }
 
     public class ParagraphFormat
@@ -282,6 +297,60 @@ namespace Word
     public class ListFormat
     {
         public string ListString { get; set; }
+        /// <summary>Null when the text has no automatic numbering.</summary>
+        public ListTemplate ListTemplate { get; set; }
+        public int ListLevelNumber { get; set; }
+    }
+
+    public class ListTemplate
+    {
+        public ListLevels ListLevels { get; set; } = new ListLevels();
+    }
+
+    public class ListLevel
+    {
+        public WdListNumberStyle NumberStyle { get; set; }
+        public string NumberFormat { get; set; }
+    }
+
+    public class ListLevels : WordCollection<ListLevel>
+    {
+    }
+
+    public class FootnoteOptions
+    {
+        public WdNoteNumberStyle NumberStyle { get; set; }
+    }
+
+    public class Field
+    {
+        public Range Code { get; set; } = new Range();
+        public Range Result { get; set; } = new Range();
+        public WdFieldType Type { get; set; }
+    }
+
+    public class Fields : WordCollection<Field>
+    {
+    }
+
+    public class Index
+    {
+        public Range Range { get; set; } = new Range();
+    }
+
+    public class Indexes : WordCollection<Index>
+    {
+    }
+
+    public class Footnote
+    {
+        public Range Range { get; set; } = new Range();
+        /// <summary>The reference mark in the body text.</summary>
+        public Range Reference { get; set; } = new Range();
+    }
+
+    public class Footnotes : WordCollection<Footnote>
+    {
     }
 
     public class Shading
@@ -444,6 +513,14 @@ namespace Word
         public WrapFormat WrapFormat { get; set; } = new WrapFormat();
         public ReflectionFormat Reflection { get; set; } = new ReflectionFormat();
         public Microsoft.Office.Core.FillFormat Fill { get; set; } = new Microsoft.Office.Core.FillFormat();
+        /// <summary>The range the shape is anchored to.</summary>
+        public Range Anchor { get; set; } = new Range();
+        public TextFrame TextFrame { get; set; } = new TextFrame();
+    }
+
+    public class TextFrame
+    {
+        public Range TextRange { get; set; } = new Range();
     }
 
     public class Shapes : WordCollection<Shape>

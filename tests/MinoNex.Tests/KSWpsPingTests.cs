@@ -52,7 +52,8 @@ namespace MinoNex.Tests
         /// <summary>
         /// A 12 pt 黑体 centred title "Hello WPS 标题", a body paragraph in two columns with a dropped capital,
         /// an A4 section with a 9 pt header, a 2x2 table (second row with one merged cell, auto height),
-        /// a floating picture and an inline one.
+        /// a floating picture and an inline one; a solid text fill on the title and list numbering on the body;
+        /// two index entries, a text box holding caption 2 and a canvas on the title's page.
         /// </summary>
         private void Build()
         {
@@ -64,6 +65,11 @@ namespace MinoNex.Tests
             Word.Range body = Para("正文内容分两栏");
             body.Font.Size = 10.5f;
             doc.Paragraphs[2].DropCap.LinesToDrop = 3;
+            title.Font.Fill.Type = Microsoft.Office.Core.MsoFillType.msoFillSolid;
+            title.Font.Fill.ForeColor.RGB = 255;
+            title.Font.Fill.Transparency = 0.5f;
+            body.ListFormat.ListTemplate = new Word.ListTemplate();
+            body.ListFormat.ListTemplate.ListLevels.Items.Add(new Word.ListLevel { NumberFormat = "%1." });
 
             Word.Section section = new Word.Section();
             title.PageSetup = body.PageSetup = section.PageSetup;
@@ -89,6 +95,16 @@ namespace MinoNex.Tests
             doc.Tables.Items.Add(table);
 
             doc.Shapes.Items.Add(new Word.Shape { Name = "图片 1", Type = Microsoft.Office.Core.MsoShapeType.msoPicture });
+            doc.Fields.Items.Add(new Word.Field { Type = Word.WdFieldType.wdFieldIndexEntry, Code = { Text = " XE \"索引\" " } });
+            doc.Fields.Items.Add(new Word.Field { Type = Word.WdFieldType.wdFieldIndexEntry, Code = { Text = " XE \"索引\" " } });
+            doc.Fields.Items.Add(new Word.Field { Type = Word.WdFieldType.wdFieldIndexEntry, Code = { Text = " XE \"索引项\" " } });
+            Word.Shape box = new Word.Shape { Name = "文本框 1", Type = Microsoft.Office.Core.MsoShapeType.msoTextBox };
+            box.TextFrame.TextRange.Fields.Items.Add(new Word.Field { Type = Word.WdFieldType.wdFieldSequence, Code = { Text = " SEQ 图 " }, Result = { Text = "2" } });
+            doc.Shapes.Items.Add(box);
+            Word.Shape canvas = new Word.Shape { Name = "画布 1", Type = Microsoft.Office.Core.MsoShapeType.msoCanvas };
+            canvas.Anchor.InformationValues[Word.WdInformation.wdActiveEndPageNumber] = 1;
+            title.InformationValues[Word.WdInformation.wdActiveEndPageNumber] = 1;
+            doc.Shapes.Items.Add(canvas);
             doc.InlineShapes.Items.Add(new Word.InlineShape { Type = Word.WdInlineShapeType.wdInlineShapePicture });
         }
 
@@ -141,6 +157,11 @@ namespace MinoNex.Tests
 
         [Theory]
         [InlineData("ParaFind", "PropKey=\"Font\" Para=\"0\" Find=\"标题\"", 0, "黑体")]
+        [InlineData("ParaFind", "PropKey=\"FillTextEffect\" Para=\"1\" Find=\"Hello\"", 0, "文本填充 - 纯色:255|透明度:0.5")]
+        [InlineData("ParaFind", "PropKey=\"ParaNumberFormat\" Para=\"2\"", 0, "%1.")]
+        [InlineData("ParaFind", "PropKey=\"IsTextAndCanvasAtTheSamePage\" Para=\"1\" Find=\"标题\"", 0, "true")]
+        [InlineData("ParaFind", "PropKey=\"FieldIndexEntryCount\" Para=\"1\" Find=\"索引\"", 1, "2")]
+        [InlineData("ParaFind", "PropKey=\"IsFieldSequenceExist\" Para=\"1\" Find=\"SEQ 图\" Count=\"2\"", 0, "true")]
         [InlineData("FormatParaGraph", "PropKey=\"DropCap_LinesToDrop\" Para=\"2\"", 1, "3")]
         [InlineData("TableTest", "PropKey=\"CellWidth\" TableNo=\"1\" Row=\"1\" Col=\"2\"", 1, "20")]
         [InlineData("TableSelectRowCol", "PropKey=\"Bold\" TableNo=\"1\" Row=\"1\" Col=\"1\" Find=\"姓名\"", 1, "1")]

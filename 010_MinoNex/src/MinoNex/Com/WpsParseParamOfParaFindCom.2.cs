@@ -2,6 +2,8 @@ extern alias Wps;
 using MinoNex.ParseParam;
 using MinoNex.Utils;
 using System;
+using System.Text;
+using System.Text.RegularExpressions;
 using WordApi = Wps;
 namespace MinoNex.Com
 {
@@ -14,10 +16,92 @@ namespace MinoNex.Com
         /// 段落查找取值：在第para段（para小于等于0时按GetDocRange取全文）中找find，取所找文字（find为空时取整个范围）
         /// 的属性caseType。IsExists、IsExistsFindContent 答 "true"/"false"；找不到文字或属性无法读取时，message 给出原因。
         /// Word 的真值为 -1，开关类属性取反后答 "1"/"0"；位置、栏宽、栏间距、实际左缩进以厘米答。
+        /// 域、索引、脚注文本按全文找，不查找段落文字。
         /// </summary>
         private string WordParaFind(WordApi.Word._Document doc, int para, string find, KSWpsPropKeyEnum caseType, out string message)
         {
             message = string.Empty;
+            switch (caseType)
+            {
+                case KSWpsPropKeyEnum.IsFieldRefExist:
+                    // A REF field whose result holds find, as written or with all spaces removed.
+                    // Character 30 (a non-breaking hyphen) is read as '-'.
+                    foreach (WordApi.Word.Field field in doc.Fields)
+                    {
+                        string result = field.Result.Text.Replace((char)30, '-');
+                        if (field.Type == WordApi.Word.WdFieldType.wdFieldRef
+                            && (result.Contains(find) || result.Replace(" ", "").Contains(find.Replace(" ", ""))))
+                        {
+                            return "true";
+                        }
+                    }
+                    return "false";
+                case KSWpsPropKeyEnum.IsFieldSequenceExist:
+                    {
+                        // A SEQ field whose code holds find and whose result is the number Count, in
+                        // the body or else in a text box.
+                        foreach (WordApi.Word.Field field in doc.Fields)
+                        {
+                            if (field.Type == WordApi.Word.WdFieldType.wdFieldSequence && field.Code.Text.Contains(find) && field.Result.Text.Equals(this.Count.ToString()))
+                            {
+                                return "true";
+                            }
+                        }
+                        foreach (WordApi.Word.Shape shape in doc.Shapes)
+                        {
+                            if (shape.TextFrame == null)
+                            {
+                                continue;
+                            }
+                            foreach (WordApi.Word.Field field in shape.TextFrame.TextRange.Fields)
+                            {
+                                if (field.Type == WordApi.Word.WdFieldType.wdFieldSequence && field.Code.Text.Contains(find) && field.Result.Text.Equals(this.Count.ToString()))
+                                {
+                                    return "true";
+                                }
+                            }
+                        }
+                        return "false";
+                    }
+                case KSWpsPropKeyEnum.FieldIndexEntryCount:
+                    {
+                        // The XE fields whose quoted entry (followed by a space) is exactly find.
+                        Regex regex = new Regex("XE \"(.+)\" ");
+                        int count = 0;
+                        foreach (WordApi.Word.Field field in doc.Fields)
+                        {
+                            Match match = field.Type == WordApi.Word.WdFieldType.wdFieldIndexEntry ? regex.Match(field.Code.Text) : Match.Empty;
+                            if (match.Success && match.Groups[1].ToString().Equals(find))
+                            {
+                                count++;
+                            }
+                        }
+                        return count.ToString();
+                    }
+                case KSWpsPropKeyEnum.IsTestExistInIndex:
+                    foreach (WordApi.Word.Index index in doc.Indexes)
+                    {
+                        if (index.Range.Text.Contains(find))
+                        {
+                            return "true";
+                        }
+                    }
+                    return "false";
+                case KSWpsPropKeyEnum.FootnotesText:
+                    {
+                        // Each footnote whose body paragraph (spaces removed, any case) holds find,
+                        // every footnote when find is blank; one line each.
+                        StringBuilder footnotes = new StringBuilder();
+                        foreach (WordApi.Word.Footnote footnote in doc.Footnotes)
+                        {
+                            if (string.IsNullOrWhiteSpace(find) || footnote.Reference.Paragraphs[1].Range.Text.Replace(" ", "").ToUpper().Contains(find.ToUpper()))
+                            {
+                                footnotes.AppendLine(footnote.Range.Text);
+                            }
+                        }
+                        return footnotes.ToString();
+                    }
+            }
             WordApi.Word.Range range = GetDocRange(doc, para);
             bool found = true;
             if (!string.IsNullOrEmpty(find))
@@ -146,6 +230,66 @@ namespace MinoNex.Com
                     return Convert.ToString(range.ParagraphStyle);
                 case KSWpsPropKeyEnum.ParaNumberText:
                     return range.ListFormat.ListString;
+                case KSWpsPropKeyEnum.ParaNumberStyle:
+                case KSWpsPropKeyEnum.ParaNumberFormat:
+                    {
+                        if (range.ListFormat.ListTemplate == null)
+                        {
+                            message = "没有设置自动编号";
+                            return string.Empty;
+                        }
+                        WordApi.Word.ListLevel level = range.ListFormat.ListTemplate.ListLevels[Math.Max(1, range.ListFormat.ListLevelNumber)];
+                        return caseType == KSWpsPropKeyEnum.ParaNumberStyle ? level.NumberStyle.ToString() : level.NumberFormat;
+                    }
+                case KSWpsPropKeyEnum.FootnoteNumberStyle:
+                    return range.FootnoteOptions.NumberStyle.ToString();
+                case KSWpsPropKeyEnum.FontColorFromScheme:
+                    return font.TextColor.ObjectThemeColor.ToString();
+                case KSWpsPropKeyEnum.TextShadowStyle:
+                    return font.TextShadow.Style.ToString();
+                case KSWpsPropKeyEnum.FillTextEffect:
+                    {
+                        // A mixed fill reads as none; a gradient gives its colours, type, style and
+                        // angle (left out when unreadable); a solid fill its colour and transparency.
+                        Microsoft.Office.Core.FillFormat fill = font.Fill;
+                        string txtFill = "";
+                        if (fill.Type == Microsoft.Office.Core.MsoFillType.msoFillMixed)
+                        {
+                            txtFill = "文本填充 - 无";
+                        }
+                        else if (fill.Type == Microsoft.Office.Core.MsoFillType.msoFillGradient)
+                        {
+                            txtFill = "文本填充 - 渐变|";
+                            txtFill += string.Format("渐变填充-预设颜色(ForeColor:{0}|BackColor:{1})|", fill.ForeColor.RGB, fill.BackColor.RGB);
+                            txtFill += "类型：" + fill.Type + "|";
+                            txtFill += "Style：" + fill.GradientStyle + "|";
+                            try
+                            {
+                                txtFill += "方向：" + fill.GradientAngle + "|";
+                            }
+                            catch { }
+                        }
+                        else if (fill.Type == Microsoft.Office.Core.MsoFillType.msoFillSolid)
+                        {
+                            txtFill = string.Format("文本填充 - 纯色:{0}|透明度:{1}|", fill.ForeColor.RGB, fill.Transparency);
+                        }
+                        return txtFill.Trim('|');
+                    }
+                case KSWpsPropKeyEnum.TextGlowStyle:
+                    return string.Format("发光：{0} {1} {2}", font.Glow.Color.RGB, font.Glow.Radius, font.Glow.Color.ObjectThemeColor);
+                case KSWpsPropKeyEnum.IsTextAndCanvasAtTheSamePage:
+                    {
+                        // A drawing canvas anchored on the page of the text.
+                        string page = range.get_Information(WordApi.Word.WdInformation.wdActiveEndPageNumber).ToString();
+                        foreach (WordApi.Word.Shape shape in doc.Shapes)
+                        {
+                            if (shape.Type == Microsoft.Office.Core.MsoShapeType.msoCanvas && shape.Anchor.get_Information(WordApi.Word.WdInformation.wdActiveEndPageNumber).ToString() == page)
+                            {
+                                return "true";
+                            }
+                        }
+                        return "false";
+                    }
                 case KSWpsPropKeyEnum.FindColumns:
                     return doc.Sections[sectionNumber].PageSetup.TextColumns.Count.ToString();
                 case KSWpsPropKeyEnum.ColumnWidth:

@@ -20,7 +20,7 @@ namespace MinoNex.Com
         public int Para { get; set; }
         /// <summary>
         /// Count is used only when Para is 0 or less: a value above 1 makes GetDocRange search for
-        /// repeated occurrences of Find.
+        /// repeated occurrences of Find. IsFieldSequenceExist reads it as the sequence number sought.
         /// </summary>
         public int Count { get; set; }
         public WpsParseParamOfParaFindCom()
