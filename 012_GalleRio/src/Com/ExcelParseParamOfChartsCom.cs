@@ -55,26 +55,11 @@ namespace GalleRio.Com
                 }
                 if (chart == null)
                 {
-                    Microsoft.Office.Interop.Excel.Worksheet sheet = null;
-                    foreach (Microsoft.Office.Interop.Excel.Worksheet ws in workbook.Worksheets)
-                    {
-                        if (ws.Name.Equals(SheetName, StringComparison.OrdinalIgnoreCase))
-                        {
-                            sheet = ws;
-                            break;
-                        }
-                    }
+                    Microsoft.Office.Interop.Excel.Worksheet sheet = ExcelComSheets.Find(workbook, SheetName, SheetNameAlias);
                     if (sheet == null)
                     {
-                        if (SheetNameAlias > 0 && workbook.Worksheets.Count >= SheetNameAlias)
-                        {
-                            sheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Worksheets[SheetNameAlias];
-                        }
-                        else
-                        {
-                            ksAnswer.ErrInfo = "参数指定的sheet:'" + SheetName + "'不存在！";
-                            return ksAnswer;
-                        }
+                        ksAnswer.ErrInfo = "参数指定的sheet:'" + SheetName + "'不存在！";
+                        return ksAnswer;
                     }
                     int chartCount = ((Microsoft.Office.Interop.Excel.ChartObjects)sheet.ChartObjects()).Count;
                     int chartIndex = FndChartIndex <= 0 ? 1 : FndChartIndex;

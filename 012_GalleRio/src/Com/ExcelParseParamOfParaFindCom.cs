@@ -227,26 +227,11 @@ namespace GalleRio.Com
             {
                 // The sheet is found by name, ignoring case; otherwise SheetNameAlias is its 1-based
                 // position.
-                Worksheet sheet = null;
-                foreach (Worksheet ws in workbook.Worksheets)
-                {
-                    if (ws.Name.Equals(SheetName, StringComparison.OrdinalIgnoreCase))
-                    {
-                        sheet = ws;
-                        break;
-                    }
-                }
+                Worksheet sheet = ExcelComSheets.Find(workbook, SheetName, SheetNameAlias);
                 if (sheet == null)
                 {
-                    if (SheetNameAlias > 0 && workbook.Worksheets.Count >= SheetNameAlias)
-                    {
-                        sheet = (Worksheet)workbook.Worksheets[SheetNameAlias];
-                    }
-                    else
-                    {
-                        ksAnswer.ErrInfo = "参数指定的sheet:'" + SheetName + "'不存在！";
-                        return ksAnswer;
-                    }
+                    ksAnswer.ErrInfo = "参数指定的sheet:'" + SheetName + "'不存在！";
+                    return ksAnswer;
                 }
                 string first = string.IsNullOrEmpty(Row) ? "A1" : Row.ToUpper();
                 Range range = string.IsNullOrEmpty(Range) ? sheet.get_Range(first, Type.Missing) : sheet.get_Range(first, Range.ToUpper());

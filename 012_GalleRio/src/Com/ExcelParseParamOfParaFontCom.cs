@@ -134,26 +134,11 @@ namespace GalleRio.Com
 
             try
             {
-                Worksheet sheet = null;
-                foreach (Worksheet ws in workbook.Worksheets)
-                {
-                    if (ws.Name.Equals(SheetName, StringComparison.OrdinalIgnoreCase))
-                    {
-                        sheet = ws;
-                        break;
-                    }
-                }
+                Worksheet sheet = ExcelComSheets.Find(workbook, SheetName, SheetNameAlias);
                 if (sheet == null)
                 {
-                    if (SheetNameAlias > 0 && workbook.Worksheets.Count >= SheetNameAlias)
-                    {
-                        sheet = (Worksheet)workbook.Worksheets[SheetNameAlias];
-                    }
-                    else
-                    {
-                        ksAnswer.ErrInfo = "参数指定的sheet:'" + SheetName + "'不存在！";
-                        return ksAnswer;
-                    }
+                    ksAnswer.ErrInfo = "参数指定的sheet:'" + SheetName + "'不存在！";
+                    return ksAnswer;
                 }
                 Range range = sheet.get_Range(string.IsNullOrEmpty(Row) ? "A1" : Row.ToUpper(), Type.Missing);
 

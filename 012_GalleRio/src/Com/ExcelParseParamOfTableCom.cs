@@ -37,26 +37,11 @@ namespace GalleRio.Com
 
             try
             {
-                Microsoft.Office.Interop.Excel.Worksheet sheet = null;
-                foreach (Microsoft.Office.Interop.Excel.Worksheet ws in workbook.Worksheets)
-                {
-                    if (ws.Name.Equals(SheetName, System.StringComparison.OrdinalIgnoreCase))
-                    {
-                        sheet = ws;
-                        break;
-                    }
-                }
+                Microsoft.Office.Interop.Excel.Worksheet sheet = ExcelComSheets.Find(workbook, SheetName, SheetNameAlias);
                 if (sheet == null)
                 {
-                    if (SheetNameAlias > 0 && workbook.Worksheets.Count >= SheetNameAlias)
-                    {
-                        sheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Worksheets[SheetNameAlias];
-                    }
-                    else
-                    {
-                        ksAnswer.ErrInfo = "参数指定的sheet:'" + SheetName + "'不存在！";
-                        return ksAnswer;
-                    }
+                    ksAnswer.ErrInfo = "参数指定的sheet:'" + SheetName + "'不存在！";
+                    return ksAnswer;
                 }
                 int index = FndTableIndex <= 0 ? 1 : FndTableIndex;
                 bool exists = sheet.ListObjects.Count >= index;
