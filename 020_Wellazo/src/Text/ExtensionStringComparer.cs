@@ -33,26 +33,26 @@ namespace Wellazo.Text
             y = Normalize(y);
             bool ignoreCase = (Method & StringCompareMethod.OrdinalIgnoreCase) != 0;
             int order = string.Compare(x, y, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal);
-            int result;
+            bool? matched;
             switch ((StringCompareMethod)((ushort)Method & 0x0F))
             {
                 case StringCompareMethod.Include:
                     var comparison = ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
-                    result = x.IndexOf(y, comparison) >= 0 || y.IndexOf(x, comparison) >= 0 ? 0 : order;
+                    matched = x.IndexOf(y, comparison) >= 0 || y.IndexOf(x, comparison) >= 0;
                     break;
                 case StringCompareMethod.Like:
                     var like = "^" + string.Join(".*", y.Split('*').Select(Regex.Escape)) + "$";
-                    result = Regex.IsMatch(x, like, ignoreCase ? RegexOptions.IgnoreCase | RegexOptions.Singleline : RegexOptions.Singleline) ? 0 : order;
+                    matched = Regex.IsMatch(x, like, ignoreCase ? RegexOptions.IgnoreCase | RegexOptions.Singleline : RegexOptions.Singleline);
                     break;
                 case StringCompareMethod.Regluar:
-                    result = Regex.IsMatch(x, y, ignoreCase ? RegexOptions.IgnoreCase : RegexOptions.None) ? 0 : order;
+                    matched = Regex.IsMatch(x, y, ignoreCase ? RegexOptions.IgnoreCase : RegexOptions.None);
                     break;
                 default:
-                    result = order;
+                    matched = null;
                     break;
             }
-            if (result == 0 && order != 0 || result != 0 && order == 0)
-                result = result == 0 ? 0 : 1;
+            // A failed match keeps the ordinal order, or 1 where the strings are equal by it.
+            int result = matched == null ? order : matched.Value ? 0 : (order != 0 ? order : 1);
             return Invert(result);
         }
 
