@@ -198,6 +198,34 @@ namespace Exams.Tests
         }
 
         [Fact]
+        public void ReopenedBankFindsQuestionsByTheirIds()
+        {
+            var file = NewBankFile();
+            try
+            {
+                FillBank(file);
+                using (var db = Open(file))
+                {
+                    var knowledge = new Knowledge { Name = "文字处理" };
+                    db.Questions.Include(nameof(Question.QuestionType)).Single(o => o.Title == "Word 2-0").Knowledge = knowledge;
+                    db.SaveChanges();
+                }
+                using (var db = Open(file))
+                {
+                    var question = db.Questions.Include(nameof(Question.QuestionType)).Single(o => o.Title == "Word 2-0");
+                    var id = question.Id;
+                    var tid = question.QuestionType.Id;
+                    Assert.Same(question, db.Questions.Where(o => o.Id == id).Single());
+                    // The special-practice page's query: the questions of one type by the type's Id.
+                    Assert.Equal(2, db.Questions.Where(o => o.QuestionType.Id == tid).Count());
+                    var knowledge = db.Set<Knowledge>().Single();
+                    Assert.Same(question, Assert.Single(knowledge.GetQuestion(db, new[] { knowledge })));
+                }
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
         public void ChoicesAreReadAsGbk()
         {
             var xml = "<choice><items><it Id=\"1\">文字处理</it><it Id=\"2\">电子表格</it></items></choice>";
