@@ -1,10 +1,12 @@
 // Stand-in for the vendor's encrypted licence module (IEncryptModuleEntry<ExamDbContext>), which is
 // not part of the code. It ALWAYS refuses activation: IsActivationed is false, no key, setting or date
-// changes that, gated actions (StartAction) never run, and StartGeneralExcise runs only trial sets
-// (IsTryuse). Run starts the client's window, UpdateSoftware starts the updater HXUpdateExe.
+// changes that, gated actions (StartAction) never run, StartGeneralExcise runs only trial sets
+// (IsTryuse) and CreateForm makes an exam form only over trial questions (QuestionFlag.TryUse).
+// Run starts the client's window, UpdateSoftware starts the updater HXUpdateExe.
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows;
 using System.Windows.Forms;
 using Wellazo.Dratetra.Exam.Configuration;
@@ -38,9 +40,12 @@ namespace Wellazo.Exams.Dratetra.Encrypt
 
         public bool ShowGalrenix { get; set; }
 
+        /// <summary>An exam form over trial questions only; any other question needs the activation this module refuses.</summary>
         public U CreateForm<U>(Func<U> action, params Question[] questions) where U : Form
         {
-            return action();
+            if (questions.All(o => o.Flag.HasFlag(QuestionFlag.TryUse))) return action();
+            Refuse();
+            return null;
         }
 
         public void Run(Func<Window> startWindow)

@@ -208,6 +208,8 @@ namespace DratetraScores.Tests
             Assert.Contains("快捷方式未建立", message);
             Assert.DoesNotContain("邮件未保存", message);
             Assert.Equal(0m, grader.Score("#B checkIEfile\r\n|exam\\mail.txt|2|邮件未保存|主题：会议纪要\r\n#E", 6, out message));
+            // EXAM\ in any case is the student folder
+            Assert.Equal(6m, grader.Score("#B checkIEfile\r\n|EXAM\\mail.txt|2|邮件未保存|主题：会议通知\r\n#E", 6, out message));
         }
 
         [Fact]

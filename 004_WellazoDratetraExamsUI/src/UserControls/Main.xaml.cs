@@ -382,6 +382,7 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
 
             this.ucMyExcise.OnMyCollectionClick += UcMyExcises_OnMyCollectionClick;
             this.ucMyExcise.OnNoteClick += this.UcMyExcises_OnNoteClick;
+            this.ucMyExcise.OnChartClick += this.UcMyExcises_OnChartClick;
             // Removing first keeps the handler attached only once, even if Initliaze runs again.
             this.ucComprehensiveExcise.OnStartExam-= this.UcComprehensiveExcise_OnStartExam;
             this.ucComprehensiveExcise.OnStartExam += this.UcComprehensiveExcise_OnStartExam;
@@ -500,6 +501,9 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
                      OnExam?.Invoke(sender, new EventArgs<int>(0));
                      return;
                  }
+                 // The tutorial and the custom button have no page either: their own handlers answer them.
+                 if (btn.Equals(BtnTutorialVideo)) { BtnTutorialVideo_Click(sender, e); return; }
+                 if (btn.Equals(BtnCustomerButton)) { BtnCustomerButton_Click(sender, e); return; }
                  SwitchButton(btn);
                  // Buttons without a mapped page change only the selection.
                  if (this.ButtonControls.ContainsKey(btn))

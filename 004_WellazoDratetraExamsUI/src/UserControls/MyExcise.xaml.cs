@@ -152,6 +152,11 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
                 OnNoteClick(sender, e);
         }
 
+        private void BtnChart_Click(object sender, RoutedEventArgs e)
+        {
+            OnChartClick?.Invoke(sender, e);
+        }
+
         private void BtnStart_Click(object sender, RoutedEventArgs e)
         {
             // The row whose button was clicked; nothing happens outside a history row.

@@ -18,7 +18,7 @@ namespace Wellazo.Exams.Dratetra.Scores.IEOEs
         /// </summary>
         public string GetFile(string f)
         {
-            if (f.ToUpper().IndexOf("exam\\") == 0)
+            if (f.ToUpper().IndexOf("EXAM\\") == 0)
                 return Path.Combine(BasePath, f.Substring(5));
             else
                 return f;
