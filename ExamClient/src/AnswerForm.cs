@@ -23,8 +23,9 @@ namespace Wellazo.Dratetra.Exams.Client
             Height = 600;
             StartPosition = FormStartPosition.CenterScreen;
             var panel = new Panel { Dock = DockStyle.Fill, AutoScroll = true };
-            var controllers = questions.Select((q, i) => ScoreFactory.Instance<ScoreFactory>().Create(q.QuestionType, bar.StudentExamPath) is FillPingAdapter
-                ? (IQuestionDisplayController)new QuestionByWebBrowser(q) : new ChoiceQuestionControl(q, i)).ToList();
+            // The questions are of one type, so its grader decides the display for all of them.
+            var fill = ScoreFactory.Instance<ScoreFactory>().Create(questions.First().QuestionType, bar.StudentExamPath) is FillPingAdapter;
+            var controllers = questions.Select((q, i) => fill ? (IQuestionDisplayController)new QuestionByWebBrowser(q) : new ChoiceQuestionControl(q, i)).ToList();
             // Controls docked to the top lay out from the last added, so the first question goes in last.
             foreach (var control in controllers.Cast<Control>().Reverse())
             {
