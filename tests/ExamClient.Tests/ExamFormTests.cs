@@ -74,6 +74,7 @@ namespace ExamClient.Tests
             using (var bar = new ExamBar(set, 1, dir))
             using (var form = new AnswerForm(bar, set[type]))
             {
+                form.Show(); // as 开始作答 shows it
                 var displays = All<ChoiceQuestionControl>(form).OrderBy(o => o.Question.Title).ToList();
                 displays[0].RadionButtonGroup[1].Checked = true; // B, the answer
                 displays[1].RadionButtonGroup[0].Checked = true; // A

@@ -87,7 +87,8 @@ namespace Wellazo.Exams.Dratetra.UI.Controls
         //判断连续的选择题，避免题目出来的时候，富文本框中的文字选中度会跳动
         private void Rich_SelectionChanged(object sender, System.EventArgs e)
         {
-            (sender as RichTextBox).Select(0, 0);
+            var rich = sender as RichTextBox;
+            if (rich.SelectionStart != 0 || rich.SelectionLength != 0) rich.Select(0, 0);
         }
 
         /// <summary>
