@@ -187,7 +187,7 @@ namespace Wellazo.Exams.UI.Forms.UserControls
 
         private void RichTitle_SelectionChanged(object sender, EventArgs e)
         {
-            if (richTitle.ReadOnly == true)
+            if (richTitle.ReadOnly == true && (richTitle.SelectionStart != 0 || richTitle.SelectionLength != 0))
                 richTitle.Select(0, 0);
          
         }
