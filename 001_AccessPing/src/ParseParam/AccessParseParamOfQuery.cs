@@ -138,9 +138,19 @@ namespace AccessPing.ParseParam
                             break;
                         case AccessQueryEnum.FieldNumber:
                             // Column is passed empty because the count covers the whole query;
-                            // this case has no try block, so an exception here propagates to the
-                            // caller.
-                            kac.KsAnswerTxt = apu.GetQueryFieldInfo(QueryName, "", qt);
+                            // a failure is reported through the answer object.
+                            try
+                            {
+                                kac.KsAnswerTxt = apu.GetQueryFieldInfo(QueryName, "", qt);
+                            }
+                            catch (AccessResultException arex)
+                            {
+                                kac.KsAnswerDescription = arex.Message;
+                            }
+                            catch (Exception ex)
+                            {
+                                kac.ErrInfo = "查找'" + QueryName + "'Query的FieldNumber信息时出错。\r\n" + ex.Message;
+                            }
                             break;
                         case AccessQueryEnum.DecimalPlaces:
                             try
@@ -191,8 +201,16 @@ namespace AccessPing.ParseParam
                             {
                                 // Line breaks become spaces so the later keyword searches see one
                                 // line of text.
-                                result1 = apu.GetQuerySQLString(QueryName).Replace("\r\n", " ");
-                                SaveSQLResult(result1);
+                                try
+                                {
+                                    result1 = apu.GetQuerySQLString(QueryName).Replace("\r\n", " ");
+                                    SaveSQLResult(result1);
+                                }
+                                catch (Exception ex)
+                                {
+                                    kac.ErrInfo = "读取'" + QueryName + "'Query的SQL语句时出错。\r\n" + ex.Message;
+                                    break;
+                                }
                             }
                             if (this.ColumnName.Equals("Insert_Into") || this.ColumnName.Equals("Insert_FromMore"))
                             {
@@ -205,12 +223,16 @@ namespace AccessPing.ParseParam
                                     if (this.ColumnName.Equals("Insert_Into"))
                                     {
                                         string tableName = this.PropKeyDesc;
-                                        // If the table name plus "(" is missing, IndexOf gives -1
-                                        // and the start lands at tableName.Length, so a bad
-                                        // position shows up as a Substring exception caught below.
+                                        // If the table name plus "(" is missing, the lookup fails
+                                        // with an exception caught below.
                                         // Example: "INSERTINTOT(a,b)SELECT..." with table "T"
                                         // gives start 12 and the list "a,b".
-                                        int startIndex = result1.ToUpper().IndexOf(tableName.ToUpper() + "(") + tableName.Length + 1;
+                                        int startIndex = result1.ToUpper().IndexOf(tableName.ToUpper() + "(");
+                                        if (startIndex < 0)
+                                        {
+                                            throw new ArgumentException(tableName);
+                                        }
+                                        startIndex += tableName.Length + 1;
                                         int endIndex = result1.Substring(startIndex).IndexOf(")");
                                         tem = result1.Substring(startIndex, endIndex);
                                     }
@@ -283,7 +305,15 @@ namespace AccessPing.ParseParam
                         case AccessQueryEnum.ExecuteQuery:
                             // The answer is fixed at "0"; only the side effect of running the
                             // query matters.
-                            apu.ExecuteQuery(QueryName);
+                            try
+                            {
+                                apu.ExecuteQuery(QueryName);
+                            }
+                            catch (Exception ex)
+                            {
+                                kac.ErrInfo = "执行查询'" + QueryName + "'时出错。\r\n" + ex.Message;
+                                break;
+                            }
                             kac.KsAnswerTxt = "0";
                             kac.KsAnswerDescription = "执行查询'" + QueryName + "'";
                             break;
