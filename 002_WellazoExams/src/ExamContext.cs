@@ -36,6 +36,8 @@ namespace Wellazo.Exams
         /// 考试计时器timer 若null则表示未开始
         /// </summary>
         private Timer TimeUpdateTimer { get; set; }
+
+        private readonly object _tickGate = new object();
         
         /// <summary>
         /// 考试ID
@@ -162,16 +164,26 @@ namespace Wellazo.Exams
         /// </summary>
         private void TimerCallBack(object o)
         {
-            PassTime = PassTime.Add(new TimeSpan(0, 0, 1));
-            OnTimer?.Invoke(this, new EventArgs<ExamContext>(this));
-
-            // Without a time limit the clock keeps counting past AllowTime and never submits on
-            // its own.
-            if (LeftTime.TotalSeconds <= 0 && IsTimeLimited)
+            if (!Monitor.TryEnter(_tickGate)) return;
+            try
             {
-                // Disposed before submitting so no further tick can submit a second time.
-                TimeUpdateTimer.Dispose();
-                CommitPaper(GradeMethod);
+                if (ExamStatus == ExamStatus.Finished) return;
+
+                PassTime = PassTime.Add(new TimeSpan(0, 0, 1));
+                OnTimer?.Invoke(this, new EventArgs<ExamContext>(this));
+
+                // Without a time limit the clock keeps counting past AllowTime and never submits on
+                // its own.
+                if (LeftTime.TotalSeconds <= 0 && IsTimeLimited)
+                {
+                    // Disposed only once the submit goes through; a cancelled submit is tried again on the next tick.
+                    if (CommitPaper(GradeMethod))
+                        TimeUpdateTimer.Dispose();
+                }
+            }
+            finally
+            {
+                Monitor.Exit(_tickGate);
             }
         }
 
