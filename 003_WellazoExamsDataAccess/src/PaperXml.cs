@@ -22,8 +22,15 @@ namespace Wellazo.Exams.DataAccess
             [XmlAttribute("id")]
             public Guid Id { get; set; }
 
-            [XmlArray("question", IsNullable = false)]
+            [XmlIgnore]
             public IList<QuestionTypeXml.Question> Questions { get; set; }
+
+            [XmlArray("question", IsNullable = false)]
+            public List<QuestionTypeXml.Question> QuestionList
+            {
+                get => Questions == null ? null : Questions as List<QuestionTypeXml.Question> ?? new List<QuestionTypeXml.Question>(Questions);
+                set => Questions = value;
+            }
 
             public class Question
             {
