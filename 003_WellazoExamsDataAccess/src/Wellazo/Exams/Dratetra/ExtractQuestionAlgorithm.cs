@@ -15,6 +15,8 @@ namespace Wellazo.Exams.Dratetra
 
         public Dictionary<SolutionQuestionType, int> QuestionTypeQuestionCount { get; set; }
 
+        private HashSet<Question> usedQuestions = new HashSet<Question>();
+
         /// <summary>
         /// Picks a random set number from 1 to MaxSetNo inclusive and draws that set.
         /// </summary>
@@ -62,7 +64,7 @@ namespace Wellazo.Exams.Dratetra
             // count.
             int qtSetNo = fillSetNo(r.QuestionType, r.Subject, setno == QuestionTypeQuestionCount[r] ? 1 : setno + 1);
 
-            foreach (var qs in this.SetInfos.Where(o => o.Question.QuestionType.Id == r.QuestionType.Id && o.No == qtSetNo && o.Question.Subject.Id == r.Subject.Id).Select(o => o.Question).OrderBy(o => o.Id).Take(less).ToList())
+            foreach (var qs in this.SetInfos.Where(o => o.Question.QuestionType.Id == r.QuestionType.Id && o.No == qtSetNo && o.Question.Subject.Id == r.Subject.Id).Select(o => o.Question).Where(o => !this.usedQuestions.Contains(o)).OrderBy(o => o.Id).Take(less).ToList())
             {
                 q.Add(qs);
             }
@@ -78,6 +80,7 @@ namespace Wellazo.Exams.Dratetra
             Dictionary<SolutionQuestionType, float> points = PaperSolution.SolutionQuestiontypes.ToDictionary(o => o, o => o.Score);
 
             IDictionary<int, int> selecteds = new Dictionary<int, int>();
+            this.usedQuestions = new HashSet<Question>();
 
             // Sections run by Order, then type number, which also fixes the final question
             // numbering.
@@ -121,6 +124,7 @@ namespace Wellazo.Exams.Dratetra
                     q.IsDone = false;
                     q.IsMarked = false;
                     q.StudentAnswer = null;
+                    this.usedQuestions.Add(q);
                     data.Add(sqt.QuestionType, q);
                 }
             }
