@@ -81,6 +81,7 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
             set
             {
                 questionList = value;
+                this.wpQuestionTypeButtons.Children.Clear();
                 foreach (QuestionType t in value.Keys)
                 {
                     QuestionTypeButton q = new QuestionTypeButton
