@@ -19,9 +19,9 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
         public UCMyExcises()
         {
             InitializeComponent();
-            // GetFullPath resolves against the process's current directory, not the application
-            // folder. The logo is found only when that directory holds ui_images.
-            this.imgLogo2.Source = new BitmapImage(new Uri(System.IO.Path.GetFullPath("ui_images/logo2.png")));
+            // The path is resolved against the application folder, not the process's current
+            // directory, so the logo is found in the folder that holds ui_images.
+            this.imgLogo2.Source = new BitmapImage(new Uri(System.IO.Path.GetFullPath(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ui_images/logo2.png"))));
         }
 
         public bool ShowExpriseDate 
