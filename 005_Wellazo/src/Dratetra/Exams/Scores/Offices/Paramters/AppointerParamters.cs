@@ -184,7 +184,10 @@ namespace Wellazo.Dratetra.Exams.Scores.Offices.Paramters
                 return;
             }
 
-            // Reached with a null attribute when there are no attributes, which throws here.
+            // Without the range attribute and without attributes, the range stays empty.
+            if (postionAttribute == null)
+                return;
+
             if (postionAttribute.PositionKey == null)
             {
                 Range.Add(CellRangeHelper.TryParse(this.Content.ToUpper()));
