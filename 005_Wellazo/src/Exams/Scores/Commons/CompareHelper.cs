@@ -88,7 +88,7 @@ namespace Wellazo.Exams.Scores.Commons
             // Without an operator the comparison is by ARGB value, which needs color to have a
             // value.
             var convertedColor= ConvertColorFromString(condition);
-            return color.Value.ToArgb() == convertedColor.ToArgb();
+            return color.HasValue && color.Value.ToArgb() == convertedColor.ToArgb();
         }
         public static bool Compare(this Color color, string condition)
         {
