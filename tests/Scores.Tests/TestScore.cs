@@ -70,7 +70,7 @@ namespace Scores.Tests
             => p.FitCount.Compare(Paras(doc).ElementAt(p.No.No - 1).Elements<W.Run>().Count(o => o.InnerText.Contains(p.InnerContext)));
 
         bool Gap(OpenXmlPackage doc, CompareAppointerParamter<EmptyItem> p)
-            => p.Distance.Compare(IndexOf(doc, p.No) - IndexOf(doc, IdentityPart.BuildIdentityPart(p.Appointer.Attributes[0])));
+            => p.Distance.Compare(IndexOf(doc, p.AnotherNo) - IndexOf(doc, p.No));
 
         bool Table(OpenXmlPackage doc, TableParamter p)
         {

@@ -24,7 +24,7 @@ namespace Wellazo.Exams.Scores.Offices.Paramters
         {
             // Needs at least three Attributes, which is seven fields on the check line. Fewer
             // fields throw inside ExecuteGrade's try block.
-            this.No = this.BuildIdentityPart(apt.Attributes[1]);
+            this.AnotherNo = this.BuildIdentityPart(apt.Attributes[1]);
             this.Distance = this.BuildCompareExpression<int>(apt.Attributes[2]);
         }
     }
