@@ -92,9 +92,9 @@ namespace LorreLio.Com
         sheet = (Excel.Worksheet)wb.Worksheets[this.SheetName];
       }
 
-      // Row is the first corner and Range the second; with the defaults, an unset Range passes a
-      // null second argument to the interop call.
-      Excel.Range range = sheet.Range[this.Row, this.Range];
+      // Row is the first corner and Range the second; an unset or empty Range passes the missing
+      // value as the second argument to the interop call.
+      Excel.Range range = sheet.Range[this.Row, string.IsNullOrEmpty(this.Range) ? Type.Missing : this.Range];
       if (range == null)
       {
         answer.ErrInfo = "根据参数未找到指定的Range";
