@@ -129,14 +129,20 @@ namespace MinoNex.Com
                     string strDoc = doc.Content.Text;
                     bool hasFind = true;
                     int stratIndex = wordIndex;
+                    wordLength = strDoc.Length;
+                    int found = 0;
                     while (hasFind)
                     {
-                        // wordLength is still 0 on this path, so only a match at index 0 is
-                        // accepted and the loop normally exits at once.
+                        // wordLength is the end of the document text on this path, so the search
+                        // stops at the Count-th occurrence, or at the last when there are fewer.
                         if (strDoc.IndexOf(this.Find, stratIndex) > -1 && strDoc.IndexOf(this.Find, stratIndex) <= wordLength)
                         {
                             wordIndex = strDoc.IndexOf(this.Find, stratIndex);
                             stratIndex = wordIndex + this.Find.Length;
+                            if (++found == this.Count)
+                            {
+                                break;
+                            }
                         }
                         else
                         {
