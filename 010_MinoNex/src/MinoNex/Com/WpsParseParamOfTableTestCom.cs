@@ -260,16 +260,18 @@ namespace MinoNex.Com
                 else if (ksWpsTableTestEnum == KSWpsTableTestEnum.FindCellText)
                 {
                     //指定单元格文本
+                    int tabI = 0;
                     foreach (Table tab in wpsApp.Tables)//遍历所有表格
                     {
-                        // TableNo is not applied here and there is no break. Every large-enough
-                        // table overwrites the answer, so the last such table in the document
-                        // wins.
-                        if (tab.Rows.Count >= this.Row && tab.Columns.Count >= this.Col)
+                        // The first large-enough table that matches TableNo wins because of the
+                        // break.
+                        tabI = tabI + 1;
+                        if ((this.TableNo == -1 || this.TableNo == tabI) && tab.Rows.Count >= this.Row && tab.Columns.Count >= this.Col)
                         {
                             // Cell text ends with Word's end-of-cell marker, so it never equals
                             // the typed text exactly; a containment comparison tolerates this.
                             result.KsAnswerTxt = tab.Cell(this.Row, this.Col).Range.Text;
+                            break;
                         }
                     }
                     return result;
