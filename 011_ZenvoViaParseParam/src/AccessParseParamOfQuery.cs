@@ -196,9 +196,10 @@ namespace ZenvoVia.ParseParam
                                 {
                                     string name = this.PropKeyDesc;
                                     // When the table name plus "(" is absent, IndexOf gives −1 and
-                                    // the start becomes name.Length, so the extract is taken from
-                                    // the wrong place rather than failing.
-                                    int StartIndex = QuerySQLString.ToUpper().IndexOf(name.ToUpper() + "(") + name.Length + 1;
+                                    // the not-found error is reported.
+                                    int FoundIndex = QuerySQLString.ToUpper().IndexOf(name.ToUpper() + "(");
+                                    if (FoundIndex < 0) throw new InvalidOperationException();
+                                    int StartIndex = FoundIndex + name.Length + 1;
                                     int EndIndex = QuerySQLString.Substring(StartIndex).IndexOf(")");
                                     strInsert = QuerySQLString.Substring(StartIndex, EndIndex);
                                 }
