@@ -1672,6 +1672,7 @@ namespace ZenvoVia.ParseParam
                             return (PropInfo1.GetValue(control, null).ToString());
                         }
                     }
+                    return Convert.ToString(myType1.InvokeMember(ctlPropMethodName, BindingFlags.GetProperty, null, control, null));
                 }
             }
             catch (AccessResultException aex)
@@ -1686,7 +1687,7 @@ namespace ZenvoVia.ParseParam
             {
                 this.CloseReportAccess(ref app, reportName);
             }
-            // Returns an empty string when no control or property matched.
+            // Returns an empty string when no control matched.
             return ctlProp;
         }
         /// <summary>
