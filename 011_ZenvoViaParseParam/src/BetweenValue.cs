@@ -27,9 +27,11 @@ namespace ZenvoVia.ParseParam
                 return ret;
             }
             strSrc = strSrc.Trim();
+            if (strSrc.StartsWith("(") && strSrc.EndsWith(")"))
+                strSrc = strSrc.Substring(1, strSrc.Length - 2).Trim();
             // The split is at the first '-', so a negative lower bound such as "-5-10" fails to
-            // parse. The "(5-10)" form in the doc comment also fails, because the parentheses are
-            // not stripped before TryParse.
+            // parse. The "(5-10)" form in the doc comment has its enclosing parentheses removed
+            // before the split.
             int posIuint = strSrc.IndexOf("-");
             if(posIuint == -1)
             {
