@@ -133,9 +133,9 @@ namespace GalleRio.Com
             //数据点:数据点是代表单个数字的单元格
             else if (Define1.Contains("数据点："))
             {
-                // This branch returns a chart group looked up by the series index, not a single
-                // point.
-                retObj = chartObj.ChartGroups(Find_SeriesIndex) as object;
+                // This branch returns the single point at Find_SeriesPoints within the series at
+                // Find_SeriesIndex.
+                retObj = (chartObj.SeriesCollection(Find_SeriesIndex) as dynamic).Points(Find_SeriesPoints) as object;
             }
             //数据标签:数据标签为数据点提供附加信息。数据标签可显示数据表中的值、类别名、百分比和其他可用项
             else if (Define1.Contains("数据标签："))
