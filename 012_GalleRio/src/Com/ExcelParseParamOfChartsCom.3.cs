@@ -98,7 +98,7 @@ namespace GalleRio.Com
                                 // a plain Contains.
                                 if (Define1.ToUpper().Contains("线条类型"))
                                 {
-                                    strline += string.Format("类型:{0}|", serieCollection.Fill.GradientStyle.ToString());
+                                    strline += string.Format("类型:{0}|", serieCollection.Format.Line.Style.ToString());
                                 }
                                 if (Define1.ToUpper().Contains("线条短划线类型"))
                                 {
