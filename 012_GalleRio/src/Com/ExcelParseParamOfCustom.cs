@@ -37,6 +37,12 @@ namespace GalleRio.Com
             // The checker gets the same XML element this object holds. All check settings come
             // from that element's attributes, not from any state in this class.
             IFindParseParam IXml = ParseFindParam(WepType, ParseType, xeFindParams);
+            // A Custom checker built from this same element would only choose Custom again, so it
+            // is refused here.
+            if (IXml is ExcelParseParamOfCustom)
+            {
+                throw new PingException("暂不支持题型'" + WepType + "'的解析");
+            }
             // The file object and the resource path are passed through unchanged. The chosen
             // checker decides how to read the file.
             return IXml.GetKsAnswer(obj, scoringResourcePath);
