@@ -203,8 +203,8 @@ namespace GalleRio.Com
                     // Only Rank reaches the result; the font colour values read here are not used
                     // in the output.
                     Top10 top = fc as Top10;
-                    string fontColor = top.Font.Color;
-                    string fontColorText = top.Font.Color.ToString();
+                    string fontColor = top?.Font.Color?.ToString();
+                    string fontColorText = top?.Font.Color?.ToString();
                     returnString = fc.Rank.ToString();
                     break;
                 case FormatConditionEnu.FormatConditionsRange:
