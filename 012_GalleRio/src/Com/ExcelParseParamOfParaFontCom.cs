@@ -15,9 +15,9 @@ namespace GalleRio.Com
         /// </summary>
         private KsAnswerOfString GetDataValidationContent3(_Workbook objWb, Worksheet sheet, Range fndRange)
         {
-            // Formula1 is read here before the null check below, so a cell without validation can
-            // throw at this line.
-            string p1 = fndRange.Validation.Formula1.ToString();
+            // Formula1 is read here before the null check below; a missing formula is taken as
+            // empty text.
+            string p1 = fndRange.Validation.Formula1 ?? string.Empty;
             List<string> lstResult = new List<string>();
             KsAnswerOfString kr = new KsAnswerOfString();
             if (fndRange.Validation.Formula1 != null && fndRange.Validation.Formula1.Replace(" ", "").IndexOf("=") == 0)
