@@ -144,6 +144,7 @@ namespace GalleRio.Com
                     // accepted only within 1..Sheets.Count.
                     if ((1 <= SheetNameAlias) && (wbk.Sheets.Count >= SheetNameAlias))
                     {
+                        i = SheetNameAlias;
                         if (wbk.Sheets[SheetNameAlias] is Microsoft.Office.Interop.Excel.Worksheet)
                         {
                             workOrCharSheet = (Microsoft.Office.Interop.Excel.Worksheet)wbk.Sheets[SheetNameAlias];
@@ -196,8 +197,7 @@ namespace GalleRio.Com
                 }                
                 else if (WorkOrChartSheetTabEnu.WookbookNum == pt)
                 {
-                    // Only a name match sets this position; on other paths i is the loop count
-                    // after the last sheet.
+                    // A name match or the alias position fallback sets this position.
                     ret.KsAnswerTxt = i.ToString();
                 }
                 else
