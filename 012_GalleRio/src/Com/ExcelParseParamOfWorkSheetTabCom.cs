@@ -152,8 +152,9 @@ namespace GalleRio.Com
                             break;
                         }
                     case WorkSheetTabEnu.DisplayHeadings: {
-                            // These window settings are read from the first window without
-                            // activating ws1, so they reflect that window's current sheet.
+                            // Heading display belongs to the window's active sheet, so ws1 is
+                            // activated before reading it from the first window.
+                            ws1.Activate();
                             ksAnswer.KsAnswerTxt = WorkbookComObj.Windows[1].DisplayHeadings.ToString();
                             break;
                         }
