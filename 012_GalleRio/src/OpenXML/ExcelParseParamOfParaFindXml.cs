@@ -138,10 +138,12 @@ namespace GalleRio.OpenXML
                         PageSetup psset = worksheetPart2.Worksheet.Descendants<PageSetup>().FirstOrDefault();
 
                         string txt2 = "";
-                        // The fit-to-page branch is taken whenever the sheet has page setup
-                        // properties. In that branch psset is dereferenced without a null check,
+                        // The fit-to-page branch is taken when the sheet's page setup properties
+                        // have the fit-to-page flag on. In that branch psset is dereferenced without a null check,
                         // and a missing PageSetup ends in the outer catch.
-                        if (sheetProperties != null && sheetProperties.PageSetupProperties != null)
+                        if (sheetProperties != null && sheetProperties.PageSetupProperties != null
+                            && sheetProperties.PageSetupProperties.FitToPage != null
+                            && sheetProperties.PageSetupProperties.FitToPage.Value)
                         {
                             if (psset.FitToHeight != null || psset.FitToWidth != null)
                             {
