@@ -59,6 +59,7 @@ namespace GalleRio.OpenXML
                     }
                 }
                 sp = (WorksheetPart)(wbPart.GetPartById(theSheet.Id));
+                uint sheetIndex = (uint)wbPart.Workbook.Descendants<Sheet>().ToList().IndexOf(theSheet);
 
                 switch (excelpara)
                 {
@@ -70,9 +71,9 @@ namespace GalleRio.OpenXML
                         for (int i = 0; i < count; i++)
                         {
                             var defined = (DocumentFormat.OpenXml.Spreadsheet.DefinedName)(wbPart.Workbook.DefinedNames.ElementAt(i));
-                            // The first "_xlnm._FilterDatabase" name found is used, whichever
-                            // sheet it belongs to.
-                            if ((string)defined.Name == "_xlnm._FilterDatabase")
+                            // The first "_xlnm._FilterDatabase" name found that belongs to the
+                            // resolved sheet, or to no sheet, is used.
+                            if ((string)defined.Name == "_xlnm._FilterDatabase" && (defined.LocalSheetId == null || defined.LocalSheetId.Value == sheetIndex))
                             {
                                 txt = defined.Text;
                                 // The loop index is reused for string positions. This is harmless
@@ -107,7 +108,7 @@ namespace GalleRio.OpenXML
                         {
                             var defined = (DocumentFormat.OpenXml.Spreadsheet.DefinedName)(wbPart.Workbook.DefinedNames.ElementAt(i));
                             // The criteria range is read the same way as the filter range.
-                            if ((string)defined.Name == "_xlnm.Criteria")
+                            if ((string)defined.Name == "_xlnm.Criteria" && (defined.LocalSheetId == null || defined.LocalSheetId.Value == sheetIndex))
                             {
                                 txt1 = defined.Text;
                                 i = txt1.IndexOf("!");
