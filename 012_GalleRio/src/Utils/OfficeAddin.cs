@@ -63,11 +63,9 @@ namespace GalleRio.Utils
                     localSubKey.Close();
                     foreach (var item in addins)
                     {
-                        // A subkey without a FriendlyName value throws here, and the empty catch
-                        // below then ends the whole scan, returning only the entries gathered so
-                        // far.
+                        // A subkey without a FriendlyName value is listed with an empty name.
                         RegistryKey key = localKey.OpenSubKey(string.Format("{0}\\{1}", keypath, item));
-                        string FriendlyName = key.GetValue("FriendlyName").ToString();
+                        string FriendlyName = Convert.ToString(key.GetValue("FriendlyName"));
                         key.Close();
 
                         string classkeyPath = string.Format(@"{0}\CLSID", item);
@@ -76,8 +74,10 @@ namespace GalleRio.Utils
                         // chosen above.
                         key = Registry.ClassesRoot.OpenSubKey(classkeyPath);
                         if (key == null) continue;
-                        string CLSID = key.GetValue("").ToString();
+                        object clsidValue = key.GetValue("");
                         key.Close();
+                        if (clsidValue == null) continue;
+                        string CLSID = clsidValue.ToString();
 
                         classkeyPath = string.Format(@"CLSID\{0}\InprocServer32", CLSID);
                         key = localClassKey.OpenSubKey(classkeyPath);
@@ -157,8 +157,10 @@ namespace GalleRio.Utils
                         string classkeyPath = string.Format(@"{0}\CLSID", item);
                         RegistryKey key = Registry.ClassesRoot.OpenSubKey(classkeyPath);
                         if (key == null) continue;
-                        string CLSID = key.GetValue("").ToString();
+                        object clsidValue = key.GetValue("");
                         key.Close();
+                        if (clsidValue == null) continue;
+                        string CLSID = clsidValue.ToString();
 
                         classkeyPath = string.Format(@"CLSID\{0}\InprocServer32", CLSID);
                         key = localClassKey.OpenSubKey(classkeyPath);
@@ -243,8 +245,10 @@ namespace GalleRio.Utils
                         string classkeyPath = string.Format(@"{0}\CLSID", item);
                         RegistryKey key = Registry.ClassesRoot.OpenSubKey(classkeyPath);
                         if (key == null) continue;
-                        string CLSID = key.GetValue("").ToString();
+                        object clsidValue = key.GetValue("");
                         key.Close();
+                        if (clsidValue == null) continue;
+                        string CLSID = clsidValue.ToString();
 
                         classkeyPath = string.Format(@"CLSID\{0}\InprocServer32", CLSID);
                         key = localClassKey.OpenSubKey(classkeyPath);
@@ -263,9 +267,8 @@ namespace GalleRio.Utils
                             string filename = fileinfo.Name.Replace(fileinfo.Extension, "_bak" + fileinfo.Extension);
                             string path = System.IO.Path.Combine(fileinfo.Directory.FullName, filename);
                             fileinfo = new FileInfo(path);
-                            // Throws FileNotFoundException when no _bak file exists either, so one
-                            // add-in whose DLL is simply gone makes the whole call return false.
-                            fileinfo.MoveTo(Path);
+                            // An add-in with neither the DLL nor the _bak file is skipped.
+                            if (fileinfo.Exists) fileinfo.MoveTo(Path);
                         }
                     }
                 }
@@ -290,14 +293,20 @@ namespace GalleRio.Utils
         /// <returns></returns>
         private static bool OfficeIsWin64()
         {
-            string path = @"SOFTWARE\Microsoft\Office\16.0\Word\InstallRoot";
-            RegistryKey subKey = Registry.LocalMachine.OpenSubKey(path);
-            if (subKey != null)
+            if (!Environment.Is64BitOperatingSystem) return false;
+            using (RegistryKey baseKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64))
+            using (RegistryKey officeKey = baseKey.OpenSubKey(@"SOFTWARE\Microsoft\Office"))
             {
-                subKey.Close();
-                return true;
+                if (officeKey == null) return false;
+                foreach (string version in officeKey.GetSubKeyNames())
+                {
+                    using (RegistryKey subKey = officeKey.OpenSubKey(version + @"\Word\InstallRoot"))
+                    {
+                        if (subKey != null) return true;
+                    }
+                }
             }
-            else return false;
+            return false;
         }
         #endregion
     }
