@@ -309,7 +309,7 @@ namespace FenlaFen.Com
                             string txtToDisplay = hLink.TextToDisplay.Trim();
                             // Only the first matching link on the slide is returned. Later matches
                             // are ignored.
-                            if (!string.IsNullOrEmpty(txtToDisplay) && txtToDisplay.Contains(Find.ToLower().ToLower()))
+                            if (!string.IsNullOrEmpty(txtToDisplay) && txtToDisplay.ToLower().Contains(Find.ToLower()))
                             {
                                 // The external address is preferred, and the in-document
                                 // SubAddress is used only when Address is empty.
@@ -1190,7 +1190,7 @@ namespace FenlaFen.Com
                 return false;
             }
             //放心，计分设计时确保包含的查找内容
-            return src.ToLower().Contains(containedTxt.Replace(" ","").ToLower());
+            return src.Replace(" ","").ToLower().Contains(containedTxt.Replace(" ","").ToLower());
         }
     }
 }
