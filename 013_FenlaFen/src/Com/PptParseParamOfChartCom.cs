@@ -139,13 +139,14 @@ namespace FenlaFen.Com {
                             foreach (var obj2 in series.XValues as Array) {
                                 JoinToString(strBld, obj2.ToString());
                                 // This is an ordinal substring test on each X value's text. The
-                                // first hit returns "true". If no value matches, KsAnswerTxt stays
-                                // unset unless it was set above.
+                                // first hit returns "true". If no value matches, the answer is
+                                // "false".
                                 if (obj2 != null && obj2.ToString().Contains(Find)) {
                                     result.KsAnswerTxt = "true";
                                     return result;
                                 }
                             }
+                            result.KsAnswerTxt = "false";
                         } catch {
                             result.KsAnswerTxt = "false";
                         }
@@ -612,23 +613,25 @@ namespace FenlaFen.Com {
             string str = "";
             if (propName.Contains("线条") && propName.Contains("短划线类型")) {
                 str += "短划线类型:";
-                // Dash style numbers outside 1 to 8 all read as 无.
+                // Dash style numbers outside 1 to 9 all read as 无.
                 switch (Convert.ToInt32(ppPoint.Format.Line.DashStyle)) {
                     case 1: str += "实线";
                         break;
-                    case 2: str += "圆点";
+                    case 2: str += "方点";
                         break;
-                    case 3: str += "方点";
+                    case 3: str += "圆点";
                         break;
                     case 4: str += "短划线";
                         break;
                     case 5: str += "划线-点";
                         break;
-                    case 6: str += "长线划";
+                    case 6: str += "划线-点-点";
                         break;
-                    case 7: str += "长线划-点";
+                    case 7: str += "长线划";
                         break;
-                    case 8: str += "长划线-点-点";
+                    case 8: str += "长线划-点";
+                        break;
+                    case 9: str += "长划线-点-点";
                         break;
                     default: str += "无";
                         break;
