@@ -223,8 +223,8 @@ namespace FenlaFen.Com
                         }
                         ksResult.KsAnswerTxt = maxNumByDictionary.ToString();
                         return ksResult;
-                    // The answer is 2 plus the number of pairs of horizontal gaps whose values
-                    // differ by less than 0.5 pt.
+                    // The answer is the largest number of pictures, side by side from left to
+                    // right, whose gaps differ by less than 0.5 pt.
                     case PptShapePicExistEnum.MaxEqualDistancePicCount:
                         var leftCollection = new List<float>();
                         var widthCollection1 = new List<float>();
@@ -255,44 +255,33 @@ namespace FenlaFen.Com
                                 }
                             }
                         }
-                        // Each pair of pictures gives one gap: the right picture's Left minus the
-                        // left picture's Left and Width. Left 0 with width 100 and left 150 gives
-                        // 50. Overlapping pictures give a negative gap.
+                        // Each pair of neighbouring pictures, ordered by Left, gives one gap: the
+                        // right picture's Left minus the left picture's Left and Width. Left 0
+                        // with width 100 and left 150 gives 50. Overlapping pictures give a
+                        // negative gap.
+                        // leftCollection and widthCollection1 must stay index-aligned. Every add
+                        // site appends to both together, GetPictureMargin included.
+                        var order = Enumerable.Range(0, leftCollection.Count).OrderBy(k => leftCollection[k]).ToList();
                         var distanceCollection = new List<float>();
-                        for(int i=0;i<leftCollection.Count;i++)
+                        for (int i = 1; i < order.Count; i++)
                         {
-                            for (int j = i+1; j < leftCollection.Count; j++)
-                            {
-                                if (leftCollection[j] - leftCollection[i] > 0)
-                                {
-                                    // leftCollection and widthCollection1 must stay index-aligned.
-                                    // Every add site appends to both together, GetPictureMargin
-                                    // included.
-                                    distanceCollection.Add(leftCollection[j] - leftCollection[i] - widthCollection1[i]);
-                                }
-                                else
-                                {
-                                    distanceCollection.Add(leftCollection[i] - leftCollection[j] - widthCollection1[j]);
-                                }
-                            }
+                            distanceCollection.Add(leftCollection[order[i]] - leftCollection[order[i - 1]] - widthCollection1[order[i - 1]]);
                         }
-                        // Sorting puts near-equal gaps next to each other. The inner test compares
-                        // j with i, so with ascending order only the difference below 0.5 matters.
-                        distanceCollection.Sort();
                         // The count starts at 2, so with fewer than two gaps, or no close pair,
                         // the answer is still "2".
                         int num = 2;
                         for (int i = 0; i < distanceCollection.Count; i++)
                         {
-                            for (int j = i + 1; j < distanceCollection.Count; j++)
+                            // A run of consecutive gaps close to gap i spans one more picture
+                            // than it has gaps. Gaps 50, 50.2 and 120 give "3".
+                            int j = i + 1;
+                            while (j < distanceCollection.Count && Math.Abs(distanceCollection[j] - distanceCollection[i]) < 0.5)
                             {
-                                // Every close pair adds one, not every picture. Gaps 50, 50.2 and
-                                // 120 give one pair and the answer "3". Three equal gaps give
-                                // three pairs and the answer "5".
-                                if (distanceCollection[j] - distanceCollection[i] < 0.5)
-                                {
-                                    num++;
-                                }
+                                j++;
+                            }
+                            if (j - i + 1 > num)
+                            {
+                                num = j - i + 1;
                             }
                         }
                         ksResult.KsAnswerTxt = num.ToString();
