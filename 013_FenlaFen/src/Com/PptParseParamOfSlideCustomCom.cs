@@ -20,6 +20,11 @@ namespace FenlaFen.Com
             // WepType selects the checker branch in ParseFindParam. An unknown value throws there
             // rather than returning an empty answer.
             string WepType = xeFindParams.GetAttribute("WepType");
+            if ("SlideCustom".Equals(WepType, StringComparison.OrdinalIgnoreCase))
+            {
+                // The sub-parameter type must name another checker, or this element dispatches to itself.
+                throw new PingException("[SlideCustom]子题类型不能为SlideCustom");
+            }
 
             // ParseType is fixed at 1 here, so every branch below picks its Com checker. The
             // branches that have no Xml checker (Table, CustShow, Shape, SlideCustom) throw only
