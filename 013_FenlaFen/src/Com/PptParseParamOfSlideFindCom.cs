@@ -334,10 +334,9 @@ namespace FenlaFen.Com
                                             continue;
                                         }
 
-                                        // When the SubAddress is null the external Address is
-                                        // reported instead. An empty SubAddress is returned as it
-                                        // is.
-                                        kAnswer.KsAnswerTxt = temp = tr.ActionSettings[mouseActivation].Hyperlink.SubAddress == null ? tr.ActionSettings[mouseActivation].Hyperlink.Address : tr.ActionSettings[mouseActivation].Hyperlink.SubAddress;
+                                        // When the SubAddress is null or empty the external
+                                        // Address is reported instead.
+                                        kAnswer.KsAnswerTxt = temp = string.IsNullOrEmpty(tr.ActionSettings[mouseActivation].Hyperlink.SubAddress) ? tr.ActionSettings[mouseActivation].Hyperlink.Address : tr.ActionSettings[mouseActivation].Hyperlink.SubAddress;
                                         return kAnswer;
                                     }
                                     catch
@@ -376,7 +375,7 @@ namespace FenlaFen.Com
                             if (tr != null)
                             {
                                 string temp = string.Empty;
-                                kAnswer.KsAnswerTxt = temp = tr.ActionSettings[mouseActivation].Hyperlink.SubAddress == null ? tr.ActionSettings[mouseActivation].Hyperlink.Address : tr.ActionSettings[mouseActivation].Hyperlink.SubAddress;
+                                kAnswer.KsAnswerTxt = temp = string.IsNullOrEmpty(tr.ActionSettings[mouseActivation].Hyperlink.SubAddress) ? tr.ActionSettings[mouseActivation].Hyperlink.Address : tr.ActionSettings[mouseActivation].Hyperlink.SubAddress;
                             }
                             else
                             {
@@ -839,7 +838,7 @@ namespace FenlaFen.Com
 
                         // This is an exact, case-sensitive comparison of the font names reported
                         // for the two text pieces.
-                        if (temp1.Equals(temp2))
+                        if (!string.IsNullOrEmpty(temp1) && temp1.Equals(temp2))
                         {
                             kAnswer.KsAnswerTxt = "true";
                         }
@@ -912,7 +911,7 @@ namespace FenlaFen.Com
                             return kAnswer;
                         }
 
-                        if (temp1.Equals(temp2))
+                        if (!string.IsNullOrEmpty(temp1) && temp1.Equals(temp2))
                         {
                             kAnswer.KsAnswerTxt = "true";
                         }
@@ -958,7 +957,7 @@ namespace FenlaFen.Com
                             }
 
                             // Table cells are searched only when no text shape on the slide
-                            // contained Find. The first cell with any text decides the answer.
+                            // contained Find. The first cell containing Find decides the answer.
                             if (slide.Shapes[i].HasTable == Office.MsoTriState.msoTrue)
                             {
                                 int rowCount = slide.Shapes[i].Table.Rows.Count;
@@ -972,6 +971,8 @@ namespace FenlaFen.Com
                                         {
                                             MSPowerPoint.TextRange tr = slide.Shapes[i].Table.Cell(j,k).Shape.TextFrame.TextRange.Find(this.Find, 0,
                                                 Office.MsoTriState.msoFalse, Office.MsoTriState.msoFalse);
+                                            if (tr == null)
+                                                continue;
                                             switch (pptEnum)
                                             {
                                                 case ParseParam.PptSlideFindEnum.ParagraphFormatBulletStyle:
@@ -1758,7 +1759,7 @@ namespace FenlaFen.Com
                                 MSPowerPoint.TextRange tr = slide.Shapes[i].Table.Cell(j, k).Shape.TextFrame.TextRange.Find(this.Find, 0,
                                     Office.MsoTriState.msoFalse, Office.MsoTriState.msoFalse);
 
-                                if (tr.ParagraphFormat.Bullet.Visible == Office.MsoTriState.msoTrue)
+                                if (tr != null && tr.ParagraphFormat.Bullet.Visible == Office.MsoTriState.msoTrue)
                                 {
                                     msg = "在指定的幻灯片'" + slideNum + "'中找到'" + findText + "'并带有Bullet";
                                     return true;
@@ -1910,7 +1911,10 @@ namespace FenlaFen.Com
             MSPowerPoint.Slide slide = objPres.Slides[SlideNum];
             foreach (MSPowerPoint.Shape shape in slide.Shapes)
             {
-                if (shape.OLEFormat.ObjectVerbs.Count > 0)
+                if ((shape.Type == Office.MsoShapeType.msoEmbeddedOLEObject || shape.Type == Office.MsoShapeType.msoLinkedOLEObject
+                    || (shape.Type == Office.MsoShapeType.msoPlaceholder && (shape.PlaceholderFormat.ContainedType == Office.MsoShapeType.msoEmbeddedOLEObject
+                        || shape.PlaceholderFormat.ContainedType == Office.MsoShapeType.msoLinkedOLEObject)))
+                    && shape.OLEFormat.ObjectVerbs.Count > 0)
                 {
                     string progId = shape.OLEFormat.ProgID.ToString();
                     // ProgIDs are matched ignoring case, so Find can name part of one, such as a
@@ -2055,7 +2059,7 @@ namespace FenlaFen.Com
                 flag = false;
                 // Find may hold several alternatives separated by "####", and a shape matches when
                 // its text contains any one of them.
-                string[] finds = Find.Split(new string[] { "####" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] finds = find.Split(new string[] { "####" }, StringSplitOptions.RemoveEmptyEntries);
                 // Vertical tabs, bell characters, line breaks and spaces are removed and the text
                 // is upper-cased, so soft line breaks, table cell marks and letter case do not
                 // stop a match. The search terms themselves keep any spaces they contain.
@@ -2134,13 +2138,13 @@ namespace FenlaFen.Com
                                 continue;
 
                             shapeList.Add(shape);
-                            // A group that matches is added again once for each item it holds, so
-                            // a group of three appears four times in the list.
+                            // A group that matches is followed by each item it holds, so a group
+                            // of three gives four entries in the list.
                             if (shape.Type == Office.MsoShapeType.msoGroup)
                             {
                                 foreach (MSPowerPoint.Shape subShape in shape.GroupItems)
                                 {
-                                    shapeList.Add(shape);
+                                    shapeList.Add(subShape);
                                 }
                             }
                         }
@@ -2522,12 +2526,10 @@ namespace FenlaFen.Com
                             if (IsShapeByType(shape, "特定类型：" + p))
                             {
                                 flag = true;
-                                break;
                             }
                         }else if (IsShapeByText(shape, Find))
                         {
                             flag = true;
-                            break;
                         }if (!flag)
                             continue;
                         // The main sequence is searched first. Only when a shape has no effect
