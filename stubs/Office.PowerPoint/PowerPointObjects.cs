@@ -313,6 +313,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     public class CustomLayout
     {
         public string Name { get; set; }
+        public int Index { get; set; }
         public float Width { get; set; }
         public float Height { get; set; }
         public Shapes Shapes { get; set; } = new Shapes();

@@ -827,16 +827,14 @@ namespace FenlaFen.Com
                                         if (shape.Type == Microsoft.Office.Core.MsoShapeType.msoPlaceholder && shape.PlaceholderFormat.Type == phType1st)
                                         {
                                             intPh1st++;
-                                            if (intPh1st != Count)
+                                            if (intPh1st == Count)
                                             {
-                                                continue;
+                                                intPh++;
+
+                                                doubleAttrResult1st = GetShapePropValue(shape, pptEnum);
                                             }
-
-                                            intPh++;
-
-                                            doubleAttrResult1st = GetShapePropValue(shape, pptEnum);
                                         }
-                                        else if (shape.Type == MsoShapeType.msoPlaceholder && shape.PlaceholderFormat.Type == phType2ed)
+                                        if (shape.Type == MsoShapeType.msoPlaceholder && shape.PlaceholderFormat.Type == phType2ed)
                                         {
                                             intPh2ed++;
                                             // Define4 is the 1-based position of the second
@@ -1151,16 +1149,16 @@ namespace FenlaFen.Com
                         result.ErrInfo = "未找到指定名称的母版名";
                         return result;
                     case ParseParam.PptSlideMasterEffectEnum.DeleteUnUsedMaster:
-                        Dictionary<Design, List<PpSlideLayout>> dictAll = new Dictionary<Design, List<PpSlideLayout>>();
+                        Dictionary<Design, List<int>> dictAll = new Dictionary<Design, List<int>>();
 
                         int intSlideCount = objPres.Slides.Count;
                         List<string> listCleared = new List<string>();
                         for (var i = 1; i <= intSlideCount; i++)
                         {
-                            // Records which layout types each design's slides use. Design objects
+                            // Records which custom layouts each design's slides use. Design objects
                             // are used as dictionary keys, so matching relies on their equality.
-                            if (!dictAll.ContainsKey(objPres.Slides[i].Design)) dictAll.Add(objPres.Slides[i].Design, new List<PpSlideLayout>());
-                            if (!dictAll[objPres.Slides[i].Design].Contains(objPres.Slides[i].Layout)) dictAll[objPres.Slides[i].Design].Add(objPres.Slides[i].Layout);
+                            if (!dictAll.ContainsKey(objPres.Slides[i].Design)) dictAll.Add(objPres.Slides[i].Design, new List<int>());
+                            if (!dictAll[objPres.Slides[i].Design].Contains(objPres.Slides[i].CustomLayout.Index)) dictAll[objPres.Slides[i].Design].Add(objPres.Slides[i].CustomLayout.Index);
                         }
 
                         int intDes1 = objPres.Designs.Count;
