@@ -469,7 +469,7 @@ namespace FenlaFen.Com
                         // An in-document target (SubAddress) is preferred over an external
                         // Address. Addresses from several group items are concatenated with no
                         // separator.
-                        if (findTextRange.ActionSettings[pm].Hyperlink.SubAddress != null)
+                        if (!string.IsNullOrEmpty(findTextRange.ActionSettings[pm].Hyperlink.SubAddress))
                         {
                             try
                             {
@@ -541,7 +541,7 @@ namespace FenlaFen.Com
                         }
                         else
                         {
-                            if (Define1.Contains("父节点形状"))
+                            if (Define1.Replace("父节点形状样式", "").Contains("父节点形状"))
                             {
                                 ks.KsAnswerTxt += san.Shapes.AutoShapeType.ToString() + '|';
                             }
@@ -607,7 +607,7 @@ namespace FenlaFen.Com
                         }
                         else
                         {
-                            if (Define1.Contains("子节点形状"))
+                            if (Define1.Replace("子节点形状样式", "").Contains("子节点形状"))
                             {
                                 foreach (SmartArtNode node in san.Nodes)
                                 {
