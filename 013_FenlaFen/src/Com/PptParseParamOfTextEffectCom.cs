@@ -264,11 +264,11 @@ namespace FenlaFen.Com
                                 else if (pptEnum == PptTextEffectEnum.ShapeTop)
                                     shapeNameSb.Append((ScoringConst.PToCm(shape.Top)) + ",");
                                 else if (pptEnum == PptTextEffectEnum.ShapeGlowColorObjTheme)
-                                    ksResult.KsAnswerTxt = (shape.Glow.Color.ObjectThemeColor).ToString();
+                                    shapeNameSb.Append((shape.Glow.Color.ObjectThemeColor).ToString() + ",");
                                 else if (pptEnum == PptTextEffectEnum.ShapeGlowRadius)
-                                    ksResult.KsAnswerTxt = (shape.Glow.Radius).ToString();
+                                    shapeNameSb.Append((shape.Glow.Radius).ToString() + ",");
                                 else if (pptEnum == PptTextEffectEnum.ShapeThreeD_Preset3DFmt)
-                                    ksResult.KsAnswerTxt = (shape.ThreeD.PresetThreeDFormat).ToString();
+                                    shapeNameSb.Append((shape.ThreeD.PresetThreeDFormat).ToString() + ",");
                             }
                         }
                         catch (Exception e)
