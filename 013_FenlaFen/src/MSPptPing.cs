@@ -68,6 +68,9 @@ namespace FenlaFen
         {
             //返回评分分值
             decimal doubleRtn = 0;
+            bool blnGroupFailed = false;
+            m_ShowErr = "";
+            m_GradingMessage = "";
 
             try
             {
@@ -416,6 +419,7 @@ namespace FenlaFen
                         }
                         // A failed open marks the run's result as -1.
                         doubleRtn = -1;
+                        blnGroupFailed = true;
                     }
                     finally
                     {
@@ -427,6 +431,11 @@ namespace FenlaFen
                     }
                 }
                 #endregion
+
+                if (blnGroupFailed)
+                {
+                    doubleRtn = -1;
+                }
 
                 // With AllGM set, every point is written out. Otherwise only points that lost
                 // marks are written.
