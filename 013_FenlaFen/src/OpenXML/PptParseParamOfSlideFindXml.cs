@@ -781,7 +781,7 @@ namespace FenlaFen.OpenXML
                                                 }
                                                 else
                                                 {
-                                                    long upBorderLine = lstX[2] - (lstX[1] + lstCx[1]);
+                                                    long upBorderLine = lstX[1] - (lstX[0] + lstCx[0]);
                                                     for (int i = 2; i < limit; i++)
                                                     {
                                                         long upBorderLinej = lstX[i] - (lstX[i - 1] + lstCx[i - 1]);
