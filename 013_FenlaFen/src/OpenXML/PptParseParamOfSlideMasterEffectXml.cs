@@ -110,7 +110,7 @@ namespace FenlaFen.OpenXML
                                                     // A paragraph with no pPr gets level "-1". The level
                                                     // test is Contains, so an empty Define2 matches
                                                     // every paragraph, and "1" also matches "-1".
-                                                    string pLevel = paragraph.ParagraphProperties == null ? "-1" : paragraph.ParagraphProperties.Level.ToString();
+                                                    string pLevel = paragraph.ParagraphProperties == null || paragraph.ParagraphProperties.Level == null ? "-1" : paragraph.ParagraphProperties.Level.ToString();
                                                     // Define3 filters by a text substring in upper case.
                                                     // An empty Define3 matches every paragraph.
                                                     if (pLevel.Contains(type) && text.Contains(this.Define3.ToUpper()))
@@ -177,7 +177,7 @@ namespace FenlaFen.OpenXML
                                                 foreach (A.Paragraph paragraph in textbody.Descendants<A.Paragraph>())
                                                 {
                                                     string text = paragraph.InnerText.ToUpper();
-                                                    string pLevel = paragraph.ParagraphProperties == null ? "-1" : paragraph.ParagraphProperties.Level.ToString();
+                                                    string pLevel = paragraph.ParagraphProperties == null || paragraph.ParagraphProperties.Level == null ? "-1" : paragraph.ParagraphProperties.Level.ToString();
                                                     if (pLevel.Contains(type) && text.Contains(this.Define3.ToUpper()))
                                                     {
                                                         string returnText = "false";
@@ -267,7 +267,7 @@ namespace FenlaFen.OpenXML
                                         break;
                                     case PptSlideMasterEffectEnum.EffectRotation:
                                         if (shape.Descendants<A.Transform2D>().FirstOrDefault() != null)
-                                            ksAnswerOfString.KsAnswerTxt = (shape.Descendants<A.Transform2D>().FirstOrDefault().Rotation.Value / 60000).ToString();
+                                            ksAnswerOfString.KsAnswerTxt = (shape.Descendants<A.Transform2D>().FirstOrDefault().Rotation == null ? 0 : shape.Descendants<A.Transform2D>().FirstOrDefault().Rotation.Value / 60000).ToString();
                                         break;
                                 }
                                 return ksAnswerOfString;
