@@ -371,6 +371,7 @@ namespace FenlaFen.OpenXML
                     using (MemoryStream imagestream = new MemoryStream())
                     {
                         zip[strImageTargetPath].Extract(imagestream);
+                        imagestream.Position = 0;
                         using (System.Drawing.Image image = System.Drawing.Image.FromStream(imagestream))
                         {
                             string indexW = image.Width.ToString();
