@@ -96,10 +96,10 @@ namespace FenlaFen.OpenXML
                                             {
                                                 using (MemoryStream ms = new MemoryStream())
                                                 {
-                                                    // Extract leaves the stream position at the end;
-                                                    // Image.FromStream still reads the data because it
-                                                    // is given the seekable MemoryStream.
+                                                    // Extract leaves the stream position at the end, so it
+                                                    // is rewound before Image.FromStream reads the data.
                                                     zipFile[imgUri].Extract(ms);
+                                                    ms.Position = 0;
                                                     using (System.Drawing.Image image = System.Drawing.Image.FromStream(ms))
                                                     {
                                                         string width=image.Width.ToString();
@@ -164,19 +164,20 @@ namespace FenlaFen.OpenXML
                                         return m_answerOfString;
                                     }
                                     // Define1 is the 1-based position of the media item among the
-                                    // Audio nodes in the timing tree, defaulting to the first; a
+                                    // Audio and Video nodes in the timing tree, defaulting to the first; a
                                     // non-numeric value throws and ends in the general error.
                                     string indexID = String.IsNullOrEmpty(this.Define1) ? "1" : this.Define1;
                                     int indexNoID = Convert.ToInt32(indexID);
                                     int audioIndex = 0;
-                                    foreach (DocumentFormat.OpenXml.Presentation.Audio a in slidePart.Slide.Timing.Descendants<DocumentFormat.OpenXml.Presentation.Audio>())
+                                    foreach (OpenXmlElement a in slidePart.Slide.Timing.Descendants().Where(e => e is DocumentFormat.OpenXml.Presentation.Audio || e is DocumentFormat.OpenXml.Presentation.Video))
                                     {
                                         audioIndex++;
                                         if (audioIndex == indexNoID)
                                         {
-                                            if (a.CommonMediaNode.ShowWhenStopped!=null)
+                                            DocumentFormat.OpenXml.Presentation.CommonMediaNode cmn = a is DocumentFormat.OpenXml.Presentation.Audio ? ((DocumentFormat.OpenXml.Presentation.Audio)a).CommonMediaNode : ((DocumentFormat.OpenXml.Presentation.Video)a).CommonMediaNode;
+                                            if (cmn.ShowWhenStopped!=null)
                                             {
-                                                m_answerOfString.KsAnswerTxt = a.CommonMediaNode.ShowWhenStopped.Value == true ? "true" : "false";
+                                                m_answerOfString.KsAnswerTxt = cmn.ShowWhenStopped.Value == true ? "true" : "false";
                                             }
                                             else
                                             {
