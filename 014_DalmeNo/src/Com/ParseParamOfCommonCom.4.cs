@@ -29,6 +29,11 @@ namespace DalmeNo.Com
                     // The section is located through the found text range: its active-end section
                     // number indexes the document's Sections collection.
                     Microsoft.Office.Interop.Word.Range wordrang = WordTextFind(obj, Para, Find, Count, out error);
+                    if (wordrang == null)
+                    {
+                        obj = null;
+                        break;
+                    }
                     string secnum = wordrang.get_Information(Microsoft.Office.Interop.Word.WdInformation.wdActiveEndSectionNumber).ToString();
                     object sections = ((dynamic)obj).Sections;
                     obj = ((dynamic)sections)[Convert.ToInt32(secnum)];
