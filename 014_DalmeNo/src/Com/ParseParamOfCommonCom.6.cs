@@ -58,11 +58,11 @@ namespace DalmeNo.Com
             }
             else
             {
-                // The check requires Count to be greater than para, so para equal to Count is
-                // rejected.
-                if (doc.Tables.Count > para)
+                // Tables count from 1, and a para of 0 reads the first table, so para equal to
+                // Count reaches the last table.
+                if (doc.Tables.Count >= Math.Max(1, para))
                 {
-                    oTable = doc.Tables[para];
+                    oTable = doc.Tables[Math.Max(1, para)];
                 }
                 else
                 {
