@@ -58,8 +58,8 @@ namespace DalmeNo.Com
                     kaInfo.ErrInfo = "文档中没有第'" + ChartNum + "'个图表!";
                     return kaInfo;
                 }
-                // The series cases read seriesIndex, which is clamped to at least 1. GapWidth and
-                // the data-label cases read the raw SeriesIndex, so they do not get this default.
+                // The series cases and GapWidth read seriesIndex, which is clamped to at least 1.
+                // The data-label cases read the raw SeriesIndex, so they do not get this default.
                 int seriesIndex = SeriesIndex;
                 if (seriesIndex < 1) seriesIndex = 1;//缺省1，向下兼容
                 switch (propEnu)
@@ -227,9 +227,17 @@ namespace DalmeNo.Com
 
                     //间距宽度
                     case WordChartEnu.GapWidth:
-                        // This indexes ChartGroups by the series number, not by a group number,
-                        // and uses the unclamped SeriesIndex.
-                        dynamic chartGroup = (Microsoft.Office.Interop.Word.ChartGroup)chart.ChartGroups(SeriesIndex);
+                        // This looks up the chart group that holds the series with the clamped
+                        // seriesIndex, matching the series by name.
+                        dynamic targetSeries = chart.SeriesCollection(seriesIndex);
+                        dynamic chartGroup = null;
+                        foreach (dynamic group in chart.ChartGroups())
+                        {
+                            foreach (dynamic groupSeries in group.SeriesCollection())
+                            {
+                                if (chartGroup == null && groupSeries.Name == targetSeries.Name) chartGroup = group;
+                            }
+                        }
                         kaInfo.KsAnswerTxt = chartGroup.GapWidth.ToString();
                      
                         break;
