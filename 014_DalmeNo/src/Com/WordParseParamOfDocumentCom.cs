@@ -125,6 +125,11 @@ namespace DalmeNo.Com
                 {
                     // The range runs from the start of paragraph Para to the end of paragraph
                     // Count, both 1-based.
+                    if (Count < 1 || Count > paraCntOfDoc)
+                    {
+                        ksResult.ErrInfo = "指定的段落数参数无效。";
+                        return checkTargetRange;
+                    }
                     int docRangeBeginIndex = doc.Paragraphs[Para].Range.Start;
                     int docRangeEndIndex = doc.Paragraphs[Count].Range.End;
                     object docRangeBegin = docRangeBeginIndex;
@@ -151,7 +156,7 @@ namespace DalmeNo.Com
                 // This message is only a prefix. Any result built below is appended after it.
                 rslt = "未设置过目录";
             }
-            if (Define1.Contains("目录域"))
+            if (tblOfCntsCnt > 0 && Define1.Contains("目录域"))
             {
                 string tmpCodeS = "";
                 if (Define1.Contains("目录域代码"))
@@ -180,10 +185,10 @@ namespace DalmeNo.Com
                 }
                 else
                 {
-                    // The pattern is upper-cased and stripped of line breaks and spaces, so it
-                    // matches case-sensitively against the field text as built above. The result
+                    // The pattern is stripped of line breaks and spaces, and it matches
+                    // case-insensitively against the field text as built above. The result
                     // is appended as "True" or "False": at least Count matches are needed.
-                    Regex reg = new Regex(Find.ToUpper().Replace("\r\n", "").Replace(" ", ""));
+                    Regex reg = new Regex(Find.Replace("\r\n", "").Replace(" ", ""), RegexOptions.IgnoreCase);
                     rslt += reg.Matches(tmpCodeS).Count >= Count;
                 }
             }
