@@ -998,9 +998,9 @@ namespace DalmeNo.Com
                         {
                             if (Define2.Contains("相对垂直位置"))
                             {
-                                // This key selects RelativeHorizontalPosition, so the horizontal
+                                // This key selects RelativeVerticalPosition, so the vertical
                                 // anchor is what gets reported.
-                                headerTxt = headerTxt + sha.RelativeHorizontalPosition.ToString() + "|";
+                                headerTxt = headerTxt + sha.RelativeVerticalPosition.ToString() + "|";
                             }
                             if (Define2.Contains("垂直翻转"))
                             {
