@@ -600,10 +600,11 @@ namespace DalmeNo.Com
                             // field text are upper-cased and stripped of spaces before matching,
                             // and each pattern is used as a regular expression.
                             string[] findlist = Define1.ToUpper().Replace(" ", "").Split(new string[] { "||" }, StringSplitOptions.RemoveEmptyEntries);
-                            string txt = fieldText.ToString().ToUpper().Replace(" ", "");
+                            string fullTxt = fieldText.ToString().ToUpper().Replace(" ", "");
 
                             foreach (string item in findlist)
                             {
+                                string txt = fullTxt;
                                 string isfind = "false";
                                 Regex r = new Regex(item);
                                 int fcount = 0;
@@ -617,9 +618,8 @@ namespace DalmeNo.Com
                                     MatchCollection mc = r.Matches(txt.Length > 350 ? txt.Substring(0, 350) : txt);
                                     fcount = mc.Count;
                                     if (fcount >= Count || txt.Length <= 350 || loopcount > 10) break;
-                                    // txt is shortened in place, so the next pattern in findlist
-                                    // starts from the remaining text, not from the full field
-                                    // text.
+                                    // txt is a copy for this pattern, so the next pattern in
+                                    // findlist starts again from the full field text.
                                     txt = txt.Substring(350);
                                     loopcount++;
                                 }
@@ -1197,6 +1197,7 @@ namespace DalmeNo.Com
             int v = 0;
             int count = 0;
             int start1 = start;
+            int rangeBase = start;
             // The loop stops at the Count-th occurrence, or after the last one when there are
             // fewer. If Find never occurs, start and start1 both stay at the paragraph start, and
             // the range is empty.
@@ -1206,7 +1207,7 @@ namespace DalmeNo.Com
                 count++;
                 start = start1;
                 // start1 never goes past the end of the searched range.
-                start1 = (v + start) > end ? end : (v + start);
+                start1 = (v + rangeBase) > end ? end : (v + rangeBase);
                 if (count == Count)
                 {
                     break;
