@@ -101,10 +101,26 @@ namespace DalmeNo.Com
                     
                     for(;i<=shapescount;i++)
                     {
-                        // This branch indexes doc.Shapes directly, so the size filter in Define2
-                        // only decides whether the count check above passes.
+                        // With a size filter in Define2 the shape is taken from the filtered list
+                        // and looked up in doc.Shapes by its name.
                         var shapes1 = doc.Shapes;
                         object oid = i;
+                        if (!string.IsNullOrEmpty(this.Define2))
+                        {
+                            Shape picked = shapes[i - 1] as Shape;
+                            if (picked == null)
+                            {
+                                // Without a ShapeNum every shape is scanned, so an inline picture
+                                // is passed over.
+                                if (ShapeNum <= 0)
+                                {
+                                    continue;
+                                }
+                                ksAnswerOfString.ErrInfo = "第'" + i + "'个图形是嵌入型图片，不支持该属性!";
+                                return ksAnswerOfString;
+                            }
+                            oid = picked.Name;
+                        }
                         ShapeRange s = shapes1.Range(ref oid);
                         // In a group, GetRes is called on each member rather than on the group,
                         // and no document is passed for members.
