@@ -243,10 +243,9 @@ namespace DalmeNo.Com
                             ksResult.ErrInfo = string.Format("文档中不存在第{0}个表格！", TableNo).Replace("第999个表格", string.Format("包含'{0}'的表格", Define3));
                             return ksResult;
                         }
-                        // The cell is read from mswDoc.Tables[TableNo] and not from tbl. With
-                        // TableNo 999 the index is the literal 999 and not the table FindTable
-                        // matched, so this indexer can throw and land in the outer catch.
-                        MSWord.Cell cell = mswDoc.Tables[TableNo].Cell(Row, Col);
+                        // The cell is read from tbl, the table FindTable matched, so TableNo 999
+                        // reads the table found by content.
+                        MSWord.Cell cell = tbl.Cell(Row, Col);
                         string getValue = "";
                         string getprop = Define1;
 
@@ -918,10 +917,9 @@ namespace DalmeNo.Com
                                                         }
                                                         if (!regexString.ToUpper().Contains(regexName.ToString()))
                                                         {
-                                                            // This break stops at the first shape whose fields
-                                                            // lack the name, so shapes after it are not reported
-                                                            // either.
-                                                            break;
+                                                            // A shape whose fields lack the name is skipped, and
+                                                            // the shapes after it are still checked.
+                                                            continue;
                                                         }
                                                     }
                                                     if (Define1.Contains("类型"))
@@ -1061,9 +1059,8 @@ namespace DalmeNo.Com
                                     {
                                         if (Find.Contains("标题行"))
                                         {
-                                            // "标题行" reads ApplyStyleFirstColumn here, not
-                                            // ApplyStyleHeadingRows.
-                                            ksResult.KsAnswerTxt += tblItem.ApplyStyleFirstColumn + "|";
+                                            // "标题行" reads ApplyStyleHeadingRows.
+                                            ksResult.KsAnswerTxt += tblItem.ApplyStyleHeadingRows + "|";
                                         }
                                         if (Find.Contains("第一列"))
                                         {
