@@ -232,10 +232,10 @@ namespace DalmeNo.Com
                     case WordTextFrameFindEnum.ShapeCustomAttr:
 
                         string ShapeFormat = "";
-                        // The frame text has its spaces removed and is upper-cased before the
-                        // Contains test. Find therefore only matches if it has no spaces and no
-                        // lowercase letters. Otherwise the result is empty.
-                        if (shape.TextFrame.TextRange.Text.Replace(" ", "").ToUpper().Contains(this.Find))
+                        // The frame text and Find both have their spaces removed and are
+                        // upper-cased before the Contains test, so spaces and case are ignored.
+                        // Otherwise the result is empty.
+                        if (shape.TextFrame.TextRange.Text.Replace(" ", "").ToUpper().Contains(this.Find.Replace(" ", "").ToUpper()))
                         {
                             if (this.Define1.Contains("宽") || this.Define1.Contains("高"))
                             {
@@ -304,7 +304,7 @@ namespace DalmeNo.Com
                         string FormatXB = "";
                         // Same space-stripped, upper-cased match as ShapeCustomAttr. If it fails,
                         // the answer is an empty string.
-                        if (shape.TextFrame.TextRange.Text.Replace(" ", "").ToUpper().Contains(this.Find))
+                        if (shape.TextFrame.TextRange.Text.Replace(" ", "").ToUpper().Contains(this.Find.Replace(" ", "").ToUpper()))
                         {
                             if (this.Define1.Contains("阴影"))
                             {
@@ -532,7 +532,7 @@ namespace DalmeNo.Com
                         string Format1 = "";
                         // Same space-stripped, upper-cased match rule on Find as the text-style
                         // branch.
-                        if (shape.TextFrame.TextRange.Text.Replace(" ", "").ToUpper().Contains(this.Find))
+                        if (shape.TextFrame.TextRange.Text.Replace(" ", "").ToUpper().Contains(this.Find.Replace(" ", "").ToUpper()))
                         {
                             if (this.Define1.Contains("阴影"))
                             {
