@@ -89,6 +89,8 @@ namespace DalmeNo
         {
             //总成绩
             decimal dTotalScore = 0;
+            //是否有文件组评分发生异常
+            bool bGroupErr = false;
             try
             {
                 if (m_TestPath == "" || !Directory.Exists(m_TestPath))
@@ -394,7 +396,7 @@ namespace DalmeNo
                         {
                             alOneFileMSG.Add("评分程序发生异常，请卸载其他MS OFFICE版本，安装MS OFFICE 2016和WPS OFFICE教育专版。");
                         }
-                        dTotalScore = -1;
+                        bGroupErr = true;
                     }
                     finally
                     {
@@ -403,6 +405,11 @@ namespace DalmeNo
 
                         CloseApp(sPointGroup.OfficeType);
                     }
+                }
+
+                if (bGroupErr)
+                {
+                    dTotalScore = -1;
                 }
 
                 //填充信息
