@@ -222,12 +222,11 @@ namespace DalmeNo.OpenXML
                                         if (instructionResult.Contains("MERGEFIELD"))
                                         {
                                             isFind = true;
-                                            // This keeps the text after the first 10 characters,
-                                            // on the assumption that the instruction begins with
-                                            // "MERGEFIELD". For " MERGEFIELD Name " it keeps "ELD
-                                            // Name ", because the leading space shifts the cut.
+                                            // This keeps the text after the "MERGEFIELD" keyword,
+                                            // wherever it begins. For " MERGEFIELD Name " it keeps
+                                            // " Name ".
                                             // The trailing ',' separates the collected names.
-                                            fieldRunText = fieldRunText + instructionResult.Substring("MERGEFIELD".Length, instructionResult.Length - "MERGEFIELD".Length) + ",";
+                                            fieldRunText = fieldRunText + instructionResult.Substring(instructionResult.IndexOf("MERGEFIELD") + "MERGEFIELD".Length) + ",";
                                             break;
                                         }
                                     }
@@ -571,7 +570,7 @@ namespace DalmeNo.OpenXML
                             else
                             {
                                 // A paragraph without pStyle takes the default paragraph style.
-                                // That style is looked up by its id "Paragraph".
+                                // That style is looked up by its type "Paragraph".
                                 styleName = GetDefaultStyleName("Paragraph", DocPart);
                             }
                             if (styleName == style)
@@ -910,7 +909,7 @@ namespace DalmeNo.OpenXML
                                         if (title.ToLower().Contains(Find.ToLower()))
                                         {
                                             pp = documentBodyDefault.Descendants<Paragraph>().ElementAtOrDefault(nLoopCounter).ParagraphProperties;
-                                            if (pp != null && pp.ParagraphMarkRunProperties.Descendants<RunFonts>().FirstOrDefault() != null)
+                                            if (pp != null && pp.ParagraphMarkRunProperties != null && pp.ParagraphMarkRunProperties.Descendants<RunFonts>().FirstOrDefault() != null)
                                             {
                                                 // The East Asian font on the paragraph mark of the
                                                 // matching paragraph becomes the sample. Reading
@@ -920,21 +919,18 @@ namespace DalmeNo.OpenXML
                                             }
                                         }
                                         int newNLoopCounter = nLoopCounter;
-                                        // This inner loop reuses the outer counter and runs it to
-                                        // MaxDefault. The outer loop therefore ends after this
-                                        // paragraph.
-                                        for (nLoopCounter = NLoopMain; nLoopCounter < MaxDefault; nLoopCounter++)
+                                        // This inner loop reuses the outer counter, which is
+                                        // restored after it. It runs only while the sample font
+                                        // is still unique.
+                                        for (nLoopCounter = NLoopMain; IsTrue && nLoopCounter < MaxDefault; nLoopCounter++)
                                         {
                                             if (nLoopCounter == newNLoopCounter)
                                             {
-                                                // Skips the matching paragraph itself. If it is the
-                                                // last paragraph, the index passes the end,
-                                                // ElementAtOrDefault gives null, and the next line
-                                                // throws.
-                                                nLoopCounter = nLoopCounter + 1;
+                                                // Skips the matching paragraph itself.
+                                                continue;
                                             }
                                             pp = documentBodyDefault.Descendants<Paragraph>().ElementAtOrDefault(nLoopCounter).ParagraphProperties;
-                                            if (pp != null && (pp.ParagraphMarkRunProperties.Descendants<RunFonts>().FirstOrDefault() != null && pp.ParagraphMarkRunProperties.Descendants<RunFonts>().FirstOrDefault().EastAsia != null))
+                                            if (pp != null && pp.ParagraphMarkRunProperties != null && (pp.ParagraphMarkRunProperties.Descendants<RunFonts>().FirstOrDefault() != null && pp.ParagraphMarkRunProperties.Descendants<RunFonts>().FirstOrDefault().EastAsia != null))
                                             {
                                                 string chineseExample1 = pp.ParagraphMarkRunProperties.Descendants<RunFonts>().FirstOrDefault().EastAsia.Value;
                                                 // Any other paragraph whose mark uses the same East
@@ -946,6 +942,7 @@ namespace DalmeNo.OpenXML
                                                 }
                                             }
                                         }
+                                        nLoopCounter = newNLoopCounter;
                                         if (IsTrue == true)
                                         {
                                             _KsAnswer.KsAnswerTxt = "true";
@@ -964,7 +961,7 @@ namespace DalmeNo.OpenXML
             return _KsAnswer;
         }
         /// <summary>
-        /// Returns the display name of the style whose id equals StyleType and that carries
+        /// Returns the display name of the style whose type equals StyleType and that carries
         /// w:default. If several styles match, the last one wins. Returns empty when there is no
         /// match.
         /// </summary>
@@ -982,7 +979,7 @@ namespace DalmeNo.OpenXML
             for (int nLoopCounter = 0; nLoopCounter < styleCount; nLoopCounter++)
             {
                  sRun = sty.Elements<DocumentFormat.OpenXml.Wordprocessing.Style>().ElementAtOrDefault(nLoopCounter);
-                if (sRun.StyleId.ToString().Equals(StyleType) && sRun.Default!=null)
+                if (sRun.Type != null && sRun.Type.InnerText.Equals(StyleType, StringComparison.OrdinalIgnoreCase) && sRun.Default!=null)
                 {
                     value = sRun.StyleName.Val.ToString();
                     value2Store = GetStyleName(value);
