@@ -436,10 +436,9 @@ namespace DalmeNo.OpenXML
                                 try
                                 {
                                     int pic12 = Convert.ToInt32(numberingDefinitionsPart.Numbering.Descendants<DocumentFormat.OpenXml.Wordprocessing.FontSize>().FirstOrDefault().Val.Value);
-                                    // This division is between integers, so odd half-point sizes
-                                    // lose the half. A value of 21 gives "10", not "10.5", which
-                                    // differs from the Points branch.
-                                    kaOStr.KsAnswerTxt = (pic12 / 2).ToString();
+                                    // Dividing as double keeps the half of odd half-point sizes.
+                                    // A value of 21 gives "10.5", as in the Points branch.
+                                    kaOStr.KsAnswerTxt = (pic12 / 2d).ToString();
                                 }
                                 catch (Exception exOfpic12)
                                 {
