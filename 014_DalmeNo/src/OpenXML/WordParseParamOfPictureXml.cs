@@ -220,7 +220,7 @@ namespace DalmeNo.OpenXML
                                 if (Define1.Contains("UpdateMode"))
                                 {
                                     objKs += string.Format("UpdateMode：{0}|",
-                                        oleObj.UpdateMode.Value.ToString());
+                                        oleObj.UpdateMode == null ? "" : oleObj.UpdateMode.Value.ToString());
                                 }
                                 if (Define1.Contains("大小"))
                                 {
