@@ -76,10 +76,10 @@ namespace DalmeNo.OpenXML
                                 break;
                             }
 
-                            // Case and spaces are removed from both the pattern and the text
+                            // Case is ignored and spaces are removed from both the pattern and the text
                             // before matching, so Find is treated as a regex on that normalised
                             // text.
-                            ksReg = new Regex(Find.ToUpper().Replace(" ", ""));
+                            ksReg = new Regex(Find.Replace(" ", ""), RegexOptions.IgnoreCase);
                             CoutF = ksReg.Matches(s.InnerText.ToUpper().Replace(" ", "")).Count;
                             // Succeeds once any single table holds at least Count matches; matches
                             // are not added up across tables.
