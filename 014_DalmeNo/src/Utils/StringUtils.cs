@@ -335,7 +335,7 @@ namespace DalmeNo.Utils
             }
             else if (operParam.OperType == (int)EnmOperType.包含)
             {
-                if (strSrc.ToUpper().Contains(strAnswer.ToUpper()))
+                if (strAnswer.ToUpper().Contains(strSrc.ToUpper()))
                 {
                     return true;
                 }
