@@ -293,9 +293,9 @@ namespace RalsaNia.DB
                     ReadDataStartPos = GetDataPos + MarkStart.Length;     //存储下次查找的位置
                 }
             }
-            // The length leaves out the final character of the content; the text is taken from
+            // The length runs to the end of the content; the text is taken from
             // just past the chosen start marker.
-            string AnalyticalContentTemp = AnalyticalContent.Substring(ReadDataStartPos, AnalyticalContent.Length - ReadDataStartPos - 1);  //从开始位置截取字符串
+            string AnalyticalContentTemp = AnalyticalContent.Substring(ReadDataStartPos, AnalyticalContent.Length - ReadDataStartPos);  //从开始位置截取字符串
             // Only the text up to the next start marker is kept, so the answer is the part between
             // this occurrence and the next one.
             string[] ArrAnalyticalBootLoader = AnalyticalContentTemp.Replace(MarkStart, "@@##%").Split(new string[] { "@@##%" }, StringSplitOptions.RemoveEmptyEntries);
