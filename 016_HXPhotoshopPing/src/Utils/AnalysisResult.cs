@@ -61,7 +61,7 @@ namespace HXPhotoshopPing.Utils
         {
             get
             {
-                _intIndex = 0; 
+                _intIndex = 0; _MsgInfo = "";
                 GenerateMsgInfo(_ResultInfo); return _MsgInfo;
             }
         }
