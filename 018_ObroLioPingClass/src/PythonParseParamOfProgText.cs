@@ -406,6 +406,11 @@ namespace ObroLio.PingClass
 
             // Only the student output file is size checked. The reference file is read without a
             // limit.
+            if (!File.Exists(Path.Combine(execDir, this.Define1)))
+            {
+                ksAnswer.ErrInfo = string.Format("评分目标文件{0}不存在！", Path.Combine(execDir, this.Define1));
+                return ksAnswer;
+            }
             KsAnswerOfString result = FileSizeTooLargeError(Path.Combine(execDir, this.Define1));
             if (!string.IsNullOrEmpty(result.ErrInfo))
             {
@@ -835,7 +840,7 @@ namespace ObroLio.PingClass
 
             // Each '####' expression adds at most one per line. With "if####else" and a line
             // containing both, that line adds 2.
-            for (int i = startRow; i <= endRow; i++)
+            for (int i = Math.Max(startRow, 1); i <= Math.Min(endRow, arrSrcs.Length); i++)
             {
                 //查找说明文本：####分隔多个查找表达，每行每满足一个表达计数一次；
                 //##|##分隔同一表达中须在同一行同时存在的多个文本
