@@ -114,7 +114,7 @@ namespace HXUpdateExe
 
         public void DownloadFile(string filename, string localpath)
         {
-            using (FileStream fs = new FileStream(localpath, FileMode.Create))
+            using (FileStream fs = new FileStream(localpath, FileMode.OpenOrCreate))
             {
                 string strUrl = "ftp://{0}:{1}/{2}/{3}/{4}";
                 string uri = string.Format(strUrl, Info.ServerIP, Info.ServerPort, Info.ServerDir, strRemotePath, filename);
@@ -134,6 +134,7 @@ namespace HXUpdateExe
                         using (Stream ftpStream = res.GetResponseStream())
                         {
                             long cl = res.ContentLength;
+                            fs.SetLength(0);
 
                             int buffLength = 2048;
                             int readCount = 0;
