@@ -118,7 +118,7 @@ namespace HXUpdateExe
                         if (tmpStr == "" || tmpStr.StartsWith("--") || blockComment)
                             continue;
 
-                        if (tmpStr.ToLower().StartsWith("go"))
+                        if (System.Text.RegularExpressions.Regex.IsMatch(tmpStr, @"^go\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
                         {
                             sqlArray.Add(sql);
                             sql = "";
