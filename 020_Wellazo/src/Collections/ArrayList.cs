@@ -54,19 +54,22 @@ namespace Wellazo.Collections {
 
     public void Add(T item) {
       // Advance head, wrapping to slot 0 at the end of the array.
-      head = (head + 1)==_array.Length ? 0 : head + 1;
+      var next = (head + 1)==_array.Length ? 0 : head + 1;
       // When head catches up with tail, every slot is taken, so the array is replaced by one twice
       // as long.
-      if (head == tail)
+      if (head != -1 && next == tail)
       {
         var a2 = new T[_array.Length << 1];
-        Array.Copy(_array, head, a2, 0, _array.Length-head);
-        Array.Copy(_array, 0, a2, _array.Length - tail, head);
+        Array.Copy(_array, tail, a2, 0, _array.Length-tail);
+        Array.Copy(_array, 0, a2, _array.Length - tail, tail);
         // copy new to new array
         a2[_array.Length] = item;
+        head = _array.Length;
+        tail = 0;
         _array = a2;
       }
       else {
+        head = next;
         _array[head] = item;
       }
     }
@@ -140,10 +143,10 @@ namespace Wellazo.Collections {
     }
 
     public bool Append(T[] datas, int offset, int len) {
-      // Capacity starts at datas.Length and doubles until it holds Count+len. For example, datas
-      // 10, Count 30 and len 10 give 10, 20, 40.
+      // Capacity starts at the current array length and doubles until it holds Count+len. For
+      // example, length 16, Count 10 and len 10 give 16, 32.
       var newLen = len + Count;
-      var size = datas.Length;
+      var size = _array.Length;
       if (size < newLen) {
         while (size < newLen) {
           size <<= 1;
@@ -153,13 +156,15 @@ namespace Wellazo.Collections {
         CopyTo(a2, 0);
         Array.Copy(datas, offset, a2, Count, len);
         _array = a2;
+        tail = 0;
+        head = newLen - 1;
       }
       else {
         if (headBefore) {
           Array.Copy(datas, offset, _array, head+1, len);
         }
         else {
-          var size2 = _array.Length - head-1;
+          var size2 = Math.Min(_array.Length - head-1, len);
           var ll = len - size2;
           if (size2 > 0) {
             Array.Copy(datas, offset, _array, head + 1, size2);
@@ -170,6 +175,7 @@ namespace Wellazo.Collections {
           }
 
         }
+        head = (head + len) % _array.Length;
       }
 
       // Always returns true.
