@@ -58,8 +58,11 @@ namespace Wellazo.Collections {
       if (-1 == front)
         return null;
       // Taking the last byte marks the queue empty.
-      if (front == tail)
-        front = -1;
+      if (front == tail) {
+        var last = buffer[tail];
+        Clear();
+        return last;
+      }
       return buffer[Tail++];
     }
 
