@@ -54,7 +54,7 @@ namespace Wellazo.Collections {
 
     /// <summary>
     /// Output is sorted by key, and equal keys share a rank. For example, keys 1, 2, 2, 3 give
-    /// ranks 0, 0, 0, 2. Empty data yields nothing.
+    /// ranks 0, 1, 1, 3. Empty data yields nothing.
     /// </summary>
     public static IEnumerable<(T item, int rank)> Rank<T>(IEnumerable<T> data, Func<T, IComparable> keySelector) {
       var ts = data.OrderBy(keySelector).ToList();
@@ -67,7 +67,7 @@ namespace Wellazo.Collections {
         var ret = keySelector(ts[i - 1]).CompareTo(keySelector(ts[i]));
         if (ret != 0) {
           var t = ts[i];
-          idx = i - 1;
+          idx = i;
           yield return (t, idx);
         }
         else {
