@@ -28,6 +28,20 @@ namespace Wellazo.Collections
             get { return base.Values; }
         }
 
+        public new V this[T key]
+        {
+            get { return base[key]; }
+            set
+            {
+                lock (this)
+                {
+                    if (!base.ContainsKey(key))
+                        this.KeysList.Add(key);
+                    base[key] = value;
+                }
+            }
+        }
+
         public new void Add(KeyValuePair<T,V> item)
         {
             lock (this)
