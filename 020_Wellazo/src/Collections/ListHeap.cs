@@ -38,8 +38,10 @@ namespace Wellazo.Collections
         /// </summary>
         public void Peek(int len)
         {
-
-            RemoveRange(0, len);
+            lock (this)
+            {
+                RemoveRange(0, len);
+            }
         }
 
         /// <summary>
@@ -48,19 +50,19 @@ namespace Wellazo.Collections
         /// </summary>
         public bool Pop(out T e)
         {
-            if (Count > 0)
+            lock (this)
             {
-                lock (this)
+                if (Count > 0)
                 {
                     e = this[0];
                     RemoveAt(0);
+                    return true;
                 }
-                return true;
-            }
-            else
-            {
-                e = default(T);
-                return false;
+                else
+                {
+                    e = default(T);
+                    return false;
+                }
             }
         }
 
@@ -81,7 +83,10 @@ namespace Wellazo.Collections
 
         public bool Push(T elem)
         {
-            Add(elem);
+            lock (this)
+            {
+                Add(elem);
+            }
             return true;
         }
 
@@ -91,7 +96,10 @@ namespace Wellazo.Collections
         /// </summary>
         public bool Push(T[] items, int offset = 0, int len = -1)
         {
-            AddRange(len < 0 ? items.Skip(offset) : items.Skip(offset).Take(len));
+            lock (this)
+            {
+                AddRange(len < 0 ? items.Skip(offset) : items.Skip(offset).Take(len));
+            }
             return true;
         }
     }
