@@ -62,12 +62,12 @@ namespace Wellazo.Collections.Trees
                 // twice does not add the node twice.
                 if (parent != value)
                 {
-                    parent = value;
                     //如果没有父亲，并且指令不是移除节点（设置pareht为null），那么就加入树中。
-                    if (parent != null)
+                    if (value != null)
                     {
-                        parent.Add(this);
+                        value.Add(this);
                     }
+                    parent = value;
                 }
             }
         }
