@@ -49,12 +49,12 @@ namespace Wellazo.Expressions
         [Priority(40)]
         Mulity,
         /// <summary>
-        /// Divide is pinned to 8, which is the value it would get anyway after Mulity = 7; Not
-        /// follows as 9.
+        /// Divide takes the value right after Mulity; Not
+        /// follows as the next one.
         /// </summary>
         [EnumString("/")]
         [Priority(40)]
-        Divide = 8,
+        Divide,
        
         //一元运算符
         [EnumString("~")]
