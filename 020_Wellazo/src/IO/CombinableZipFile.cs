@@ -48,7 +48,7 @@ namespace Wellazo.IO
             // The trace file is written before zipping so that it goes into the archive, then
             // deleted from dir.
             File.WriteAllLines(traceFileName, l.Select(o => o.ToString()).ToArray());
-            using (var f = new FileStream(filename, FileMode.OpenOrCreate))
+            using (var f = new FileStream(filename, FileMode.Create))
             {
                 ZipFileHelper.CreateZip(dir, f);
                 f.Close();
@@ -68,10 +68,17 @@ namespace Wellazo.IO
             var dir = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString());
             {
                 Directory.CreateDirectory(dir);
-                // ExtractToDirectory throws on existing files, so two archives that share an entry
-                // make this call fail.
+                // ExtractToDirectory throws on existing files, so this archive is extracted apart
+                // and then copied over the target's entries.
                 f.Extract(dir);
-                s.Extract(dir);
+                var sdir = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString());
+                Directory.CreateDirectory(sdir);
+                s.Extract(sdir);
+                foreach (var d in Directory.GetDirectories(sdir, "*", SearchOption.AllDirectories))
+                    Directory.CreateDirectory(Path.Combine(dir, d.Substring(sdir.Length + 1)));
+                foreach (var p in Directory.GetFiles(sdir, "*", SearchOption.AllDirectories))
+                    File.Copy(p, Path.Combine(dir, p.Substring(sdir.Length + 1)), true);
+                new DirectoryInfo(sdir).DeleteForce(null);
                 // This throws if this archive contains no trace file.
                 foreach (var c in File.ReadAllLines(Path.Combine(dir, TraceFileName)))
                 {
