@@ -24,10 +24,15 @@ namespace Wellazo.IO
                 {
                     var trg = new FileInfo(targetpath);
 
-                    // With a method other than Replace, an existing target file makes File.Move
-                    // throw.
-                    if (File.Exists(targetpath) && method == FileCombineMethod.Replace)
-                        File.Delete(targetpath);
+                    // An existing target file is replaced under Replace, under New only when the
+                    // source is newer, and otherwise kept with the source file left in place.
+                    if (File.Exists(targetpath))
+                    {
+                        if (method == FileCombineMethod.Replace || (method == FileCombineMethod.New && f.LastWriteTimeUtc > trg.LastWriteTimeUtc))
+                            File.Delete(targetpath);
+                        else
+                            continue;
+                    }
                     if (!Directory.Exists(trg.DirectoryName))
                         Directory.CreateDirectory(trg.DirectoryName);
                     File.Move(item.FullName, targetpath);
