@@ -8,18 +8,18 @@ namespace Wellazo.IO
     public static class ZipFileHelper
     {
         /// <summary>
-        /// Each entry is named by the full path of its file, not by a path relative to sourcepath.
+        /// Each entry is named by the full path of its file when useAbsolutePath is true, otherwise by the given file name.
         /// </summary>
         public static void CreateZip(Stream baseStream, string sourcepath, string[] files, bool useAbsolutePath = false)
         {
-            var currentpath = new Uri(sourcepath + "\\");
+            var currentpath = new Uri(Path.GetFullPath(sourcepath) + "\\");
             // leaveOpen is true, so the caller still owns and must dispose baseStream.
             using (var zcfile = new ZipArchive(baseStream, ZipArchiveMode.Create, true))
             {
                 foreach (var f in files)
                 {
                     var file = Path.Combine(sourcepath, f);
-                    zcfile.CreateEntryFromFile(file, file);
+                    zcfile.CreateEntryFromFile(file, useAbsolutePath ? file : f);
                 }
             }
         }
@@ -57,7 +57,11 @@ namespace Wellazo.IO
                     }
                 }
                 else
-                    entry.ExtractToFile(ResolveEntryPath(path, entry.FullName), @override);
+                {
+                    var target = ResolveEntryPath(path, entry.FullName);
+                    Directory.CreateDirectory(Path.GetDirectoryName(target));
+                    entry.ExtractToFile(target, @override);
+                }
                 yield return entry.FullName;
             }
         }
