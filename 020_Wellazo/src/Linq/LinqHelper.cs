@@ -8,12 +8,12 @@ namespace Wellazo.Linq
     {
         public static IEnumerable<R> FullOuterJoin<T1, T2, K, R>(this IEnumerable<T1> left, IEnumerable<T2> right, Func<T1, K> leftkey, Func<T2, K> rightkey, Func<T1, T2, R> result)
         {
-            // Union removes duplicate results, so matched pairs produced by both sides appear
-            // once. It also collapses results that are genuinely equal.
-            return left.LeftJoin(right, leftkey, rightkey, result).Union(right.LeftJoin(left, rightkey, leftkey, (r, l) =>
+            // The left join yields every left item; right items with no match in left are
+            // appended, so matched pairs appear once and equal results are all kept.
+            return left.LeftJoin(right, leftkey, rightkey, result).Concat(right.GroupJoin(left, rightkey, leftkey, (r, l) =>
             {
-                return result(l, r);
-            }));
+                return new { r, matched = l.Any() };
+            }).Where(a => !a.matched).Select(a => result(default(T1), a.r)));
         }
 
         public static IEnumerable<R> LeftJoin<T1, T2, K, R>(this IEnumerable<T1> outer, IEnumerable<T2> inner, Func<T1, K> leftkey, Func<T2, K> rightkey, Func<T1, T2, R> result)
