@@ -14,7 +14,7 @@ namespace Wellazo.Mathematics
             var l = linearspan.Keys.ToList();
             // Outside the key range the result is clamped to the end values. Calling this with an
             // empty dictionary throws.
-            if (s > l.Last())
+            if (s >= l.Last())
             {
                 return linearspan.Last().Value;
             }
@@ -31,8 +31,7 @@ namespace Wellazo.Mathematics
                     return ((linearspan[l[i + 1]] - linearspan[l[i]]) / (l[i + 1] - l[i])) * (s - l[i]) + linearspan[l[i]];
                 }
             }
-            // An s equal to the last key falls through to here and returns 0, not that key's
-            // value.
+            // Only an s that is not a number falls through to here and returns 0.
             return 0;
         }
 
@@ -44,12 +43,12 @@ namespace Wellazo.Mathematics
             }
             for (var i = 0; i < linear.Count(); i++)
             {
-                if (s > linear.ElementAt(i))
+                if (s <= linear.ElementAt(i))
                 {
-                    return i + 1;
+                    return i;
                 }
             }
-            return 0;
+            return linear.Count;
         }
     }
 }
