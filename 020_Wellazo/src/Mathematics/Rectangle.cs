@@ -26,11 +26,11 @@ namespace Wellazo.Mathematics
         }
 
         /// <summary>
-        /// This hash is not derived from the corners, so equal rectangles may hash differently.
+        /// This hash is derived from both corners regardless of order, so equal rectangles hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.Corner1.GetHashCode() ^ this.Corner2.GetHashCode();
         }
     }
 }
