@@ -12,9 +12,10 @@ public class NumberFormatter : IFormatProvider, ICustomFormatter
     /// </summary>
     public string Format(string fmt, object arg, IFormatProvider provider)
     {
-        if (!fmt.StartsWith("A")) return (arg as IFormattable) != null ? (arg as IFormattable).ToString(fmt, provider) : arg.ToString();
+        if (fmt == null || !fmt.StartsWith("A")) return (arg as IFormattable) != null ? (arg as IFormattable).ToString(fmt, provider) : arg.ToString();
         if (fmt.Length == 1) return (arg is double || arg is float) ? ConvertExtension.To<decimal>(arg).ToString() : arg.ToString();
 
-        return string.Format("{0:f" + fmt.Substring(1) + "}", arg).Trim(new char[] { '0' });
+        var s = string.Format("{0:f" + fmt.Substring(1) + "}", arg);
+        return (s.Contains(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator) ? s.TrimEnd('0') : s).TrimStart('0');
     }
 }
