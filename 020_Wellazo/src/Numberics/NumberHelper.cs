@@ -20,20 +20,14 @@ public static class NumberHelper
     }
 
     /// <summary>
-    /// The array has number / max slots: the first number % max hold max - 1 and the rest hold max.
-    /// For 10 and 3 this gives [2, 3, 3].
+    /// The array has as few slots as hold number with at most max in each, and the slots differ by
+    /// at most one, the larger first. For 10 and 3 this gives [3, 3, 2, 2].
     /// </summary>
     public static int[] SplitInt(this int number, int max)
     {
-        var re = new int[number / max];
+        var re = new int[(number + max - 1) / max];
 
-        var bb = max - 1;
-        var mod = number % max;
-
-        for (int i = 1; i <= mod; i++) re[i - 1] = bb;
-
-
-        for (int i = mod; i < re.Length; i++) re[i] = max;
+        for (int i = 0; i < re.Length; i++) re[i] = number / re.Length + (i < number % re.Length ? 1 : 0);
 
         return re;
     }
