@@ -163,7 +163,7 @@ public static class ObjectHelper
         }
         else
         {
-            return regex != null ? string.Format(regex, value) : value?.ToString();
+            return regex != null ? string.Format("{0:" + regex + "}", value) : value?.ToString();
         }
     }
             
@@ -211,7 +211,7 @@ public static class ObjectHelper
         foreach (string str in dictionary.Keys)
         {
             // Only the first member found with each key is used.
-            var memberInfos = type.GetMember(str.ToString(), BindingFlags.SetField | BindingFlags.SetProperty);
+            var memberInfos = type.GetMember(str.ToString(), BindingFlags.Public | BindingFlags.Instance | BindingFlags.SetField | BindingFlags.SetProperty);
 
             if (memberInfos.Length == 0)
                 continue;
@@ -220,25 +220,24 @@ public static class ObjectHelper
 
             if (memeber is PropertyInfo p)
             {
-                p.SetValue(target, CreateFrom(dictionary[str], memberInfos[0].DeclaringType), null);
+                p.SetValue(target, CreateFrom(dictionary[str], p.PropertyType), null);
             }
             else if (memeber is FieldInfo field)
             {
-                field.SetValue(target, CreateFrom(dictionary[str], memberInfos[0].DeclaringType));
+                field.SetValue(target, CreateFrom(dictionary[str], field.FieldType));
             }
         }
 
         return target;
     }
     /// <summary>
-    /// Given a type, the object must be a strict subclass of it or null is returned; an instance of
-    /// exactly that type also gives null.
+    /// Given a type, the object must be an instance of it or null is returned.
     /// </summary>
     public static object? CreateFrom(object obj, Type type = null)
     {
         
         if (type != null) {
-            if (!obj.GetType().IsSubclassOf(type)) return null;    
+            if (!type.IsInstanceOfType(obj)) return null;    
         }
         
        
