@@ -32,11 +32,11 @@ namespace Wellazo.Operations.Comparisons
                 case CompareOperation.Greate:
                     return x.HasValue && (!y.HasValue || x.Value.CompareTo(y.Value, scale, floatCompare) > 0);
                 case CompareOperation.LessEqual:
-                    return (!x.HasValue) || (x.Value.CompareTo(y.Value, scale, floatCompare) <= 0);
+                    return (!x.HasValue) || (y.HasValue && x.Value.CompareTo(y.Value, scale, floatCompare) <= 0);
                 case CompareOperation.Less:
-                    return (!x.HasValue && y.HasValue) || (x.HasValue && x.Value.CompareTo(y.Value, scale, floatCompare) < 0);
+                    return (!x.HasValue && y.HasValue) || (x.HasValue && y.HasValue && x.Value.CompareTo(y.Value, scale, floatCompare) < 0);
                 case CompareOperation.GreateEqaul:
-                    return (!x.HasValue && !y.HasValue) || (x.HasValue && x.Value.CompareTo(y.Value, scale, floatCompare) >= 0);
+                    return (!x.HasValue && !y.HasValue) || (x.HasValue && (!y.HasValue || x.Value.CompareTo(y.Value, scale, floatCompare) >= 0));
                 default:
                     return false;
             }
@@ -63,11 +63,11 @@ namespace Wellazo.Operations.Comparisons
                 case CompareOperation.Greate:
                     return x.HasValue ? (!y.HasValue ? true : x.Value.CompareTo(y.Value, scale, FloatCompareMethod.ScaleRound) > 0) : false;
                 case CompareOperation.LessEqual:
-                    return !x.HasValue || x.Value.CompareTo(y.Value, scale, FloatCompareMethod.ScaleRound) <= 0;
+                    return !x.HasValue || (y.HasValue && x.Value.CompareTo(y.Value, scale, FloatCompareMethod.ScaleRound) <= 0);
                 case CompareOperation.Less:
-                    return (!x.HasValue && y.HasValue) ? true : (x.HasValue ? x.Value.CompareTo(y.Value, scale, FloatCompareMethod.ScaleRound) < 0 : false);
+                    return (!x.HasValue && y.HasValue) ? true : (x.HasValue && y.HasValue ? x.Value.CompareTo(y.Value, scale, FloatCompareMethod.ScaleRound) < 0 : false);
                 case CompareOperation.GreateEqaul:
-                    return !(x.HasValue || y.HasValue) ? true : (x.HasValue ? x.Value.CompareTo(y.Value, scale, FloatCompareMethod.ScaleRound) >= 0 : false);
+                    return !(x.HasValue || y.HasValue) ? true : (x.HasValue ? (!y.HasValue || x.Value.CompareTo(y.Value, scale, FloatCompareMethod.ScaleRound) >= 0) : false);
                 default:
                     return false;
             }
@@ -116,19 +116,19 @@ namespace Wellazo.Operations.Comparisons
             }
             else if (compareResult < 0)
             {
-                // Smaller values pass for any op containing the LessEqual or NotEqual bits.
+                // Smaller values pass for any op containing the LessEqual bits, and for Less and NotEqual.
                 if (op.HasFlag(CompareOperation.LessEqual))
                     return true;
-                if (op.HasFlag(CompareOperation.NotEqual))
+                if (op == CompareOperation.NotEqual || op == CompareOperation.Less)
                     return true;
                 return false;
             }
             else
             {
-                // Greater values pass for any op containing the GreateEqaul or NotEqual bits.
+                // Greater values pass for any op containing the GreateEqaul bits, and for Greate and NotEqual.
                 if (op.HasFlag(CompareOperation.GreateEqaul))
                     return true;
-                if (op.HasFlag(CompareOperation.NotEqual))
+                if (op == CompareOperation.NotEqual || op == CompareOperation.Greate)
                     return true;
                 return false;
             }
@@ -173,13 +173,13 @@ namespace Wellazo.Operations.Comparisons
                     // A set x is greater than a null y.
                     return x.HasValue ? (y.HasValue ? x.Value.CompareTo(y.Value) > 0 : true) : false;
                 case CompareOperation.LessEqual:
-                    return !x.HasValue || x.Value.CompareTo(y.Value) <= 0;
+                    return !x.HasValue || (y.HasValue && x.Value.CompareTo(y.Value) <= 0);
                 case CompareOperation.Less:
                     // A null x is less than a set y.
-                    return (!x.HasValue && y.HasValue) ? true : (x.HasValue ? x.Value.CompareTo(y.Value) < 0 : false);
+                    return (!x.HasValue && y.HasValue) ? true : (x.HasValue && y.HasValue ? x.Value.CompareTo(y.Value) < 0 : false);
                 case CompareOperation.GreateEqaul:
                     // Two nulls satisfy GreateEqaul, while a null x against a set y does not.
-                    return !(x.HasValue || y.HasValue) ? true : (x.HasValue ? x.Value.CompareTo(y.Value) >= 0 : false);
+                    return !(x.HasValue || y.HasValue) ? true : (x.HasValue ? (!y.HasValue || x.Value.CompareTo(y.Value) >= 0) : false);
                 default:
                     return false;
             }
