@@ -48,9 +48,13 @@ namespace Wellazo.Reflection
             if (!t.IsGenericType || gd == null)
                 return null;
             if (!IsGenericInterfaceOf(t, gd))
-                return t.GetInterfaces().Where(o => o.IsGenericType && o.GetGenericTypeDefinition() == gd).FirstOrDefault()?.GetGenericArguments();
-            // t's own arguments are returned, for example Dictionary<string,int> against
-            // IDictionary<,> gives [string, int].
+                return null;
+            var it = t.GetGenericTypeDefinition() == gd ? null
+                : t.GetInterfaces().Where(o => o.IsGenericType && o.GetGenericTypeDefinition() == gd).FirstOrDefault();
+            if (it != null)
+                return it.GetGenericArguments();
+            // A matching interface's arguments are used, for example Dictionary<string,int> against
+            // IDictionary<,> gives [string, int]; otherwise t's own arguments are returned.
             return t.GetGenericArguments();
         }
 
