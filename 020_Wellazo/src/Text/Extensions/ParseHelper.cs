@@ -48,11 +48,23 @@ namespace Wellazo.Text.Extensions
         /// <returns></returns>
         public static object ParseTo(this string str,Type type)
         {
-            // Only string is matched against type; any other text is tried as int, then bool, then
-            // double. So "5" gives an int 5 and "abc" gives null.
+            // string, double, long and bool are matched against type; for any other type the text is
+            // tried as int, then bool, then double. So "5" gives an int 5 and "abc" gives null.
             if(type == typeof(string))
             {
                 return str as object;
+            }
+            else if(type == typeof(double))
+            {
+                return double.TryParse(str, out var dv) ? (object)dv : null;
+            }
+            else if(type == typeof(long))
+            {
+                return long.TryParse(str, out var lv) ? (object)lv : null;
+            }
+            else if(type == typeof(bool))
+            {
+                return bool.TryParse(str, out var bv) ? (object)bv : null;
             }
             else if(int.TryParse(str,out var value))
             {
