@@ -10,14 +10,15 @@ namespace Wellazo.Text
            Regex.Match(str);
            // A pattern that matches the empty string at position 0 yields an empty value, which is
            // treated as no match, so len stays 0 and the reader does not move.
-           var macthString = Regex.Match(str)?.Value ?? string.Empty;
+           var match = Regex.Match(str);
+           var macthString = match.Success && match.Index == 0 ? match.Value : string.Empty;
            if(macthString == string.Empty || ParseFunc == null || !ParseFunc(macthString, out var val))
             {
                 len = 0;
                 return new TypeReadResult< T> { ReadAny = false };
             }
                 
-                // len is the length of the regex match, which need not start at position 0, so the
+                // len is the length of the regex match, which starts at position 0, so the
                 // reader advances by it from the current position.
                 len = macthString.Length;
                 return new TypeReadResult<T> { ReadAny = true, Value = val};
