@@ -18,6 +18,11 @@ namespace Wellazo.Text.Serializers.Attributes
         public PositionType Position { get; set; }
 
         /// <summary>
+        /// 字典内容项的分割符号
+        /// </summary>
+        public string Split { get; set; }
+
+        /// <summary>
         /// 构造字典属性特性标签
         /// </summary>
         /// <param name="keySplit">字典Key的分割符号</param>
@@ -29,6 +34,7 @@ namespace Wellazo.Text.Serializers.Attributes
             Position = position;
             // Every dictionary entry segment must contain this text.
             KeySplit = keySplit;
+            Split = split;
         }
     }
 }
