@@ -64,6 +64,10 @@ namespace Wellazo.Text
             // Leading repeats of the separator are skipped before deciding whether the word is
             // quoted.
             ReadSkipStrings(split);
+            if (Current >= Content.Length)
+            {
+                return new TypeReadResult<string> { ReadAny = false, Value = null };
+            }
             int cur = Current;
             if (StartWith(begin))
             {
@@ -189,9 +193,9 @@ namespace Wellazo.Text
                 result = new TypeReadResult<T> { Value = (T)(object)e, ReadAny = l != 0 };
             } else if (typeof(T).Equals(typeof(string)))
             {
-                // Strings have no matcher, so all remaining text is taken; ReadAllString already
-                // moved Current, and then l moves it again past the end.
-                var s = this.ReadAllString();
+                // Strings have no matcher, so all remaining text is taken and l moves Current to
+                // the end.
+                var s = new TypeReadResult<string> { ReadAny = true, Value = str };
                 result =(TypeReadResult<T>) (object) s;
                 l = s.Value.Length;
             } 
@@ -227,6 +231,8 @@ namespace Wellazo.Text
             while((val = this.Read<T>()) != null)
             {
                 yield return val;
+                if (!val.ReadAny && split == null)
+                    break;
                 if (split != null)
                 {
                     var s = this.ReadSome(split);
