@@ -408,7 +408,7 @@ namespace Wellazo.Text
             int nextstart = (method == ReplaceMethod.ForeOverride && dest.Length > len)
                 || (method == ReplaceMethod.BackOverride && dest.Length < len) ? 
                  start + dest.Length : start + len;
-            sb.Append((method == ReplaceMethod.BackOverride)? dest.SubRange(0, len): dest);
+            sb.Append((method == ReplaceMethod.BackOverride && dest.Length > len)? dest.Substring(0, len): dest);
             sb.Append(source.Substring(nextstart));
             return sb.ToString();
         }
