@@ -21,11 +21,11 @@ namespace Wellazo.Web
         MaxAge,
 
         /// <summary>
-        /// Description holds "max_stale" with an underscore, and that exact text is what gets
+        /// Description holds "max-stale" with a hyphen, and that exact text is what gets
         /// emitted.
         /// </summary>
         [HttpHeaderAttribute(HttpHeaderTargetType.Request)]
-        [Description("max_stale")]
+        [Description("max-stale")]
         MaxStale,
 
         [HttpHeaderAttribute(HttpHeaderTargetType.Request)]
