@@ -67,7 +67,7 @@ namespace Wellazo.CodeDom
         public static Type DynamicType(IDictionary<string, Type> properties)
         {
             var template = new DynamicTypeTemplate(properties);
-            var assemb = DynamicAssemblyBuilder.DynamicAssembly(template);
+            var assemb = DynamicAssemblyBuilder.DynamicAssembly(template, properties.Values.ToArray());
             var type = assemb.GetTypes().Where(o => o.Namespace == DynamicAssemblyNamespace).FirstOrDefault();
             return type;
         }
