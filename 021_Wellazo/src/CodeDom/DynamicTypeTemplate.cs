@@ -51,7 +51,7 @@ foreach(var item in dictionary){
                     sb.Append("<");
                     foreach (var p in type.GetGenericArguments())
                     {
-                        sb.Append(p.FullName);
+                        sb.Append(GetCSharpName(p));
                         sb.Append(',');
                     }
                     sb.Remove(sb.Length - 1, 1);
@@ -146,6 +146,17 @@ private global::System.Collections.Generic.IDictionary<string, Type> dictionary
         #line hidden
 
 public string CreateCode() { return TransformText();}
+
+        private static string GetCSharpName(Type t)
+        {
+            if (t.IsArray)
+                return GetCSharpName(t.GetElementType()) + "[" + new string(',', t.GetArrayRank() - 1) + "]";
+            if (!t.IsGenericType)
+                return t.FullName.Replace('+', '.');
+            var name = t.GetGenericTypeDefinition().FullName;
+            name = name.Substring(0, name.IndexOf('`'));
+            return name.Replace('+', '.') + "<" + string.Join(",", t.GetGenericArguments().Select(GetCSharpName)) + ">";
+        }
         
         #line default
         #line hidden
