@@ -28,10 +28,11 @@ namespace Wellazo.ComponentModel
                 }
                 else
                 {
-                    // The rewritten lambda is cast to take object; if the cast fails, m is null
-                    // and Compile throws.
-                    var m = new ConvertParamterVistor(o).Visit(fun) as Expression<Func<object, U>>;
-                    func = m.Compile();
+                    // The rewritten lambda takes the runtime type, so it is wrapped in a lambda
+                    // taking object that converts the argument before invoking it.
+                    var m = (LambdaExpression)new ConvertParamterVistor(o).Visit(fun);
+                    var p = Expression.Parameter(typeof(object));
+                    func = Expression.Lambda<Func<object, U>>(Expression.Invoke(m, Expression.Convert(p, o.GetType())), p).Compile();
                     cachedMehtod.Add(key,func);
                 }
             }
@@ -55,9 +56,9 @@ namespace Wellazo.ComponentModel
 
         protected override Expression VisitMethodCall(MethodCallExpression node)
         {
-            // Rebinds the call by name to the runtime type, using the generic arguments as the
+            // Rebinds the call by name to the runtime type, using the called method's
             // parameter types.
-            var m = paramter.Type.GetMethod(node.Method.Name,node.Method.GetGenericArguments());
+            var m = paramter.Type.GetMethod(node.Method.Name, Array.ConvertAll(node.Method.GetParameters(), pi => pi.ParameterType));
             return Expression.Call(paramter, m, node.Arguments);
         }
 
