@@ -64,7 +64,7 @@ namespace Wellazo.Data
             // the chain. A null value is ignored.
             set
             {
-                if (value != null)
+                if (value != null && !ReferenceEquals(value, _DBObjectFactory))
                 {
                     value.PrevDbObjectFactory = _DBObjectFactory;
                     _DBObjectFactory = value;
