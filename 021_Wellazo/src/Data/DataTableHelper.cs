@@ -265,7 +265,7 @@ namespace Wellazo.Data
                 DataTable dtResult = new DataTable();
                 foreach (var dc in fixcols)
                     dtResult.Columns.Add(new DataColumn(dc, dt.Columns[dc].DataType));
-                foreach (var dc in noFixColums)
+                foreach (var dc in noFixColums.Skip(colsNumbers.Take(i).Sum()).Take(colsNumbers[i]))
                     dtResult.Columns.Add(new DataColumn(dc.ColumnName, dt.Columns[dc.ColumnName].DataType));
                 // Rows are copied cell by cell into new, independent rows. Their RowState is
                 // Added, not the state of the source row.
