@@ -45,6 +45,7 @@ namespace Wellazo.Data.Processors
         public void Push(IData data, ITreeNode<IProcessor<C>> processor)
         {
             var cancel = processor.Value.Process(data, DataContext);
+            if (!cancel) return;
             // A leaf ends the walk.
             if (processor.Children.Count() == 0) return;
             foreach (var child in processor.Children)
