@@ -108,7 +108,7 @@ namespace Wellazo.Data.TupleData
     {/// <summary>
         /// 数据
         /// </summary>
-        public V6 Vector7 { get; set; }
+        public V7 Vector7 { get; set; }
     }
     /// <summary>
     /// 数据基类
@@ -122,7 +122,7 @@ namespace Wellazo.Data.TupleData
     /// <typeparam name="V7">数据类型</typeparam>
     /// <typeparam name="V8">数据类型</typeparam>
     /// <typeparam name="D">数据类型</typeparam>
-    public class TupleData<V1, V2, V3, V4, V5, V6, V7, V8, D> : TupleData<V1, V2, V3, V4, V5, V7, D>
+    public class TupleData<V1, V2, V3, V4, V5, V6, V7, V8, D> : TupleData<V1, V2, V3, V4, V5, V6, V7, D>
     {/// <summary>
         /// 数据
         /// </summary>
@@ -141,7 +141,7 @@ namespace Wellazo.Data.TupleData
     /// <typeparam name="V8">数据类型</typeparam>
     /// <typeparam name="V9">数据类型</typeparam>
     /// <typeparam name="D">数据类型</typeparam>
-    public class TupleData<V1, V2, V3, V4, V5, V6, V7, V8, V9, D> : TupleData<V1, V2, V3, V4, V5, V7, V8, D>
+    public class TupleData<V1, V2, V3, V4, V5, V6, V7, V8, V9, D> : TupleData<V1, V2, V3, V4, V5, V6, V7, V8, D>
     {/// <summary>
         /// 数据
         /// </summary>
@@ -161,11 +161,11 @@ namespace Wellazo.Data.TupleData
     /// <typeparam name="V9">数据类型</typeparam>
     /// <typeparam name="V10">数据类型</typeparam>
     /// <typeparam name="D">数据类型</typeparam>
-    public class TupleData<V1, V2, V3, V4, V5, V6, V7, V8, V9, V10, D> : TupleData<V1, V2, V3, V4, V5, V7, V8, V9, D>
+    public class TupleData<V1, V2, V3, V4, V5, V6, V7, V8, V9, V10, D> : TupleData<V1, V2, V3, V4, V5, V6, V7, V8, V9, D>
     {/// <summary>
         /// 数据
         /// </summary>
-        public V9 Vector9 { get; set; }
+        public V10 Vector10 { get; set; }
     }
     /// <summary>
     /// 数据基类
@@ -182,7 +182,7 @@ namespace Wellazo.Data.TupleData
     /// <typeparam name="V10">数据类型</typeparam>
     /// <typeparam name="VRest">数据类型</typeparam>
     /// <typeparam name="D">数据类型</typeparam>
-    public class TupleData<V1, V2, V3, V4, V5, V6, V7, V8, V9, V10, VRest, D> : TupleData<V1, V2, V3, V4, V5, V7, V8, V9, V10, D> where VRest : TupleData<D>
+    public class TupleData<V1, V2, V3, V4, V5, V6, V7, V8, V9, V10, VRest, D> : TupleData<V1, V2, V3, V4, V5, V6, V7, V8, V9, D> where VRest : TupleData<D>
     {/// <summary>
         /// 数据
         /// </summary>
