@@ -58,15 +58,15 @@ namespace Wellazo
             var firstday = new DateTime(dt.Year, 1, 1);
             // In the last seven days of the year, a date sharing a week with next New Year's Day
             // counts as week 1 of that year.
-            if (dt.DayOfYear > DayOfYear - DayCountOfWeek && InSameWeek(dt, firstday.AddYears(1), DayOfWeek.Sunday))
+            if (dt.DayOfYear > DayOfYear - DayCountOfWeek && InSameWeek(dt, firstday.AddYears(1), Start))
             {
                 return WeekOfYear(firstday.AddYears(1),out year,  include, Start);
             }
             
             var ret = WeekOfSinceDay(dt, firstday, include, Start);
-            // WeekOfSinceDay returns -1 or a value of at least 1, never 0, so this branch is not
-            // reached as written.
-            if (ret == 0)
+            // WeekOfSinceDay returns -1 for a date before the year's first week, which then
+            // belongs to the last week of the year before.
+            if (ret < 1)
             {
                 year = dt.Year - 1;
                 return WeekOfSinceDay(dt,firstday.AddYears(-1), include, Start);
@@ -75,11 +75,11 @@ namespace Wellazo
             return ret;
         }
         /// <summary>
-        /// Dates up to seven days apart count as one week when either weekday falls circularly from
-        /// start to the other.
+        /// Two dates are in one week when the weeks that begin on start and hold them begin on the
+        /// same day.
         /// </summary>
         public static bool InSameWeek(this DateTime dt, DateTime other, DayOfWeek start = DayOfWeek.Sunday)
-            => Math.Abs((dt - other).Days) <= 7 && (dt.DayOfWeek.CircleBetween(other.DayOfWeek, start) || other.DayOfWeek.CircleBetween(dt.DayOfWeek, start));
+            => dt.Date.AddDays(-(((int)dt.DayOfWeek - (int)start + DayCountOfWeek) % DayCountOfWeek)) == other.Date.AddDays(-(((int)other.DayOfWeek - (int)start + DayCountOfWeek) % DayCountOfWeek));
         static int WeekOfSinceDay(this DateTime dt,DateTime since, DayOfWeek include = DayOfWeek.Wednesday, DayOfWeek Start = DayOfWeek.Sunday)
         {
             var wfirst = since.FirstDayOfWeek(include, Start);
@@ -89,15 +89,15 @@ namespace Wellazo
             return ((dt - wfirst).Days / 7) + 1;
         }
         /// <summary>
-        /// Finds the include weekday strictly before date (seven days back if date already is one),
+        /// Finds the include weekday on or after date (date itself if it already is one),
         /// then steps back to the Start weekday.
         /// </summary>
         public static DateTime FirstDayOfWeek(this DateTime date,DayOfWeek include = DayOfWeek.Wednesday, DayOfWeek Start = DayOfWeek.Sunday)
         {
             var dow = date.DayOfWeek;
-            // Example: Friday date, include Wednesday: (3 + 7 - 5) % 7 - 7 = -5, giving the
-            // previous Sunday.
-            var first = date.AddDays((((int)include + DayCountOfWeek - (int)dow) % DayCountOfWeek) - DayCountOfWeek);
+            // Example: Friday date, include Wednesday: (3 + 7 - 5) % 7 = 5, giving the
+            // next Wednesday.
+            var first = date.AddDays(((int)include + DayCountOfWeek - (int)dow) % DayCountOfWeek);
             return first.AddDays(-(((int)first.DayOfWeek - (int)Start + DayCountOfWeek) % DayCountOfWeek));
         }
         public static DateTime FirstDayOfWeek(int year, int week, DayOfWeek include = DayOfWeek.Monday, DayOfWeek Start = DayOfWeek.Sunday)
