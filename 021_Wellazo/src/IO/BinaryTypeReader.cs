@@ -36,12 +36,12 @@ namespace Wellazo.IO
         }
 
         /// <summary>
-        /// Searches Content from index zero rather than from Current, so matches before the stream
-        /// position are also found.
+        /// Searches Content from Current, so matches before the stream
+        /// position are not found.
         /// </summary>
         public TypeReadResult<byte[]> ReadTo(byte[] c, bool toend = false)
         {
-            for (var i = 0; i <= Content.Length - c.Length; i++)
+            for (var i = Current; i <= Content.Length - c.Length; i++)
             {
                 var matched = true;
                 for (var j = 0; j < c.Length; j++)
@@ -57,9 +57,9 @@ namespace Wellazo.IO
                 var tr = new TypeReadResult<byte[]>
                 {
                     ReadAny = true,
-                    Value = Content.Skip(Current).Take(i + c.Length).ToArray()
+                    Value = Content.Skip(Current).Take(i + c.Length - Current).ToArray()
                 };
-                BaseStream.Position += i + c.Length;
+                BaseStream.Position = i + c.Length;
                 return tr;
             }
             // No match returns null and leaves the position unchanged.
