@@ -27,6 +27,7 @@ namespace Wellazo.Reflection
         public AssemblyInfo(Assembly assembly = null)
         {
             Assembly = assembly ?? MainAssembly ?? GetType().Assembly;
+            AssemblyVersion = Assembly.GetName().Version;
         }
         public Version AssemblyVersion { get; protected set; }
 
