@@ -117,7 +117,7 @@ namespace Wellazo.Runtime.Serialization
             {
                 // One marks a present nullable; the value follows in the underlying type's layout.
                 h.WriteByte(1);
-                SerializeValueType(v, h, useDataContact);
+                SerializeValueType(v is Enum e ? TypeHelper.GetValue(e) : v, h, useDataContact);
             }
             else if (declareType.IsEnum)
             {
@@ -136,8 +136,10 @@ namespace Wellazo.Runtime.Serialization
             {
                 var bytes = Encoding.GetBytes(v as string);
                 // The length is stored in one byte as length plus one, so zero stays free for
-                // null; an empty string writes 1. More than 254 encoded bytes overflow the byte
-                // and the data cannot be read back.
+                // null; an empty string writes 1. More than 254 encoded bytes do not fit the byte
+                // and are rejected.
+                if (bytes.Length > 254)
+                    throw new InvalidOperationException("String is too long for this format.");
                 h.WriteByte((byte)(bytes.Length + 1));
                 h.Write(bytes);
             }
@@ -182,18 +184,20 @@ namespace Wellazo.Runtime.Serialization
 
         private void SerializeFieldInfo(object v, Stream h, bool useDataContact)
         {
-            var fields = v.GetType().GetFields().Where(o => (useDataContact && TypeHelper.Attribute<DataMemberAttribute>(o, false) != null) || (!useDataContact && TypeHelper.Attribute<IgnoreDataMemberAttribute>(o, false) == null)).ToArray();
+            var fields = v.GetType().GetFields().Where(o => !(o.IsStatic && (o.IsLiteral || o.FieldType == o.DeclaringType))).Where(o => (useDataContact && TypeHelper.Attribute<DataMemberAttribute>(o, false) != null) || (!useDataContact && TypeHelper.Attribute<IgnoreDataMemberAttribute>(o, false) == null)).ToArray();
             foreach (var field in fields)
             {
                 SerializeObject(field.GetValue(v), field.FieldType, h, useDataContact);
             }
         }
         /// <summary>
-        /// The count is stored in one byte plus one, so collections of more than 254 elements wrap.
-        /// Elements always use useDataContact false.
+        /// The count is stored in one byte plus one, so collections of more than 254 elements are
+        /// rejected. Elements always use useDataContact false.
         /// </summary>
         public void SerializeCollection(Array v, Type elementType, Stream h, bool useDataContact)
         {
+            if (v.Length > 254)
+                throw new InvalidOperationException("Collection is too large for this format.");
             h.WriteByte((byte)(v.Length + 1));
             foreach (var o in v)
                 SerializeObject(o, elementType, h, false);
@@ -213,16 +217,16 @@ namespace Wellazo.Runtime.Serialization
                 var list = Array.CreateInstance(t, data[offset] - 1) as IList;
                 offset += 1;
                 for (var i = 0; i < list.Count; i++)
-                    list[i] = Deserialize(t, data, ref offset, useDataContact);
+                    list[i] = Deserialize(t, data, ref offset, false);
                 return list as Array;
             }
         }
 
         public void DeserializeProperty(object o, byte[] data, ref int offset, bool useDataContact)
         {
-            // Reading takes every public get/set property with no DataMember filter, so it matches
-            // the writer only when the writer did not use DataContract filtering.
-            var properties = o.GetType().GetProperties();
+            // Reading takes public get/set properties with the same DataMember and IgnoreDataMember
+            // filter as the writer.
+            var properties = o.GetType().GetProperties().Where(p => (useDataContact && TypeHelper.Attribute<DataMemberAttribute>(p, false) != null) || (!useDataContact && TypeHelper.Attribute<IgnoreDataMemberAttribute>(p, false) == null)).ToArray();
             foreach (var property in properties)
             {
                 if (property.GetGetMethod() != null && property.GetSetMethod() != null)
@@ -235,7 +239,7 @@ namespace Wellazo.Runtime.Serialization
 
         public void DeserializeField(object o, byte[] data, ref int offset, bool useDataContact)
         {
-            var properties = o.GetType().GetFields();
+            var properties = o.GetType().GetFields().Where(f => !(f.IsStatic && (f.IsLiteral || f.FieldType == f.DeclaringType))).Where(f => (useDataContact && TypeHelper.Attribute<DataMemberAttribute>(f, false) != null) || (!useDataContact && TypeHelper.Attribute<IgnoreDataMemberAttribute>(f, false) == null)).ToArray();
             foreach (var field in properties)
             {
                 field.SetValue(o, Deserialize(field.FieldType, data, ref offset, useDataContact));
@@ -332,7 +336,7 @@ namespace Wellazo.Runtime.Serialization
             }
             else if (t.IsValueType)
             {
-                o = DeserializeValueType(t, data, ref offset, useDataContact);
+                o = DeserializeValueType(t, data, ref offset, false);
             }
             else if (t == typeof(string))
             {
@@ -355,7 +359,13 @@ namespace Wellazo.Runtime.Serialization
             }
             else if (TypeHelper.IsGenericInterfaceOf(t, typeof(IList<>)))
             {
-                return DeserializeArray(t.GetGenericArguments()[0], data, ref offset, useDataContact);
+                var array = DeserializeArray(t.GetGenericArguments()[0], data, ref offset, useDataContact);
+                if (array == null || t.IsAssignableFrom(array.GetType()))
+                    return array;
+                var list = (IList)Activator.CreateInstance(t);
+                foreach (var item in array)
+                    list.Add(item);
+                return list;
             }
             else if (data[offset] == 0)
             {
