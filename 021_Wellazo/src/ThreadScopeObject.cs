@@ -23,10 +23,11 @@ namespace Wellazo
             public Thread Thread { get; set; }
         }
         /// <summary>
-        /// The event is read through the calling thread's static, so Dispose or finalization from
-        /// another thread sees that thread's event.
+        /// The event is captured per instance at construction, so Dispose or finalization from
+        /// another thread signals the owning thread's event.
         /// </summary>
-        AutoResetEvent DisposeEvent => ThreadDisposeEvent;
+        AutoResetEvent DisposeEvent => _disposeEvent;
+        AutoResetEvent _disposeEvent;
         [ThreadStatic] static Thread DisposeThread;
         [ThreadStatic] static AutoResetEvent ThreadDisposeEvent;
 
@@ -74,12 +75,13 @@ namespace Wellazo
             {
                 _Object = func();
                 _thread = Thread.CurrentThread;
-                DisposeThread = new Thread(DisposeAction);
+                DisposeThread = new Thread(DisposeAction) { IsBackground = true };
                 ThreadDisposeEvent = new AutoResetEvent(false);
                 // The object and owner thread are passed in because ThreadStatic fields are not
                 // visible on the new thread.
-                DisposeThread.Start(new ThreadParamter() { Event = DisposeEvent, Object = Object,Thread=_thread });
+                DisposeThread.Start(new ThreadParamter() { Event = ThreadDisposeEvent, Object = Object,Thread=_thread });
             }
+            _disposeEvent = ThreadDisposeEvent;
         }
     }
 }
