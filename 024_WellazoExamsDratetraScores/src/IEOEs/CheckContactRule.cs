@@ -56,11 +56,16 @@ namespace Wellazo.Exams.Dratetra.Scores.IEOEs
             using (System.IO.StringReader sr = new System.IO.StringReader(content))
             {
                 // #注释
-                while (string.IsNullOrEmpty(sr.ReadLine())) ;
+                string comment;
+                while ((comment = sr.ReadLine()) == string.Empty) ;
+                if (comment == null)
+                    return false;
 
                 //声明信息
                 string decl = null;
-                while (string.IsNullOrEmpty(decl = sr.ReadLine())) ;
+                while ((decl = sr.ReadLine()) == string.Empty) ;
+                if (decl == null)
+                    return false;
                 // With exactly six fields the sixth is the group name; any seventh field and
                 // beyond is ignored and the group stays unchecked.
                 string[] declfs = decl.Split('|');
