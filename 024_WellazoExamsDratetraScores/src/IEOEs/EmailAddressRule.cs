@@ -67,7 +67,7 @@ namespace Wellazo.Exams.Dratetra.Scores.IEOEs
 
                 //声明信息
                 var decl = sr.ReadLine();
-                string[] declfs = decl.Split('|');
+                string[] declfs = (decl ?? string.Empty).Split('|');
                 int w;
                 // Requires at least four fields with an integer weight; A, FA and C lines below
                 // are optional filters.
