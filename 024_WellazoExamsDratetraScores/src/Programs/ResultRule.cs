@@ -52,9 +52,8 @@ namespace Wellazo.Exams.Dratetra.Scores.Programs
                     var temp = sr.ReadLine();
                     while (temp != null)
                     {
-                        // This tests the whole rule, not the current line, so every line is
-                        // trimmed of its first character.
-                        if (rule.Trim().IndexOf("|") == 0)
+                        // Only lines starting with "|" are kept, each without its leading "|".
+                        if (temp.Trim().IndexOf("|") == 0)
                         {
                             if (t.Length > 0) t+="\r\n";
                             t+=temp.Replace("\\|","\r\n").Trim().Substring(1);
