@@ -114,7 +114,7 @@ namespace Wellazo.Exams.Dratetra.Scores
             {
                 if (type == null)
                 {
-                    return new FillPingAdapter();
+                    return new FillPingAdapter { ExamPath = exampath };
                 }
                 if (int.TryParse(type, out int id))
                 {
