@@ -1813,6 +1813,7 @@ namespace AccessPing.ParseParam
                             }
 
                         }
+                        return Convert.ToString(type.InvokeMember(ctlPropMethodName, BindingFlags.GetProperty, null, ctl, null));
                     }
                 }
             }
