@@ -75,16 +75,19 @@ namespace MinoNex.Com
                 //获取表格中指定单元格的文本
                 if (caseType == KSWpsTableSelectRowColEnum.FindCellText)
                 {
+                    int tabI = 0;
                     foreach (WordApi.Word.Table table in doc.Tables)
                     {
-                        // Tables that are too small are skipped; the answer comes from the last
-                        // table in the document that has the cell. TableNo is ignored here.
-                        if (table.Rows.Count < this.Row || table.Columns.Count < this.Col)
+                        // Tables that are too small or that TableNo does not name are skipped; the
+                        // answer comes from the first table left, because of the break.
+                        tabI = tabI + 1;
+                        if ((this.TableNo != -1 && this.TableNo != tabI) || table.Rows.Count < this.Row || table.Columns.Count < this.Col)
                         {
                             continue;
                         }
                         // The cell text keeps Word's cell-end marker characters.
                         ksAnswer.KsAnswerTxt = table.Cell(this.Row, this.Col).Range.Text;
+                        break;
                     }
                 }
                 else if (caseType == KSWpsTableSelectRowColEnum.Bold || caseType == KSWpsTableSelectRowColEnum.Cell_Alignment)
