@@ -486,10 +486,10 @@ namespace GalleRio.Com
             return name;
         }
 
-        /// <summary>The dash style's name as the PowerPoint chart reader gives it (1 to 8, else 无).</summary>
+        /// <summary>The dash style's name as the PowerPoint chart reader gives it (1 to 9, else 无).</summary>
         private static string DashStyleName(int style)
         {
-            string[] names = { "实线", "圆点", "方点", "短划线", "划线-点", "长线划", "长线划-点", "长划线-点-点" };
+            string[] names = { "实线", "方点", "圆点", "短划线", "划线-点", "划线-点-点", "长线划", "长线划-点", "长划线-点-点" };
             return style >= 1 && style <= names.Length ? names[style - 1] : "无";
         }
     }
