@@ -104,6 +104,10 @@ namespace LorreLio
         public float Ping()
         {
             decimal retScore = 0;
+            //是否有文件组评分发生异常
+            bool bGroupErr = false;
+            m_ShowErr = "";
+            m_GradingMessage = "";
 
             try
             {
@@ -379,6 +383,7 @@ namespace LorreLio
                             // Only unexpected errors turn the whole result into -1. A
                             // PingException just leaves this group's points unscored.
                             retScore = -1;
+                            bGroupErr = true;
                         }
                     }
                     finally
@@ -390,9 +395,13 @@ namespace LorreLio
                     }
                 }
                 #endregion
-                // The summary is built only after all groups are done, from m_PingInfo. It is
-                // appended, so repeated Ping calls on one object accumulate text, as m_ShowErr
-                // does.
+                if (bGroupErr)
+                {
+                    retScore = -1;
+                }
+
+                // The summary is built only after all groups are done, from m_PingInfo. Both
+                // texts are cleared when Ping starts, so a repeated call reports only its own run.
                 m_GradingMessage += ReplaceMessage(m_PingInfo, m_AllGM, 0);
             }
             catch (Exception ex)

@@ -106,6 +106,10 @@ namespace SysaTix
         public float Ping()
         {
             decimal score = 0;
+            //是否有文件组评分发生异常
+            bool bGroupErr = false;
+            m_ShowErr = "";
+            m_GradingMessage = "";
             try
             {
                 #region 验证过程
@@ -405,9 +409,10 @@ namespace SysaTix
                         m_ShowErr += string.Format("第 {0} 组，评分程序发生异常，详细信息如下：{1}\r\n", tnum, ex.Message);
                         alPingResult.Add("评分程序发生异常，请卸载其他MS OFFICE版本，安装MS OFFICE 2016和WPS OFFICE教育专版。");
                         // Any unexpected failure in a group marks the whole result as ungradable
-                        // (-1). Later groups keep scoring and can add to -1, so the final value is
-                        // not guaranteed to stay negative.
+                        // (-1). Later groups keep scoring, and the result is set to -1 again after
+                        // the last group.
                         score = -1;
+                        bGroupErr = true;
                     }
                     finally
                     {
@@ -417,10 +422,15 @@ namespace SysaTix
                         CloseApp();
                     }
                 }
+                if (bGroupErr)
+                {
+                    score = -1;
+                }
+
                 #endregion
                 #region 拼接阅卷意见
-                // This appends rather than assigns, so calling Ping twice on the same instance
-                // accumulates report text. m_ShowErr accumulates the same way.
+                // Both texts are cleared when Ping starts, so calling Ping twice on the same
+                // instance reports only the second run.
                 m_GradingMessage += ReplaceMessage(m_PingInfo, m_AllGM, 0);
                 #endregion
 

@@ -98,6 +98,10 @@ namespace GalleRio
         public float Ping()
         {
             decimal PingRtn = 0;
+            //是否有文件组评分发生异常
+            bool bGroupErr = false;
+            m_ShowErr = "";
+            m_GradingMessage = "";
             try
             {
                 if (m_TestPath == "" || !Directory.Exists(m_TestPath))
@@ -354,8 +358,9 @@ namespace GalleRio
                         if (ScorePointGroup.OfficeType == 2) { alScorePointGroup.Add("评分程序发生异常，请卸载所有的MS OFFICE版本，重新安装MS OFFICE 2016中文专业版。"); }
                         else { alScorePointGroup.Add("评分程序发生异常，请卸载其他MS OFFICE版本，安装MS OFFICE 2016和WPS OFFICE教育专版。"); }
                         // Any unexpected group-level failure makes the whole result -1, even if
-                        // earlier points scored.
+                        // earlier or later points scored.
                         PingRtn = -1;
+                        bGroupErr = true;
                     }
                     finally
                     {
@@ -365,6 +370,11 @@ namespace GalleRio
                         CloseApp(ScorePointGroup.OfficeType);
                     }
                 }
+                if (bGroupErr)
+                {
+                    PingRtn = -1;
+                }
+
                 m_GradingMessage += ReplaceMessage(m_PingInfo, m_AllGM);
             }
             catch (Exception ex)

@@ -85,6 +85,10 @@ namespace RalsaNia
             // Kept as decimal so per-point shares add up without float drift; converted to float
             // only on return.
             decimal ReturnValue = 0;
+            //是否有文件组评分发生异常
+            bool bGroupErr = false;
+            m_ShowErr = "";
+            m_GradingMessage = "";
             try
             {
                 if (m_TestPath == "" || !Directory.Exists(m_TestPath))
@@ -266,8 +270,9 @@ namespace RalsaNia
                         m_ShowErr += string.Format("第 {0} 组，评分程序发生异常，详细信息如下：{1}。\r\n", ScorePointGroupIndex, ex.Message);
                         alD1.Add(string.Format("评分程序发生异常，详细信息如下：{0}", ex.Message));
                         // A group-level failure sets the running total to -1 and does not stop
-                        // later groups, which keep adding to it.
+                        // later groups; the total is set to -1 again after the last one.
                         ReturnValue = -1;
+                        bGroupErr = true;
                     }
                     finally
                     {
@@ -275,8 +280,13 @@ namespace RalsaNia
                     }
                 }
 
-                // Appended rather than assigned, so text from earlier Ping calls on the same
-                // instance stays.
+                if (bGroupErr)
+                {
+                    ReturnValue = -1;
+                }
+
+                // Both texts are cleared when Ping starts, so text from earlier Ping calls on the
+                // same instance does not stay.
                 m_GradingMessage += ReplaceMessage(m_PingInfo, m_AllGM);
 
             }

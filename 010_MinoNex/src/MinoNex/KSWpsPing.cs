@@ -138,6 +138,10 @@ namespace MinoNex
         {
             // Sums are kept in decimal and converted to float only when returned.
             decimal decAll = 0;//定义评分的总分。
+            //是否有文件组评分发生异常
+            bool bGroupErr = false;
+            m_ShowErr = "";
+            m_GradingMessage = "";
             try
             {
                 //判断文件夹是否存在。
@@ -397,8 +401,9 @@ namespace MinoNex
                         m_ShowErr += string.Format("第 {0} 组，评分程序发生异常，详细信息如下：{1}\r\n", intScorePointGroupNum, e.Message);
                         alPingMsg.Add("评分程序发生异常，请卸载其他MS OFFICE版本，安装MS OFFICE 2016和WPS OFFICE教育专版。");
                         // Any unexpected error in a group sets the running total to -1. Groups
-                        // after it still run and add their scores to that value.
+                        // after it still run, and the total is set to -1 again after the last one.
                         decAll = -1;
+                        bGroupErr = true;
                     }
                     finally
                     {
@@ -409,6 +414,11 @@ namespace MinoNex
                         CloseApp();//关闭Word程序 
                     }
                 }//循环评分点分组结束。
+
+                if (bGroupErr)
+                {
+                    decAll = -1;
+                }
 
                 //解析评分细则。
                 m_GradingMessage += ReplaceMessage(m_PingInfo, m_AllGM);

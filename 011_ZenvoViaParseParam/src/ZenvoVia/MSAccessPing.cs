@@ -67,6 +67,10 @@ namespace ZenvoVia {
             // The score is summed in decimal and converted to float only on return, so the point
             // shares do not pick up float rounding while they are added up.
             decimal returnScore = 0;
+            //是否有文件组评分发生异常
+            bool bGroupErr = false;
+            m_ShowErr = "";
+            m_GradingMessage = "";
             try {
 
 
@@ -271,6 +275,7 @@ namespace ZenvoVia {
                         //打分组读取错误，记录错误消息
                         arrPinginfo.Add(string.Format("评分程序发生异常{0}", "，详细信息如下：" + ex.Message));
                         returnScore = -1;
+                        bGroupErr = true;
                     }
                     finally {
                         //加入打分组至打分记录集
@@ -284,6 +289,11 @@ namespace ZenvoVia {
                         killMsAccessProcess();
                     }
 
+                }
+
+                if (bGroupErr)
+                {
+                    returnScore = -1;
                 }
 
                 //生成评分大纲信息
