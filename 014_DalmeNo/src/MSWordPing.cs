@@ -91,6 +91,8 @@ namespace DalmeNo
             decimal dTotalScore = 0;
             //是否有文件组评分发生异常
             bool bGroupErr = false;
+            m_ShowErr = "";
+            m_GradingMessage = "";
             try
             {
                 if (m_TestPath == "" || !Directory.Exists(m_TestPath))
