@@ -991,10 +991,9 @@ namespace DalmeNo.Com
                     // Shapes without a text frame throw here and are skipped silently.
                     try
                     {
-                        // Both ASCII and full-width spaces are removed and the text is upper-cased
-                        // before comparing. Define1 is not upper-cased, so it must already be
-                        // written in upper case to match Latin letters.
-                        if (sha.TextFrame.TextRange.Text.Replace(" ", "").Replace("　", "").ToUpper().Contains(Define1))
+                        // Both ASCII and full-width spaces are removed from the text and from
+                        // Define1, and both are upper-cased before comparing.
+                        if (sha.TextFrame.TextRange.Text.Replace(" ", "").Replace("　", "").ToUpper().Contains(Define1.Replace(" ", "").Replace("　", "").ToUpper()))
                         {
                             if (Define2.Contains("相对垂直位置"))
                             {
