@@ -833,10 +833,10 @@ namespace DalmeNo.Com
                                     if (TableNo == 999 || TableNo == tblNo)
                                     {
                                         // Only brackets and parentheses are escaped, so Find can
-                                        // still use other regex syntax such as "." or "*". Both
-                                        // pattern and text are upper-cased so the match ignores
-                                        // case.
-                                        System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(Find.ToUpper().Replace("[", "\\[").Replace("]", "\\]").Replace("(", "\\(").Replace(")", "\\)"));
+                                        // still use other regex syntax such as "." or "*". The
+                                        // text is upper-cased and the pattern matched ignoring
+                                        // case, so its escapes keep their meaning.
+                                        System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(Find.Replace("[", "\\[").Replace("]", "\\]").Replace("(", "\\(").Replace(")", "\\)"), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                                         totalCount = regex.Matches(tblItem.Range.Text.ToUpper()).Count;
                                         // With TableNo 999, searching stops at the first table
                                         // that reaches Count matches. totalCount is per table and
@@ -866,7 +866,7 @@ namespace DalmeNo.Com
                                     n12++;
                                     if (TableNo == 999 || TableNo == n12)
                                     {
-                                        System.Text.RegularExpressions.Regex regexText = new System.Text.RegularExpressions.Regex(Find.ToUpper().Replace("[", "\\[").Replace("]", "\\]").Replace("(", "\\(").Replace(")", "\\)"));
+                                        System.Text.RegularExpressions.Regex regexText = new System.Text.RegularExpressions.Regex(Find.Replace("[", "\\[").Replace("]", "\\]").Replace("(", "\\(").Replace(")", "\\)"), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                                         int totalCount12 = regexText.Matches(tblItem.Range.Text.ToUpper()).Count;
                                         if (totalCount12 >= Count)
                                         {
@@ -974,7 +974,7 @@ namespace DalmeNo.Com
                                         // affect the match. The pattern is not escaped, which
                                         // means regex syntax such as ".+" and ".*" applies, as the
                                         // description text states.
-                                        regexTblTextLst = new System.Text.RegularExpressions.Regex(Find.ToUpper().Replace(" ", ""));
+                                        regexTblTextLst = new System.Text.RegularExpressions.Regex(Find.Replace(" ", ""), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                                         totalCountTblTextLst = regexTblTextLst.Matches(tblItem.Range.Text.ToUpper().Replace(" ", "")).Count;
                                         if (totalCountTblTextLst >= Count)
                                         {
@@ -1448,7 +1448,7 @@ namespace DalmeNo.Com
                             // "false".
                             ksResult.KsAnswerTxt = "false";
                             ksResult.KsAnswerDescription = string.Format("表{0} Cell({1},{2})域是否包含{3}", TableNo, Row, Col, Find);
-                            System.Text.RegularExpressions.Regex regex12 = new System.Text.RegularExpressions.Regex(Find.ToUpper().Replace(" ", ""));
+                            System.Text.RegularExpressions.Regex regex12 = new System.Text.RegularExpressions.Regex(Find.Replace(" ", ""), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                             int totalCount12 = regex12.Matches(field.Code.Text.ToUpper().Replace(" ", "")).Count;
                             if (totalCount12 < Count)
                             {
