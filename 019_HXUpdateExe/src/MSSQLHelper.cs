@@ -104,20 +104,27 @@ namespace HXUpdateExe
                 while (sr.Peek() > -1)
                 {
                     tmpStr = sr.ReadLine().Trim();
+                    if (!blockComment && tmpStr.StartsWith("--"))
+                        continue;
 
-                    if (tmpStr.Contains("*/"))
+                    string code = "";
+                    int pos = 0;
+                    while (pos < tmpStr.Length)
                     {
-                        blockComment = false;
+                        int mark = tmpStr.IndexOf(blockComment ? "*/" : "/*", pos);
+                        if (mark < 0)
+                        {
+                            if (!blockComment) code += tmpStr.Substring(pos);
+                            break;
+                        }
+                        if (!blockComment) code += tmpStr.Substring(pos, mark - pos) + " ";
+                        blockComment = !blockComment;
+                        pos = mark + 2;
                     }
-                    else if (tmpStr.Contains("/*"))
-                    {
-                        blockComment = true;
-                    }
-                    else
-                    {
-                        if (tmpStr == "" || tmpStr.StartsWith("--") || blockComment)
-                            continue;
+                    tmpStr = code.Trim();
 
+                    if (tmpStr != "")
+                    {
                         if (System.Text.RegularExpressions.Regex.IsMatch(tmpStr, @"^go\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
                         {
                             sqlArray.Add(sql);
