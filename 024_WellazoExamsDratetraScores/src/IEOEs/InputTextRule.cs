@@ -21,7 +21,7 @@ namespace Wellazo.Exams.Dratetra.Scores.IEOEs
             {
                 sr.ReadLine();
                 string decl = sr.ReadLine();
-                string[] declFs = decl.Split('|');
+                string[] declFs = (decl ?? string.Empty).Split('|');
                 int w;
                 if (declFs.Length >= 4 && int.TryParse(declFs[2], out w))
                 {
