@@ -65,8 +65,8 @@ namespace Wellazo.Expressions
             {
                 case GeneralOperator.Add: r = a + b; break;
                 case GeneralOperator.Sub: r = a - b; break;
-                // Divide shares Mulity's value 8 in GeneralOperator, so 8 multiplies.
                 case GeneralOperator.Mulity: r = a * b; break;
+                case GeneralOperator.Divide: r = a / b; break;
                 case GeneralOperator.And: r = (long)a & (long)b; break;
                 case GeneralOperator.Or: r = (long)a | (long)b; break;
                 case GeneralOperator.Xor: r = (long)a ^ (long)b; break;
