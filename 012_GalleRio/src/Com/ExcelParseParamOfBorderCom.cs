@@ -70,9 +70,9 @@ namespace GalleRio.Com
                     // Excel's own name matching rather than the case-insensitive test above.
                     wts_cur = wb_inin.Worksheets[SheetName] as Worksheet;
                 }
-                // Row and Range are passed as the two corners of Range[cell1, cell2], so both must
-                // be cell references Excel accepts.
-                Microsoft.Office.Interop.Excel.Range rgThis = wts_cur.Range[Row, Range];
+                // Row and Range are passed as the two corners of Range[cell1, cell2]; an unset or
+                // empty Range passes the missing value as the second corner.
+                Microsoft.Office.Interop.Excel.Range rgThis = wts_cur.Range[Row, string.IsNullOrEmpty(Range) ? Type.Missing : Range];
                 if (rgThis == null)
                 {
                     ksAnswer.ErrInfo = "根据参数未找到指定的Range";
