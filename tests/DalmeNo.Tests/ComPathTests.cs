@@ -106,6 +106,7 @@ namespace DalmeNo.Tests
             Word.Table table = new Word.Table();
             table.Range.InformationValues[Word.WdInformation.wdActiveEndSectionNumber] = 1;
             table.Borders.OutsideLineStyle = Word.WdLineStyle.wdLineStyleDouble;
+            table.ApplyStyleHeadingRows = true;
             doc.Tables.Items.Add(table);
 
             Word.Shape box = new Word.Shape { Name = "文本框 1", Type = MsoShapeType.msoTextBox };
@@ -194,6 +195,7 @@ namespace DalmeNo.Tests
         [InlineData("Document", "PropKey=\"SdtBlockAbstract\"", 0, 0, "摘要：本文研究")]
         [InlineData("Document", "PropKey=\"ExecuteUnprotect\" Find=\"123\"", 0, 0, "true")]
         [InlineData("TableTestRowCol", "PropKey=\"OutsideLineStyle\" TableNo=\"1\"", 0, 0, "wdLineStyleDouble")]
+        [InlineData("TableTestRowCol", "PropKey=\"TableStyleOptions\" TableNo=\"1\" Find=\"标题行\"", 0, 0, "True")]
         [InlineData("Shape", "PropKey=\"FillForeColor\" ShapeNum=\"1\"", 1, 0, "255")]
         [InlineData("TextFrameFind", "PropKey=\"Points\" Find_TextFrameNum=\"1\" Find=\"文本框\" Count=\"2\"", 1, 0, "14")]
         [InlineData("Chart", "PropKey=\"ChartType\" ChartNum=\"1\"", 0, 0, "xlPie")]

@@ -166,6 +166,22 @@ namespace DalmeNo.Tests
             Assert.True(score == 5f, ping.ShowErr);
         }
 
+        [Fact]
+        public void ParaTitleNotFontFindsATitleAfterTheFirstParagraph()
+        {
+            using (WordprocessingDocument doc = WordprocessingDocument.Create(Path.Combine(dir, "title.docx"), WordprocessingDocumentType.Document))
+            {
+                Body body = new Body();
+                foreach (string[] p in new[] { new[] { "正文一", "宋体" }, new[] { "标题", "黑体" }, new[] { "正文二", "宋体" } })
+                {
+                    body.Append(new Paragraph(new ParagraphProperties(new ParagraphMarkRunProperties(new RunFonts { EastAsia = p[1] })), new Run(new Text(p[0]))));
+                }
+                doc.AddMainDocumentPart().Document = new Document(body);
+            }
+            MSWordPing ping = Grade(Quest("title.docx", 0, Point("Document", "And", 1, Rule("PropKey=\"ParaTitleNotFont\" Find=\"标题\"", 0, 0, "true"))), 5, out float score);
+            Assert.True(score == 5f, ping.ShowErr);
+        }
+
         // ---- groups, partial scores and errors ---------------------------------------------------
 
         [Fact]
@@ -206,6 +222,14 @@ namespace DalmeNo.Tests
             Assert.Equal(-1f, score);
             Assert.Contains("评分程序发生异常，详细信息如下：", ping.ShowErr);
             Assert.DoesNotContain("修改扩展名", ping.ShowErr);
+
+            // A failed file group leaves -1 even when a later group passes.
+            File.Move(Path.Combine(dir, "answer.docx"), Path.Combine(dir, "broken.docx"));
+            WriteAnswer();
+            string point = Point("ParaFind", "And", 1, Rule("PropKey=\"Points\" Para=\"1\" Find=\"Hello World\"", 1, 0, "12"));
+            Grade("<QuestItem SubjectType=\"Word\"><ScorePointGroup FileName=\"broken.docx\" ParseType=\"0\" OfficeType=\"1\">" + point
+                + "</ScorePointGroup><ScorePointGroup FileName=\"answer.docx\" ParseType=\"0\" OfficeType=\"1\">" + point + "</ScorePointGroup></QuestItem>", 10, out score);
+            Assert.Equal(-1f, score);
         }
 
         [Fact]
@@ -268,6 +292,11 @@ namespace DalmeNo.Tests
 
             op.OperType = (int)EnmOperType.不包含;
             Assert.False(StringUtils.IsEqualStdAnswer(op, "黑体字", std, ref result));
+
+            // Contains at the default IsTrueOrFalseToInt: the candidate must contain a reference.
+            op = new OperatorParam { ValueType = (int)EnumValueType.字符串, OperType = (int)EnmOperType.包含 };
+            Assert.True(StringUtils.IsEqualStdAnswer(op, "黑体字", std, ref result));
+            Assert.False(StringUtils.IsEqualStdAnswer(op, "黑", std, ref result));
 
             // True/false read as numbers: TRUE accepts a non-zero number, not a zero.
             op = new OperatorParam { ValueType = (int)EnumValueType.字符串, OperType = (int)EnmOperType.等于, IsTrueOrFalseToInt = (int)EnmTrueOrFalseToInt.True1False0 };

@@ -144,6 +144,10 @@ namespace DratetraScores.Tests
             Write("prog.c", "/*****found*****/\r\nint a = b + 2;\r\n", gb);
             Assert.Equal(10m, grader.Score(rule, 10, out message));
             Assert.Equal(0m, grader.Score("no blocks", 10, out message));
+
+            // An empty line among "|" lines is skipped.
+            Write("out.txt", "a\r\nb\r\n", gb);
+            Assert.Equal(10m, grader.Score("#B\r\n|out.txt|2|输出错误\r\n|a\r\n\r\n|b\r\n#E\r\n", 10, out message));
         }
 
         [Fact]

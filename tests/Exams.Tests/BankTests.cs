@@ -158,6 +158,21 @@ namespace Exams.Tests
                     Assert.InRange(setNo, 1, 2);
                     Assert.Equal(3, paper.SelectMany(g => g.Value).Select(q => q.Id).Distinct().Count());
                 }
+
+                // A second choice section after Word: set 9 has nothing left for it, so both
+                // choice sections top up from set 5 and must take different questions.
+                using (var db = Open(file))
+                {
+                    var first = db.Set<SolutionQuestionType>().Include(nameof(SolutionQuestionType.QuestionType)).Include(nameof(SolutionQuestionType.Subject)).Single(o => o.Order == 1);
+                    db.Solutions.Single().SolutionQuestiontypes.Add(new SolutionQuestionType { Subject = first.Subject, QuestionType = first.QuestionType, Order = 3, Count = 1, Score = 1, TotalCount = 3 });
+                    db.SaveChanges();
+                }
+                using (var db = Open(file))
+                {
+                    var ids = new QuestionBankContext(db).ExtractQuestionAlgorithm.Extract(2).SelectMany(g => g.Value).Select(q => q.Id).ToList();
+                    Assert.Equal(4, ids.Count);
+                    Assert.Equal(4, ids.Distinct().Count());
+                }
             }
             finally { File.Delete(file); }
         }

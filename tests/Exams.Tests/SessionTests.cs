@@ -68,6 +68,25 @@ namespace Exams.Tests
         }
 
         [Fact]
+        public void CancelledTimedSubmitIsTriedAgain()
+        {
+            var exam = NewExam("111");
+            exam.InitliazePaper();
+            exam.AllowTime = TimeSpan.FromSeconds(2);
+            int scorings = 0, commits = 0;
+            exam.OnScoring += (s, e) => e.Cancel = Interlocked.Increment(ref scorings) == 1; // only the first submit is cancelled
+            exam.AfterCommitPaper += (s, e) => Interlocked.Increment(ref commits);
+
+            exam.StartExam();
+            WaitFor(() => commits > 0, 5);
+
+            // The clock keeps running after the cancel and the next tick submits.
+            Assert.Equal(ExamStatus.Finished, exam.ExamStatus);
+            Assert.Equal(1, commits);
+            Assert.Equal(2, scorings);
+        }
+
+        [Fact]
         public void CommitRules()
         {
             var exam = NewExam("111");

@@ -69,7 +69,7 @@ namespace FenlaFen.Tests
             glow.TextFrame2.TextRange.Font.Glow.Radius = 5;
             slide.Shapes.Items.Add(glow);
 
-            Ppt.Shape pic = new Ppt.Shape { Name = "图片", Type = Core.MsoShapeType.msoPicture };
+            Ppt.Shape pic = new Ppt.Shape { Name = "图片", Type = Core.MsoShapeType.msoPicture, Left = 450, Width = 100 };
             pic.PictureFormat.Brightness = 0.5f;
             slide.Shapes.Items.Add(pic);
 
@@ -97,6 +97,10 @@ namespace FenlaFen.Tests
             node.TextFrame2.TextRange.Text = "助理";
             smartArt.SmartArt.Nodes.Items.Add(node);
             slide.Shapes.Items.Add(smartArt);
+
+            // with "图片" at 450, four pictures of width 100 stand 50 apart, out of order
+            foreach (float left in new[] { 0f, 300f, 150f })
+                slide.Shapes.Items.Add(new Ppt.Shape { Name = "图片" + left, Type = Core.MsoShapeType.msoPicture, Left = left, Width = 100 });
 
             slide.TimeLine.MainSequence.Items.Add(new Ppt.Effect { Shape = body, DisplayName = "淡出", EffectType = Ppt.MsoAnimEffect.msoAnimEffectFade });
 
@@ -133,6 +137,7 @@ namespace FenlaFen.Tests
             yield return new object[] { "Body", "PropKey=\"TimeLineNotRepeatNums\"", "1" };
             yield return new object[] { "Shape", "PropKey=\"ShapeStyle\" SlideNum=\"1\" ShapeNum=\"1\"", "msoShapeStylePreset3" };
             yield return new object[] { "ShapePicExist", "PropKey=\"PicFmtBrightness\" SlideNum=\"1\" PicFrame=\"1\"", "0.5" };
+            yield return new object[] { "ShapePicExist", "PropKey=\"MaxEqualDistancePicCount\" SlideNum=\"1\"", "4" };
             yield return new object[] { "Table", "PropKey=\"Cell\" SlideNum=\"1\" TableNum=\"1\" Row=\"2\" Col=\"2\"", "丁" };
             yield return new object[] { "Chart", "PropKey=\"MarkerSize\" SlideNum=\"1\" ChartNum=\"1\" SeriesIndex=\"1\"", "7" };
             yield return new object[] { "SmartArt", "PropKey=\"SmartArtNodeText\" SlideNum=\"1\" SmartArtNum=\"1\" SmartArtNodeNum=\"1\"", "助理" };
@@ -146,6 +151,25 @@ namespace FenlaFen.Tests
             yield return new object[] { "SlideCustom", "WepType=\"Transition\" PropKey=\"Layout\" Define8=\"MultipleSlides\" FindNum=\"1\"", "2" };
             yield return new object[] { "SlideMasterEffect", "PropKey=\"MasterPictureExist\" ShapeNum=\"-1\"", "true" };
             yield return new object[] { "ParseAllProps", "PropKey=\"PptSlidePropValuesOfPpt\" SlideNum=\"1\" Define8=\"Shapes[]|Name\" Define7=\"1|\"", "正文" };
+        }
+
+        [Fact]
+        public void DeleteUnUsedMasterCountsEachCustomLayoutOfAMaster()
+        {
+            // two custom layouts of one master share the layout type ppLayoutCustom; each is used by a slide
+            Ppt.Presentation pres = new Ppt.Presentation();
+            Ppt.Design design = new Ppt.Design { Name = "自定义" };
+            pres.Designs.Items.Add(design);
+            for (int i = 1; i <= 2; i++)
+            {
+                Ppt.CustomLayout layout = new Ppt.CustomLayout { Name = "版式" + i, Index = i };
+                design.SlideMaster.CustomLayouts.Items.Add(layout);
+                pres.Slides.Items.Add(new Ppt.Slide { Layout = Ppt.PpSlideLayout.ppLayoutCustom, Design = design, CustomLayout = layout });
+            }
+            Ppt.Presentations.Held[path] = pres;
+            MSPptPing ping = new MSPptPing { TestPath = dir, GetTotalScore = 5, AnsCont = Quest("SlideMasterEffect", "PropKey=\"DeleteUnUsedMaster\"", "True"), AllGM = true };
+
+            Assert.True(ping.Ping() == 5f, ping.ShowErr);
         }
 
         [Theory]

@@ -194,6 +194,13 @@ namespace FenlaFen.Tests
 
             Assert.Equal(0f, score);
             Assert.Contains("评分目标文件‘absent.pptx’不存在", ping.ShowErr);
+
+            // a group that fails (a file name without a dot) leaves -1 though a later group passes
+            WriteAnswer();
+            string good = Quest("answer.pptx", 0, "AnimationSetting", Rule("PropKey=\"AnimEffectFilter\" SlideNum=\"1\"", "fade"));
+            MSPptPing both = Grade(Quest("answer", 0, "AnimationSetting", Rule("PropKey=\"AnimEffectFilter\" SlideNum=\"1\"", "fade"))
+                .Replace("</QuestItem>", good.Substring(good.IndexOf("<ScorePointGroup"))), out float bothScore);
+            Assert.Equal(-1f, bothScore);
         }
     }
 }

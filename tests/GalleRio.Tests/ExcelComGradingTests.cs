@@ -198,6 +198,10 @@ namespace GalleRio.Tests
             Assert.Contains("没有找到第2个Chart", chart.ShowErr);
             Assert.Contains("没有找到第1个表格", table.ShowErr);
             Assert.Contains("不支持的属性类型", key.ShowErr);
+
+            // a Custom point that names Custom again is refused, not recursed into
+            MSExcelPing custom = Grade(Quest("Custom", Rule("WepType=\"Custom\"", "x")), out _);
+            Assert.Contains("暂不支持题型'Custom'的解析", custom.ShowErr);
         }
     }
 }

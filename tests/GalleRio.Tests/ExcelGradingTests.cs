@@ -114,7 +114,8 @@ namespace GalleRio.Tests
 
                 wb.Workbook = new Workbook(
                     new Sheets(new Sheet { Name = "数据", SheetId = 1, Id = "rId2" }, new Sheet { Name = "说明", SheetId = 2, Id = "rId1" }),
-                    new DefinedNames(new DefinedName("数据!$A$1:$B$7") { Name = "_xlnm._FilterDatabase", LocalSheetId = 0, Hidden = true }));
+                    new DefinedNames(new DefinedName("数据!$A$1:$B$7") { Name = "_xlnm._FilterDatabase", LocalSheetId = 0, Hidden = true },
+                    new DefinedName("说明!$A$1:$A$3") { Name = "_xlnm._FilterDatabase", LocalSheetId = 1, Hidden = true }));
             }
             return path;
         }
@@ -148,6 +149,7 @@ namespace GalleRio.Tests
             // a theme colour is named through the workbook's theme
             yield return new object[] { "Chart", "SheetName=\"数据\" PropKey=\"SeriesInteriorSolidThemeColor\" FndChartIndex=\"1\"", "蓝色 个性色 1" };
             yield return new object[] { "ParaFont", "SheetName=\"数据\" PropKey=\"FilterDatabaseRange\"", "A1:B7" };
+            yield return new object[] { "ParaFont", "SheetName=\"说明\" PropKey=\"FilterDatabaseRange\"", "A1:A3" };
             yield return new object[] { "Subtotal", "SheetName=\"数据\" PropKey=\"SummaryItem\"", "销售额" };
             yield return new object[] { "Subtotal", "SheetName=\"数据\" PropKey=\"SummaryWay\"", "求和" };
             yield return new object[] { "Subtotal", "SheetName=\"数据\" PropKey=\"CategoryField\"", "地区" };

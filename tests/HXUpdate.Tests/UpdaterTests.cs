@@ -84,6 +84,28 @@ namespace HXUpdate.Tests
         }
 
         [Fact]
+        public void MySQL_script_keeps_code_beside_a_block_comment()
+        {
+            var getSqlList = typeof(MySQLHelper).GetMethod("GetSqlList", BindingFlags.NonPublic | BindingFlags.Static);
+            string file = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(file, "INSERT INTO t VALUES (1); /* note */\nSELECT 2;\n");
+                var sql = (System.Collections.ArrayList)getSqlList.Invoke(null, new object[] { file });
+                Assert.Equal(new[] { "INSERT INTO t VALUES (1);", "SELECT 2;" }, sql.Cast<string>());
+
+                // a line holding only ";" ends the statement before it
+                File.WriteAllText(file, "SELECT 3\n;\nSELECT 4;\n");
+                sql = (System.Collections.ArrayList)getSqlList.Invoke(null, new object[] { file });
+                Assert.Equal(new[] { "SELECT 3\r\n;", "SELECT 4;" }, sql.Cast<string>());
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void Bad_argument_and_missing_Version_xml_are_reported()
         {
             Assert.Contains("调用参数", RunMain("x"));

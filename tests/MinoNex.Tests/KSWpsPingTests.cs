@@ -192,6 +192,27 @@ namespace MinoNex.Tests
             Grade("TableTest", Group("And", Rule("PropKey=\"Font\"", 0, "宋体")), out float font);
             Grade("TableSelectRowCol", Group("And", Rule("PropKey=\"FindCellText\"", 0, "姓名", 7)), out float text);
             Assert.Equal(10f, font + text);
+
+            // A second table whose first cell differs: TableNo="1" still names the first table.
+            Word.Table other = new Word.Table();
+            Word.Row row = new Word.Row();
+            row.Cells.Items.Add(Cell("学号", 56.7f));
+            other.Rows.Items.Add(row);
+            other.Columns.Items.Add(new Word.Column { Width = 56.7f });
+            doc.Tables.Items.Add(other);
+            KSWpsPing test = Grade("TableTest", Group("And", Rule("PropKey=\"FindCellText\" TableNo=\"1\" Row=\"1\" Col=\"1\"", 0, "姓名", 7)), out float first);
+            KSWpsPing select = Grade("TableSelectRowCol", Group("And", Rule("PropKey=\"FindCellText\" TableNo=\"1\" Row=\"1\" Col=\"1\"", 0, "姓名", 7)), out float firstSelected);
+            Assert.True(first == 5f, test.ShowErr);
+            Assert.True(firstSelected == 5f, select.ShowErr);
+        }
+
+        [Fact]
+        public void ParaFindWithACountReadsThatOccurrence()
+        {
+            Para("第二个标题").Font.Size = 14;
+            Para("第三个标题").Font.Size = 16;
+            KSWpsPing ping = Grade("ParaFind", Group("And", Rule("PropKey=\"Points\" Para=\"0\" Find=\"标题\" Count=\"2\"", 1, "14")), out float score);
+            Assert.True(score == 5f, ping.ShowErr);
         }
 
         [Fact]

@@ -99,6 +99,7 @@ namespace ObroLio.Tests
                 Point("PropKey=\"FindTargetFileByText\" Define1=\"f.py\" Define2=\"PRINT(add\" Define3=\"5\"", "True"),
                 Point("PropKey=\"FindTargetFileByRegex\" Define1=\"f.py\" Define2=\"return.*\" Define3=\"2-4\"", "return a + b"),
                 Point("PropKey=\"FindTargetFileByCount\" Define1=\"f.py\" Define2=\"add\" Define3=\"1-5\"", "2"),
+                Point("PropKey=\"FindTargetFileByCount\" Define1=\"f.py\" Define2=\"add\" Define3=\"1-20\"", "2"),
                 Point("PropKey=\"FindTargetFileTotalRow\" Define1=\"f.py\"", "6")));
             Assert.Equal("", err);
             Assert.Equal(10, score);

@@ -131,6 +131,11 @@ namespace RalsaNia.Tests
                 Point("ProgText", "PropKey=\"x\" SQLFileName=\"prog.txt\" BeginFlag=\"{CODE}\" EndFlag=\"{/CODE}\" Seq=\"3\"", "x", 1, "0")), out var score);
             Assert.Equal(7.5f, score);
             Assert.Contains("定义的答案编号不在解析后范围之内", ping.ShowErr);
+
+            // Without an end marker the file's last line is taken whole.
+            Write("last.txt", "{CODE}SELECT id FROM stu\r\n");
+            var last = Grade(Rule(Point("ProgText", "PropKey=\"x\" SQLFileName=\"last.txt\" BeginFlag=\"{CODE}\" EndFlag=\"\" Seq=\"1\"", "select id from stu", 1, "0")), out var lastScore);
+            Assert.True(lastScore == 10f, last.ShowErr);
         }
     }
 }

@@ -84,6 +84,8 @@ namespace Wellazo.Tests
         {
             Assert.True(CompareOperation.Greate.IsCompareOf(2, 1));
             Assert.False(CompareOperation.LessEqual.IsCompareOf(2, 1));
+            Assert.False(CompareOperation.Greate.IsCompareOf(1, 2));
+            Assert.False(CompareOperation.Less.IsCompareOf(2, 1));
             Assert.True(CompareOperation.Greate.IsCompareOf((double?)5, null, 1));
             Assert.True(CompareOperation.NotEqual.IsCompareOf((double?)null, 1, 1));
         }
