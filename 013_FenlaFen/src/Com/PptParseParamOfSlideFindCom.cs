@@ -2633,7 +2633,7 @@ namespace FenlaFen.Com
                                     {
                                         // Each property keyframe is appended as #Value、Time#,
                                         // inside the entry of its behaviour.
-                                        tempstr = (string)(tempstr + string.Format("#Value：{0}、Time：{1}#", ap.Value.ToString(), ap.Time.ToString()));
+                                        tempstr = tempstr + string.Format("#Value：{0}、Time：{1}#", ap.Value.ToString(), ap.Time.ToString());
                                     }
                                 }
                                 tempstr += "|";

@@ -49,7 +49,7 @@ namespace FenlaFen.Com
 
             try
             {
-                int count = (int)Pre.Slides.Count;
+                int count = Pre.Slides.Count;
                 // Slides is a 1-based COM collection, so SlideNum must be between 1 and Count.
                 // Values below 1 are not checked here and fail in the indexer, which lands in the
                 // outer catch.
@@ -60,7 +60,7 @@ namespace FenlaFen.Com
                 }
 
                 Slide slide = Pre.Slides[SlideNum];
-                int shapeCount = (int)slide.Shapes.Count;
+                int shapeCount = slide.Shapes.Count;
                 // SmartArt shapes are a subset of all shapes, so the total shape count is an upper
                 // bound. A SmartArtNum above it can never match, and the check fails early.
                 if (SmartArtNum > shapeCount)

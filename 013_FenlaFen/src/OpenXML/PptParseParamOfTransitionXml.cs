@@ -69,7 +69,7 @@ namespace FenlaFen.OpenXML
                                 m_answerOfString.ErrInfo = "SlideNum个数'" + this.SlideNum + "'大于考生作答幻灯片数量'" + slideIdList.Count + "'。";
                                 return m_answerOfString;
                             }
-                            string relId = (slideIdList[(int)this.SlideNum - 1] as SlideId).RelationshipId;
+                            string relId = (slideIdList[this.SlideNum - 1] as SlideId).RelationshipId;
                             slidePart = (SlidePart)presentationPart.GetPartById(relId);
                             switch (m_enumValue)
                             {

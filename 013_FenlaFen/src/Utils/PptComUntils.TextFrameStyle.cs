@@ -26,8 +26,8 @@ namespace FenlaFen.Utils
                 {
                     if ((MsoTriState)txtFrame.HasText == MsoTriState.msoTrue)
                     {
-                        TextRange2 textRange2 = txtFrame.TextRange.Find((string)find);
-                        if (txtFrame.TextRange.Find((string)find) != null)
+                        TextRange2 textRange2 = txtFrame.TextRange.Find(find);
+                        if (txtFrame.TextRange.Find(find) != null)
                         {
                             txtRang = txtFrame;
                         }
@@ -56,7 +56,7 @@ namespace FenlaFen.Utils
             // for the phrase, and a null result adds nothing.
             if (propName.Contains("字体设置") && (MsoTriState)txtFrame.HasText == MsoTriState.msoTrue)
             {
-                TextRange2 textRange2 = txtFrame.TextRange.Find((string)find);
+                TextRange2 textRange2 = txtFrame.TextRange.Find(find);
 
                 if (textRange2 != null)
                 {
