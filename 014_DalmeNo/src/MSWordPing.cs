@@ -419,7 +419,7 @@ namespace DalmeNo
             }
             catch (Exception ioe)
             {
-                m_ShowErr += (string)("评分程序发生异常，详细信息如下：" + ioe.Message);
+                m_ShowErr += "评分程序发生异常，详细信息如下：" + ioe.Message;
                 dTotalScore = -1;
             }
             return System.Convert.ToSingle(dTotalScore);

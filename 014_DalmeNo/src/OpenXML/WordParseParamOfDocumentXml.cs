@@ -245,7 +245,7 @@ namespace DalmeNo.OpenXML
                                     var item = element.ToList()[m];
                                     foreach (var i in item.ChildElements)
                                     {
-                                        String fileName = i.LocalName.ToString();
+                                        String fileName = i.LocalName;
                                         if (fileName.Equals("instrText"))
                                         {
                                             returnStr = i.InnerText.Trim();
@@ -747,7 +747,7 @@ namespace DalmeNo.OpenXML
                                                         // paraText is never reset between empty runs in the
                                                         // same paragraph. Text from earlier boundaries is
                                                         // appended again.
-                                                        paraText += run.InnerText.ToString();
+                                                        paraText += run.InnerText;
                                                     }
                                                     if (paraText.ToLower().IndexOf(Find.ToLower()) > -1)
                                                     {

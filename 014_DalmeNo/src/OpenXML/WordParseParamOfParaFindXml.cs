@@ -476,7 +476,7 @@ namespace DalmeNo.OpenXML
                                 {
                                     if (tSolidColorFillProperties.RgbColorModelHex != null)
                                     {
-                                        kaOStr.KsAnswerTxt = (string)word_Get_tTestColor(tSolidColorFillProperties.RgbColorModelHex.Val.Value);
+                                        kaOStr.KsAnswerTxt = word_Get_tTestColor(tSolidColorFillProperties.RgbColorModelHex.Val.Value);
                                     }
                                     else if (tSolidColorFillProperties.SchemeColor != null)
                                     {

@@ -138,7 +138,7 @@ namespace DalmeNo.OpenXML
                                 {
                                     // InnerText is the token written in the file, for example
                                     // accent1. It is translated to a name later.
-                                    topBorder1 = tb_TopBorder.ThemeColor.InnerText.ToString();
+                                    topBorder1 = tb_TopBorder.ThemeColor.InnerText;
                                     // Value is the SDK enum. Casting it to int gives a number
                                     // string that is mapped by ThemeColorName2 further down.
                                     topBorder2 = Convert.ToInt32(tb_TopBorder.ThemeColor.Value).ToString();
@@ -195,7 +195,7 @@ namespace DalmeNo.OpenXML
                             {
                                 if (tb_TopBorder3.ThemeColor != null)
                                 {
-                                    topBorder1 = tb_TopBorder3.ThemeColor.InnerText.ToString();
+                                    topBorder1 = tb_TopBorder3.ThemeColor.InnerText;
                                     topBorder2 = Convert.ToInt32(tb_TopBorder3.ThemeColor.Value).ToString();
                                 }
                                 if (tb_TopBorder3.ThemeShade != null)
@@ -237,7 +237,7 @@ namespace DalmeNo.OpenXML
                             {
                                 if (tb_TopBorder2.ThemeColor != null)
                                 {
-                                    topBorder1 = tb_TopBorder2.ThemeColor.InnerText.ToString();
+                                    topBorder1 = tb_TopBorder2.ThemeColor.InnerText;
                                     topBorder2 = Convert.ToInt32(tb_TopBorder2.ThemeColor.Value).ToString();
                                 }
                                 if (tb_TopBorder2.ThemeShade != null)
@@ -278,7 +278,7 @@ namespace DalmeNo.OpenXML
                             {
                                 if (tb_TopBorder4.ThemeColor != null)
                                 {
-                                    topBorder1 = tb_TopBorder4.ThemeColor.InnerText.ToString();
+                                    topBorder1 = tb_TopBorder4.ThemeColor.InnerText;
                                     topBorder2 = Convert.ToInt32(tb_TopBorder4.ThemeColor.Value).ToString();
                                 }
                                 if (tb_TopBorder4.ThemeShade != null)
@@ -462,7 +462,7 @@ namespace DalmeNo.OpenXML
                                 //判断对应的答案
                                 if (tb_TopBorder2.ThemeColor != null)
                                 {
-                                    LineTestQieButton3 = tb_TopBorder2.ThemeColor.InnerText.ToString();
+                                    LineTestQieButton3 = tb_TopBorder2.ThemeColor.InnerText;
                                     LineTestQieButton4 = Convert.ToInt32(tb_TopBorder2.ThemeColor.Value).ToString();
                                 }
                                 if (tb_TopBorder2.ThemeShade != null)
@@ -501,7 +501,7 @@ namespace DalmeNo.OpenXML
                                     //判断对应的答案
                                     if (YTesTneiKuangButton.ThemeColor != null)
                                     {
-                                        LineTestQieButton3 = YTesTneiKuangButton.ThemeColor.InnerText.ToString();
+                                        LineTestQieButton3 = YTesTneiKuangButton.ThemeColor.InnerText;
                                         LineTestQieButton4 = Convert.ToInt32(YTesTneiKuangButton.ThemeColor.Value).ToString();
                                     }
                                     if (YTesTneiKuangButton.ThemeShade != null)
@@ -559,7 +559,7 @@ namespace DalmeNo.OpenXML
                                 //判断对应的答案
                                 if (tb_TopBorder5.ThemeColor != null)
                                 {
-                                    LineTestQieButton3 = tb_TopBorder5.ThemeColor.InnerText.ToString();
+                                    LineTestQieButton3 = tb_TopBorder5.ThemeColor.InnerText;
                                     LineTestQieButton4 = Convert.ToInt32(tb_TopBorder5.ThemeColor.Value).ToString();
                                 }
                                 if (tb_TopBorder5.ThemeShade != null)
@@ -596,7 +596,7 @@ namespace DalmeNo.OpenXML
                                     //判断对应的答案
                                     if (YTesTneiKuangButton.ThemeColor != null)
                                     {
-                                        LineTestQieButton3 = YTesTneiKuangButton.ThemeColor.InnerText.ToString();
+                                        LineTestQieButton3 = YTesTneiKuangButton.ThemeColor.InnerText;
                                         LineTestQieButton4 = Convert.ToInt32(YTesTneiKuangButton.ThemeColor.Value).ToString();
                                     }
                                     if (YTesTneiKuangButton.ThemeShade != null)
