@@ -62,7 +62,7 @@ namespace ZenvoVia
             int rst = 0;
             for (int i = 0; i < targetStr1.Length; ++i)
             {
-                rst += Convert.ToInt32(Math.Abs(targetStr1[i] - targetStr2[i]));
+                rst += Math.Abs(targetStr1[i] - targetStr2[i]);
             }
             return rst;
         }
