@@ -195,7 +195,7 @@ namespace HXPhotoshopPing
                 }
                 // Bytes to megabytes, e.g. 157286400 bytes becomes 150 and is rejected by the 100
                 // limit.
-                fileLength = (double)(fileLength / 1024 / 1024);
+                fileLength = fileLength / 1024 / 1024;
 
                 //限制评分文件的大小在100M以内，否则报错
                 if (fileLength > 100)
