@@ -1094,8 +1094,7 @@ namespace MinoNex
         private Word._Application GetApplication_Word()
         {
             // Each call starts a separate WPS Writer instance (here the WPS Writer stand-in).
-            Word.Application MyWord = new Word.Application();
-            return MyWord;
+            return new Word.Application();
         }
 
         /// <summary>
