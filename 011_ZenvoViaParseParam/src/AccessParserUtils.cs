@@ -48,8 +48,7 @@ namespace ZenvoVia.ParseParam
         {
             // The ACE 12 OLE DB provider must be installed on the machine. The path is inserted
             // into the string as given, with no quoting.
-            string connString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + AccessDBFile + ";Persist Security Info=False";
-            return connString;
+            return "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + AccessDBFile + ";Persist Security Info=False";
         }
         /// <summary>
         /// 按表名查询满足条件的若干列的数据
@@ -827,8 +826,7 @@ namespace ZenvoVia.ParseParam
                 {
                     if (!queryDef.Name.Equals(queryName, StringComparison.OrdinalIgnoreCase))
                         continue;
-                    Recordset rs = queryDef.OpenRecordset();
-                    return rs;
+                    return queryDef.OpenRecordset();
                 }
             }
             catch (Exception ex)
@@ -1032,8 +1030,7 @@ namespace ZenvoVia.ParseParam
                                 return Convert.ToString(tableDef.Fields[fileIndex - 2].SourceField);
                             case AccessTableSchemaEnum.FieldFormat:
                                 {
-                                    var result = Convert.ToString(field.Properties["Format"].Value);
-                                    return result;
+                                    return Convert.ToString(field.Properties["Format"].Value);
                                 }
                             case AccessTableSchemaEnum.FieldDecimalPlaces:
                                 return Convert.ToString(field.Properties["DecimalPlaces"].Value);

@@ -34,8 +34,7 @@ namespace ZenvoVia
             }
             // delIndex must be 0 or 1. Any other value throws IndexOutOfRangeException.
             string delStr = delStrAry[delIndex];
-            string result = targetStrAry[1].Replace(delStr, "");
-            return result;
+            return targetStrAry[1].Replace(delStr, "");
         }
         /// <summary>
         /// 欧氏距离
