@@ -168,8 +168,7 @@ namespace GalleRio.Com
                     returnString = formula;
                     break;
                 case FormatConditionEnu.FormatConditionsInteriorColor:
-                    string ic = fc.Interior.Color.ToString();
-                    returnString = ic;
+                    returnString = fc.Interior.Color.ToString();
                     break;
                 case FormatConditionEnu.FormatConditionsInteriorTintAndShade:
                     returnString = fc.Interior.TintAndShade.ToString();
