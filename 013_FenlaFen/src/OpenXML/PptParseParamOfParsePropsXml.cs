@@ -18,8 +18,7 @@ namespace FenlaFen.OpenXML
         public override KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
         {
             // No properties are read; the result always comes back with nothing set.
-            KsAnswerOfString ksResult = new KsAnswerOfString();
-            return ksResult;
+            return new KsAnswerOfString();
         }
     }
 
