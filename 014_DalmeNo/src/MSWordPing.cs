@@ -124,10 +124,8 @@ namespace DalmeNo
                 decimal dTotalWeight = 0;
                 foreach (ScorePointGroup scorePointGroup in ScorePointGroups)
                 {
-                    ScorePointGroup sPointGroup = scorePointGroup;
-                    foreach (var markRule in sPointGroup.ScorePointDefineLst)
+                    foreach (ScorePointDefine scorePointDefine in scorePointGroup.ScorePointDefineLst)
                     {
-                        ScorePointDefine scorePointDefine = markRule;
                         dTotalWeight += GetTotalWeight(scorePointDefine.MarkRule);
                     }
                 }
@@ -271,8 +269,7 @@ namespace DalmeNo
                                     dWep = mr.FullScore / dTotalWeight * System.Convert.ToDecimal(m_GetTotalScore);
                                     foreach (MarkRule mrr in mr.MarkRuleLst)
                                     {
-                                        MarkRule mrrr = mrr;
-                                        bPanResult = PingMarkRule(objOper, strPFile, mrrr, ref alMarkRule, out strErrInfo);
+                                        bPanResult = PingMarkRule(objOper, strPFile, mrr, ref alMarkRule, out strErrInfo);
 
                                         if (!bPanResult)
                                         {
@@ -294,10 +291,9 @@ namespace DalmeNo
                                     dWep = -1;
                                     foreach (MarkRule mrr in mr.MarkRuleLst)
                                     {
-                                        MarkRule mrrr = mrr;
-                                        if (mrrr.FullScore > dWep)
+                                        if (mrr.FullScore > dWep)
                                         {
-                                            dWep = mrrr.FullScore;
+                                            dWep = mrr.FullScore;
                                         }
                                     }
                                     dWep = dWep / dTotalWeight * System.Convert.ToDecimal(m_GetTotalScore);
@@ -305,13 +301,12 @@ namespace DalmeNo
                                     bool bPan = false;
                                     foreach (MarkRule mrr in mr.MarkRuleLst)
                                     {
-                                        MarkRule mrrr = mrr;
                                         bPanResult = false;
-                                        bPanResult = PingMarkRule(objOper, strPFile, mrrr, ref alMarkRule, out strErrInfo);
+                                        bPanResult = PingMarkRule(objOper, strPFile, mrr, ref alMarkRule, out strErrInfo);
                                         if (bPanResult)
                                         {
                                             bPan = true;
-                                            dGetWep = mrrr.FullScore / dTotalWeight * System.Convert.ToDecimal(m_GetTotalScore);
+                                            dGetWep = mrr.FullScore / dTotalWeight * System.Convert.ToDecimal(m_GetTotalScore);
                                             dTotalScore += dGetWep;
                                             break;
                                         }
@@ -1404,8 +1399,7 @@ namespace DalmeNo
                     wordDocument = WordprocessingDocument.Open(targetFile, true);
                 }
             }
-            MainDocumentPart mainPart = wordDocument.MainDocumentPart;
-            return mainPart;
+            return wordDocument.MainDocumentPart;
         }
 
         private void FixWord(string filePath)

@@ -41,8 +41,7 @@ namespace DalmeNo.Com
 				// Caps the text search at 2000 paragraphs, so a large document is not walked
 				// through COM to the end.
 				int num = 2000;
-				WordFormatParaGraphEnum wordFormatParaGraphEnum2 = wordFormatParaGraphEnum;
-				if (wordFormatParaGraphEnum2 == WordFormatParaGraphEnum.LineSpacingRule_1 || wordFormatParaGraphEnum2 == WordFormatParaGraphEnum.LineSpacingRule)
+				if (wordFormatParaGraphEnum == WordFormatParaGraphEnum.LineSpacingRule_1 || wordFormatParaGraphEnum == WordFormatParaGraphEnum.LineSpacingRule)
 				{
 					string text = string.Empty;
 					int num2 = 1;

@@ -810,15 +810,13 @@ namespace DalmeNo.Com
                                             // 0), the value is taken from SpaceBefore in points,
                                             // counting 12 pt as one line: 24 pt gives 2.0, and 18
                                             // pt gives 1.5.
-                                            var num = this.IsEqualFloat(port1, 0.0f) ? Math.Round((double)(range.Paragraphs.SpaceBefore / 12), 1).ToString() : port1.ToString();
-                                            return num;
+                                            return this.IsEqualFloat(port1, 0.0f) ? Math.Round((double)(range.Paragraphs.SpaceBefore / 12), 1).ToString() : port1.ToString();
                                         //段落后置空行数
                                         case WordTextFrameFindEnum.LineUnitAfter:
                                             float port2 = range.Paragraphs.LineUnitAfter;
                                             // Same fallback as LineUnitBefore, using SpaceAfter: 6
                                             // pt gives 0.5.
-                                            var num2 = this.IsEqualFloat(port2, 0.0f) ? Math.Round((double)(range.Paragraphs.SpaceAfter / 12), 1).ToString() : port2.ToString();
-                                            return num2;
+                                            return this.IsEqualFloat(port2, 0.0f) ? Math.Round((double)(range.Paragraphs.SpaceAfter / 12), 1).ToString() : port2.ToString();
                                         //样式名称
                                         case WordTextFrameFindEnum.ParaStyle:
                                             try

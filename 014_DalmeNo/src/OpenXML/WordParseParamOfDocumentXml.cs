@@ -628,7 +628,6 @@ namespace DalmeNo.OpenXML
                         int beginn = 0;
                         int limit = all;
                         int FindTrue2 = 0;
-                        int i2 = beginn;
                         Hyperlink hyperLink = new Hyperlink();
                         for (int i1 = beginn; i1 < limit; i1++)
                         {

@@ -790,9 +790,7 @@ namespace DalmeNo.OpenXML
             // The length checks stop Substring from throwing on short names.
             if (((tTestSource.Length > 5)) && (((tTestSource.Substring((tTestSource.Length - 5), 5) == "Index"))))
             {
-                string switchExpr = tTestColor;
-
-                switch (switchExpr)
+                switch (tTestColor)
                 {
                     case "-1":
                         m_tTestColor = "由文档作者定义的颜色";
@@ -871,9 +869,7 @@ namespace DalmeNo.OpenXML
             }
                     else if ((((tTestSource.Length > 10)) && (((tTestSource.Substring((tTestSource.Length - 10), 10) == "ThemeColor")))))
                     {
-                            string switchExpr = tTestColor;
-
-                            switch (switchExpr)
+                            switch (tTestColor)
                             {
                                 case "-1":
                                     m_tTestColor = "无颜色";
@@ -978,9 +974,7 @@ namespace DalmeNo.OpenXML
                     tTestColor = intSwitch.ToString();
                 }
 
-                string switchExpr = tTestColor;
-
-                switch (switchExpr)
+                switch (tTestColor)
                 {
                     case "13421619":
                         m_tTestColor = "水绿色";
@@ -1292,9 +1286,7 @@ namespace DalmeNo.OpenXML
 
             if (tTestSource == "ThemeColorName1")
             {
-                string switchExpr = tTestContent;
-
-                switch (switchExpr)
+                switch (tTestContent)
                 {
                     case "none":
 

@@ -428,8 +428,7 @@ namespace DalmeNo.Utils
                         //任意满足其中一项就行了
                         foreach (var item in stdAnswer.StdAnswerLst)
                         {
-                            var item2 = item;
-                            var STDSrc = StringUtils.FormatString(operParam, item2);
+                            var STDSrc = StringUtils.FormatString(operParam, item);
                             //三态问题
                             if (operParam.IsTrueOrFalseToInt != (int)EnmTrueOrFalseToInt.None)
                             {
@@ -471,8 +470,7 @@ namespace DalmeNo.Utils
 
                         foreach (var item in stdAnswer.StdAnswerLst)
                         {
-                            var item2 = item;
-                            var STDSrc = StringUtils.FormatString(operParam, item2);
+                            var STDSrc = StringUtils.FormatString(operParam, item);
                             if (operParam.OperType == (int)EnmOperType.不等于)
                             {
                                 if (STDSrc.Equals(KSSrc))
