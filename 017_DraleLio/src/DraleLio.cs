@@ -621,8 +621,7 @@ namespace DraleLio.WPSSet
         public static ProcessReturns StartService(string service)
         {
             string argument = "start \"" + service + "\"";
-            ProcessReturns Rt = ProcessHelper.Execute("net.exe", argument, null, null);
-            return Rt;
+            return ProcessHelper.Execute("net.exe", argument, null, null);
         }
 
         /// <summary>
@@ -633,8 +632,7 @@ namespace DraleLio.WPSSet
         public static ProcessReturns StopService(string service)
         {
             string argument = "stop \"" + service + "\"";
-            ProcessReturns Rt = ProcessHelper.Execute("net.exe", argument, null, null);
-            return Rt;
+            return ProcessHelper.Execute("net.exe", argument, null, null);
         }
 
         /// <summary>
@@ -645,8 +643,7 @@ namespace DraleLio.WPSSet
         public static ProcessReturns RemoveService(string service)
         {
             string argument = "delete \"" + service + "\"";
-            ProcessReturns Rt = ProcessHelper.Execute("sc.exe", argument, null, null);
-            return Rt;
+            return ProcessHelper.Execute("sc.exe", argument, null, null);
         }
 
         /// <summary>
@@ -657,8 +654,7 @@ namespace DraleLio.WPSSet
         public static ProcessReturns CheckService(string service)
         {
             string argument = "query \"" + service + "\"";
-            ProcessReturns Rt = ProcessHelper.Execute("sc.exe", argument, null, null);
-            return Rt;
+            return ProcessHelper.Execute("sc.exe", argument, null, null);
         }
 
         /// <summary>
@@ -668,8 +664,7 @@ namespace DraleLio.WPSSet
         /// <returns></returns>
         public static ProcessReturns KillProcess(string processName)
         {
-            ProcessReturns Rt = ProcessHelper.Execute("taskkill.exe", string.Format("/f /im \"{0}\"", processName), null, null);
-            return Rt;
+            return ProcessHelper.Execute("taskkill.exe", string.Format("/f /im \"{0}\"", processName), null, null);
         }
 
         /// <summary>
@@ -679,7 +674,6 @@ namespace DraleLio.WPSSet
         /// <returns></returns>
         public static bool ExsitsProcess(string processName)
         {
-            bool result = false;
             if (processName == null)
             {
                 return false;
@@ -688,8 +682,7 @@ namespace DraleLio.WPSSet
             if (index > 0) processName = processName.Substring(0, index);
 
             Process[] myProcesses = Process.GetProcessesByName(processName);
-            result = myProcesses.Length > 0;
-            return result;
+            return myProcesses.Length > 0;
         }
 
         /// <summary>
@@ -700,8 +693,7 @@ namespace DraleLio.WPSSet
         public static ProcessReturns ExecuteVBS_ChangePath(string filePath)
         {
             FileInfo file = new FileInfo(filePath);
-            ProcessReturns Rt = ProcessHelper.Execute("cscript.exe", "\"" + filePath + "\" \"" + file.DirectoryName + "\"", null, null);
-            return Rt;
+            return ProcessHelper.Execute("cscript.exe", "\"" + filePath + "\" \"" + file.DirectoryName + "\"", null, null);
         }
 
         /// <summary>
