@@ -28,7 +28,7 @@ namespace LorreLio.Com
     {
       this.Row    = "A1";
       // Index 8 is xledgetop in BorderEnu, so by default the top edge of A1 is read.
-      BorderIndex = 8;
+      BorderIndex = (int)BorderEnu.xledgetop;
     }
 
 
