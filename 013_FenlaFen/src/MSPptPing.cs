@@ -132,7 +132,7 @@ namespace FenlaFen
                     // this reason.
                     PingInfoGroup.Add(scPtGp.FileName);
 
-                    string opt_type_log = scPtGp.ParseType == 1 ? "Com" : "XML";
+                    string opt_type_log = scPtGp.ParseType == (int)OptType.Com ? "Com" : "XML";
                     PingInfoGroup.Add(opt_type_log);
 
                     try
@@ -352,7 +352,7 @@ namespace FenlaFen
 
                         // Only the COM path holds an open presentation. Close failures are ignored
                         // because CloseApp quits the application afterwards anyway.
-                        if (scPtGp.ParseType == 1)
+                        if (scPtGp.ParseType == (int)OptType.Com)
                         {
                             try
                             {

@@ -701,16 +701,16 @@ namespace FenlaFen.Com {
                         // leaves KsAnswerTxt unchanged.
                         int nshowLabelPosition = Convert.ToInt32(chart.SeriesCollection(seriesIndex).Points(seriesPoint).DataLabel.Position);
                         switch (nshowLabelPosition) {
-                            case -4108://居中
+                            case (int)Office.XlDataLabelPosition.xlLabelPositionCenter://居中
                                 ksResult.KsAnswerTxt = "居中";
                                 break;
-                            case 2:
+                            case (int)Office.XlDataLabelPosition.xlLabelPositionOutsideEnd:
                                 ksResult.KsAnswerTxt = "数据标签外";
                                 break;
-                            case 3:
+                            case (int)Office.XlDataLabelPosition.xlLabelPositionInsideEnd:
                                 ksResult.KsAnswerTxt = "数据标签内";
                                 break;
-                            case 5:
+                            case (int)Office.XlDataLabelPosition.xlLabelPositionBestFit:
                                 ksResult.KsAnswerTxt = "最佳匹配";
                                 break;
                         }

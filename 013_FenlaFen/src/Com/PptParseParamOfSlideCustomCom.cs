@@ -29,7 +29,7 @@ namespace FenlaFen.Com
             // ParseType is fixed at 1 here, so every branch below picks its Com checker. The
             // branches that have no Xml checker (Table, CustShow, Shape, SlideCustom) throw only
             // when ParseType is not 1.
-            int ParseType = 1;
+            int ParseType = (int)OptType.Com;
 
             //SlideCustom多子题处理
             //若子题中有标识Define8="MultipleSlides"，则由一个子题产生的答案序列以逗号分隔合并作为当前子解析参数的最后答案
@@ -105,7 +105,7 @@ namespace FenlaFen.Com
             if ("SlideFind".Equals(WepType, StringComparison.OrdinalIgnoreCase))
             {
                 AbstractPptParseParamOfSlideFind ppt = new PptParseParamOfSlideFindXml();
-                if (ParseType == 1)
+                if (ParseType == (int)OptType.Com)
                 {
                     ppt = new PptParseParamOfSlideFindCom();
                 }
@@ -127,7 +127,7 @@ namespace FenlaFen.Com
             else if ("Body".Equals(WepType, StringComparison.OrdinalIgnoreCase))
             {
                 AbstractPptParseParamOfBody ppt = new PptParseParamOfBodyXml();
-                if (ParseType == 1)
+                if (ParseType == (int)OptType.Com)
                 {
                     ppt = new PptParseParamOfBodyCom();
                 }
@@ -148,7 +148,7 @@ namespace FenlaFen.Com
             else if ("Transition".Equals(WepType, StringComparison.OrdinalIgnoreCase))
             {
                 AbstractPptParseParamOfTransition ppt = new PptParseParamOfTransitionXml();
-                if (ParseType == 1)
+                if (ParseType == (int)OptType.Com)
                 {
                     ppt = new PptParseParamOfTransitionCom();
                 }
@@ -166,7 +166,7 @@ namespace FenlaFen.Com
             }
             else if ("Table".Equals(WepType, StringComparison.OrdinalIgnoreCase))
             {
-                if (ParseType != 1)
+                if (ParseType != (int)OptType.Com)
                 {
                     // Table has only a Com checker.
                     throw new Exception("[Table]不存在OpenXML解析方式");
@@ -196,7 +196,7 @@ namespace FenlaFen.Com
             else if ("SmartArt".Equals(WepType, StringComparison.OrdinalIgnoreCase))
             {
                 AbstractPptParseParamOfSmartArt ppt = new PptParseParamOfSmartArtXml();
-                if (ParseType == 1)
+                if (ParseType == (int)OptType.Com)
                 {
                     ppt = new PptParseParamOfSmartArtCom();
                 }
@@ -217,7 +217,7 @@ namespace FenlaFen.Com
             }
             else if ("CustShow".Equals(WepType, StringComparison.OrdinalIgnoreCase))
             {
-                if (ParseType != 1)
+                if (ParseType != (int)OptType.Com)
                 {
                     // CustShow is found by name only, so it reads no slide number and no Define
                     // attributes.
@@ -231,7 +231,7 @@ namespace FenlaFen.Com
             else if ("AnimationSetting".Equals(WepType, StringComparison.OrdinalIgnoreCase))
             {
                 AbstractPptParseParamOfAnimationSetting ppt = new PptParseParamOfAnimationSettingXml();
-                if (ParseType == 1)
+                if (ParseType == (int)OptType.Com)
                 {
                     ppt = new PptParseParamOfAnimationSettingCom();
                 }
@@ -249,7 +249,7 @@ namespace FenlaFen.Com
             else if ("SlideMasterEffect".Equals(WepType, StringComparison.OrdinalIgnoreCase))
             {
                 AbstractPptParseParamOfSlideMasterEffect ppt = new PptParseParamOfSlideMasterEffectXml();
-                if (ParseType == 1)
+                if (ParseType == (int)OptType.Com)
                 {
                     ppt = new PptParseParamOfSlideMasterEffectCom();
                 }
@@ -271,7 +271,7 @@ namespace FenlaFen.Com
             else if ("TextEffect".Equals(WepType, StringComparison.OrdinalIgnoreCase))
             {
                 AbstractPptParseParamOfTextEffect ppt = new PptParseParamOfTextEffectXml();
-                if (ParseType == 1)
+                if (ParseType == (int)OptType.Com)
                 {
                     ppt = new PptParseParamOfTextEffectCom();
                 }
@@ -286,7 +286,7 @@ namespace FenlaFen.Com
             else if ("ShapePicExist".Equals(WepType, StringComparison.OrdinalIgnoreCase))
             {
                 AbstractPptParseParamOfShapePicExist ppt = new PptParseParamOfShapePicExistXml();
-                if (ParseType == 1)
+                if (ParseType == (int)OptType.Com)
                 {
                     ppt = new PptParseParamOfShapePicExistCom();
                 }
@@ -299,7 +299,7 @@ namespace FenlaFen.Com
             else if ("Chart".Equals(WepType, StringComparison.OrdinalIgnoreCase))
             {
                 AbstractPptParseParamOfChart ppt = new PptParseParamOfChartXml();
-                if (ParseType == 1)
+                if (ParseType == (int)OptType.Com)
                 {
                     ppt = new PptParseParamOfChartCom();
                 }
@@ -319,7 +319,7 @@ namespace FenlaFen.Com
             }
             else if ("Shape".Equals(WepType, StringComparison.OrdinalIgnoreCase))
             {
-                if (ParseType != 1)
+                if (ParseType != (int)OptType.Com)
                 {
                     // Shape has only a Com checker.
                     throw new Exception("[Shape]不存在OpenXML解析方式");
@@ -348,7 +348,7 @@ namespace FenlaFen.Com
                 // ParseAllProps reads the union of the Body and Shape locators: SectionNum, Find,
                 // ShapeNum and Count.
                 AbstractPptParseParamOfParseProps ppt = new PptParseParamOfParsePropsXml();
-                if (ParseType == 1)
+                if (ParseType == (int)OptType.Com)
                 {
                     ppt = new PptParseParamOfParsePropsCom();
                 }
@@ -371,7 +371,7 @@ namespace FenlaFen.Com
             }            
             else if ("SlideCustom".Equals(WepType, StringComparison.OrdinalIgnoreCase))
             {
-                if (ParseType != 1)
+                if (ParseType != (int)OptType.Com)
                 {
                     // This throws PingException, while the other missing-parser branches throw
                     // Exception. Callers that catch by type see the difference.

@@ -749,7 +749,7 @@ namespace FenlaFen.Com
             string str = "";
             // -1 is msoTrue, so widths and colours are reported only for a border that is shown. A
             // hidden or mixed border gives the fixed text "未设置边框线", never an empty answer.
-            if (Convert.ToInt32(borderLine.Visible) == -1)
+            if (Convert.ToInt32(borderLine.Visible) == (int)MsoTriState.msoTrue)
             {
                 if (base.Define1.Contains("线宽"))
                 {
