@@ -203,7 +203,7 @@ namespace DalmeNo.Com
 						{
 							// Only for rule value 5 is the point spacing divided by 12 into lines;
 							// other rules report LineSpacing as stored.
-							num6 = ((Convert.ToInt32(_Document.Paragraphs[this.Para].LineSpacingRule) == 5) ? (_Document.Paragraphs[this.Para].LineSpacing / 12f) : _Document.Paragraphs[this.Para].LineSpacing);
+							num6 = ((Convert.ToInt32(_Document.Paragraphs[this.Para].LineSpacingRule) == (int)WdLineSpacing.wdLineSpaceMultiple) ? (_Document.Paragraphs[this.Para].LineSpacing / 12f) : _Document.Paragraphs[this.Para].LineSpacing);
 						}
 						else
 						{
@@ -213,7 +213,7 @@ namespace DalmeNo.Com
 								{
 									break;
 								}
-								num6 += ((Convert.ToInt32(_Document.Paragraphs[this.Para + l].LineSpacingRule) == 5) ? (_Document.Paragraphs[this.Para + l].LineSpacing / 12f) : _Document.Paragraphs[this.Para + l].LineSpacing);
+								num6 += ((Convert.ToInt32(_Document.Paragraphs[this.Para + l].LineSpacingRule) == (int)WdLineSpacing.wdLineSpaceMultiple) ? (_Document.Paragraphs[this.Para + l].LineSpacing / 12f) : _Document.Paragraphs[this.Para + l].LineSpacing);
 							}
 							num6 /= (float)this.Count;
 						}

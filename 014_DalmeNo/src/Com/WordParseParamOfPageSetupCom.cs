@@ -443,7 +443,7 @@ namespace DalmeNo.Com
                                     // A picture whose Left and Top are both -999995 is treated as
                                     // a background, not a watermark, and skipped. Putting "不限制位置"
                                     // in Define2 keeps such pictures in.
-                                    if ((!Define2.Contains("不限制位置")) && shape.Left == -999995 && shape.Top == -999995)
+                                    if ((!Define2.Contains("不限制位置")) && shape.Left == (int)WdShapePosition.wdShapeCenter && shape.Top == (int)WdShapePosition.wdShapeCenter)
                                     {
                                         //背景图，不是水印
                                         continue;
