@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using GalleRio.ParseParam;
-using ExcelMsGo = Microsoft.Office.Interop.Excel;
+using MSExcel = Microsoft.Office.Interop.Excel;
 
 namespace GalleRio.Com
 {
@@ -16,7 +16,7 @@ namespace GalleRio.Com
         public override KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
         {
             KsAnswerOfString ksa = new KsAnswerOfString();
-            ExcelMsGo._Workbook wk = obj as ExcelMsGo._Workbook;
+            MSExcel._Workbook wk = obj as MSExcel._Workbook;
             if (wk == null)
             {
                 ksa.ErrInfo = "[ExcelParseParamOfFormatConditionCom]不是要求的MSExcel._Workbook类型！";
@@ -47,7 +47,7 @@ namespace GalleRio.Com
                 //检查sheet是否存在
                 bool isExist = false;
                 string curOpSheetName = string.Empty;
-                foreach (ExcelMsGo.Worksheet workSheet in wk.Worksheets)
+                foreach (MSExcel.Worksheet workSheet in wk.Worksheets)
                 {
                     // Only the workbook's sheet name is trimmed, so a SheetName with its own
                     // padding never matches by name.
@@ -59,7 +59,7 @@ namespace GalleRio.Com
                     }
                 }
 
-                ExcelMsGo.Worksheet workSheetOnOp = null;
+                MSExcel.Worksheet workSheetOnOp = null;
 
                 if (!isExist)
                 {
@@ -68,7 +68,7 @@ namespace GalleRio.Com
                     if (this.SheetNameAlias > 0 && wk.Worksheets.Count >= this.SheetNameAlias)
                     {
                         //通过索引寻找
-                        workSheetOnOp = (ExcelMsGo.Worksheet)wk.Worksheets[this.SheetNameAlias];
+                        workSheetOnOp = (MSExcel.Worksheet)wk.Worksheets[this.SheetNameAlias];
                         workSheetOnOp.Activate();
                         // SheetName is overwritten with the matched sheet's name, but
                         // curOpSheetName stays empty on this path.
@@ -83,11 +83,11 @@ namespace GalleRio.Com
                 else
                 {
                     //获取sheet
-                    workSheetOnOp = (ExcelMsGo.Worksheet)wk.Worksheets[curOpSheetName];
+                    workSheetOnOp = (MSExcel.Worksheet)wk.Worksheets[curOpSheetName];
                     workSheetOnOp.Activate();
                 }
 
-                ExcelMsGo.Range fcRang = (ExcelMsGo.Range)workSheetOnOp.Range[this.Row, this.Range];
+                MSExcel.Range fcRang = (MSExcel.Range)workSheetOnOp.Range[this.Row, this.Range];
 
                 if (fcRang == null)
                 {
