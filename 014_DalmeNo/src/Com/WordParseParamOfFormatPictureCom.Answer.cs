@@ -4,7 +4,6 @@ using Microsoft.Office.Interop.Word;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Constant = Microsoft.Office.Interop.Word.WdParagraphAlignment;
 
 namespace DalmeNo.Com
 {
