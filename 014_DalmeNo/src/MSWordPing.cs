@@ -1582,7 +1582,7 @@ namespace DalmeNo
         //拼接评分详情
         private string ReplaceMessage(ArrayList Msg, bool ShowAll, int intLevel = 0)
         {
-            string psrrtn = "";
+            string retMsg = "";
             if (intLevel == 0)
             {
                 for (int i = 0; i < Msg.Count; i++)
@@ -1624,7 +1624,7 @@ namespace DalmeNo
                         // 拼接文件组
                         if (!string.IsNullOrEmpty(_MR))
                         {
-                            psrrtn += string.Format("第 {0} 组，评分文件：{1}\r\n", i + 1, msgItem[0]) + _MR;
+                            retMsg += string.Format("第 {0} 组，评分文件：{1}\r\n", i + 1, msgItem[0]) + _MR;
                         }
                     } //第一层结束
                 }
@@ -1637,11 +1637,11 @@ namespace DalmeNo
                 {
                     if (Msg[0].ToString().ToUpper().Contains("And|".ToUpper()))
                     {
-                        psrrtn += string.Format("{0}共 {1} 条规则，需满足全部规则\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[0].ToString().Split('|')[1]);
+                        retMsg += string.Format("{0}共 {1} 条规则，需满足全部规则\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[0].ToString().Split('|')[1]);
                     }
                     if (Msg[0].ToString().ToUpper().Contains("Or|".ToUpper()))
                     {
-                        psrrtn += string.Format("{0}共 {1} 条规则，需满足其中一条规则\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[0].ToString().Split('|')[1]);
+                        retMsg += string.Format("{0}共 {1} 条规则，需满足其中一条规则\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[0].ToString().Split('|')[1]);
                     }
                 }
 
@@ -1669,24 +1669,24 @@ namespace DalmeNo
 
                         //单项比较信息
                         //输出结构：  序号.（规则属于二级节点）比较{0}和{1,3}：
-                        psrrtn += string.Format("{0}规则{1}：{2}\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), "000000".Substring(0, (intLevel - 2)) + times, Msg[i]);
+                        retMsg += string.Format("{0}规则{1}：{2}\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), "000000".Substring(0, (intLevel - 2)) + times, Msg[i]);
 
                         if (ShowAll)
                         {
                             i++;
-                            psrrtn += string.Format("{0}    标准答案：{1}\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[i]);
+                            retMsg += string.Format("{0}    标准答案：{1}\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[i]);
                             i++;
                             if (!Msg[i].ToString().StartsWith("Err"))
                             {
-                                psrrtn += string.Format("{0}    考生答案：{1}\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[i]);
+                                retMsg += string.Format("{0}    考生答案：{1}\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[i]);
                                 i++;
-                                psrrtn += string.Format("{0}    对比操作符：{1}\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[i]);
+                                retMsg += string.Format("{0}    对比操作符：{1}\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[i]);
                                 i++;
-                                psrrtn += string.Format("{0}    对比结果：{1}\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[i]);
+                                retMsg += string.Format("{0}    对比结果：{1}\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[i]);
                             }
                             else
                             {
-                                psrrtn += string.Format("{0}    错误信息：{1}\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[i].ToString().Substring(3));
+                                retMsg += string.Format("{0}    错误信息：{1}\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[i].ToString().Substring(3));
                                 i += 2;
                             }
                         }
@@ -1700,12 +1700,12 @@ namespace DalmeNo
                     }
                     else
                     {
-                        psrrtn += string.Format("{0}规则{1}：\r\n{2}", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), "000000".Substring(0, (intLevel - 2)) + times, ReplaceMessage(msgItem, ShowAll, intLevel));
+                        retMsg += string.Format("{0}规则{1}：\r\n{2}", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), "000000".Substring(0, (intLevel - 2)) + times, ReplaceMessage(msgItem, ShowAll, intLevel));
                     }
                     times++;
                 }
             }
-            return psrrtn;
+            return retMsg;
         }
         #endregion 数学题型评分
     }

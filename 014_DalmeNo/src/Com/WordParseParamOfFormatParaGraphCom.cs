@@ -40,17 +40,17 @@ namespace DalmeNo.Com
 			{
 				// Caps the text search at 2000 paragraphs, so a large document is not walked
 				// through COM to the end.
-				int num = 2000;
+				int maxParagraphs = 2000;
 				if (wordFormatParaGraphEnum == WordFormatParaGraphEnum.LineSpacingRule_1 || wordFormatParaGraphEnum == WordFormatParaGraphEnum.LineSpacingRule)
 				{
 					string text = string.Empty;
-					int num2 = 1;
+					int paragraphNo = 1;
 					foreach (Microsoft.Office.Interop.Word.Paragraph paragraph in _Document.Paragraphs)
 					{
-						string text2 = paragraph.Range.Text;
+						string paragraphText = paragraph.Range.Text;
 						// Only the first paragraph whose text contains FindWordString is read;
 						// later matches are ignored.
-						if (text2.IndexOf(this.FindWordString) > -1)
+						if (paragraphText.IndexOf(this.FindWordString) > -1)
 						{
 							switch (wordFormatParaGraphEnum)
 							{
@@ -65,8 +65,8 @@ namespace DalmeNo.Com
 							}
 							break;
 						}
-						num2++;
-						if (num2 > num)
+						paragraphNo++;
+						if (paragraphNo > maxParagraphs)
 						{
 							break;
 						}
@@ -140,7 +140,7 @@ namespace DalmeNo.Com
 						// e.g. indents 2 and 0 give 1.
 						if (this.Count != 0)
 						{
-							float num3 = 0f;
+							float indentSum = 0f;
 							for (int i = 0; i < this.Count; i++)
 							{
 								// Paragraphs past the end are skipped, but the sum is still
@@ -149,9 +149,9 @@ namespace DalmeNo.Com
 								{
 									break;
 								}
-								num3 += _Document.Paragraphs[this.Para + i].CharacterUnitFirstLineIndent;
+								indentSum += _Document.Paragraphs[this.Para + i].CharacterUnitFirstLineIndent;
 							}
-							ksAnswerOfString.KsAnswerTxt = (num3 / (float)this.Count).ToString();
+							ksAnswerOfString.KsAnswerTxt = (indentSum / (float)this.Count).ToString();
 						}
 						else
 						{
@@ -161,16 +161,16 @@ namespace DalmeNo.Com
 					case WordFormatParaGraphEnum.CharacterLeftIndent:
 						if (this.Count != 0)
 						{
-							float num4 = 0f;
+							float indentSum = 0f;
 							for (int j = 0; j < this.Count; j++)
 							{
 								if (this.Para + j > count)
 								{
 									break;
 								}
-								num4 += _Document.Paragraphs[this.Para + j].CharacterUnitLeftIndent;
+								indentSum += _Document.Paragraphs[this.Para + j].CharacterUnitLeftIndent;
 							}
-							ksAnswerOfString.KsAnswerTxt = (num4 / (float)this.Count).ToString();
+							ksAnswerOfString.KsAnswerTxt = (indentSum / (float)this.Count).ToString();
 						}
 						else
 						{
@@ -180,16 +180,16 @@ namespace DalmeNo.Com
 					case WordFormatParaGraphEnum.CharacterRightIndent:
 						if (this.Count != 0)
 						{
-							float num5 = 0f;
+							float indentSum = 0f;
 							for (int k = 0; k < this.Count; k++)
 							{
 								if (this.Para + k > count)
 								{
 									break;
 								}
-								num5 += _Document.Paragraphs[this.Para + k].CharacterUnitRightIndent;
+								indentSum += _Document.Paragraphs[this.Para + k].CharacterUnitRightIndent;
 							}
-							ksAnswerOfString.KsAnswerTxt = (num5 / (float)this.Count).ToString();
+							ksAnswerOfString.KsAnswerTxt = (indentSum / (float)this.Count).ToString();
 						}
 						else
 						{
@@ -198,12 +198,12 @@ namespace DalmeNo.Com
 						break;
 					case WordFormatParaGraphEnum.LineSpacing:
 					{
-						float num6 = 0f;
+						float lineSpacing = 0f;
 						if (this.Count == 0)
 						{
 							// Only for rule value 5 is the point spacing divided by 12 into lines;
 							// other rules report LineSpacing as stored.
-							num6 = ((Convert.ToInt32(_Document.Paragraphs[this.Para].LineSpacingRule) == (int)WdLineSpacing.wdLineSpaceMultiple) ? (_Document.Paragraphs[this.Para].LineSpacing / 12f) : _Document.Paragraphs[this.Para].LineSpacing);
+							lineSpacing = ((Convert.ToInt32(_Document.Paragraphs[this.Para].LineSpacingRule) == (int)WdLineSpacing.wdLineSpaceMultiple) ? (_Document.Paragraphs[this.Para].LineSpacing / 12f) : _Document.Paragraphs[this.Para].LineSpacing);
 						}
 						else
 						{
@@ -213,16 +213,16 @@ namespace DalmeNo.Com
 								{
 									break;
 								}
-								num6 += ((Convert.ToInt32(_Document.Paragraphs[this.Para + l].LineSpacingRule) == (int)WdLineSpacing.wdLineSpaceMultiple) ? (_Document.Paragraphs[this.Para + l].LineSpacing / 12f) : _Document.Paragraphs[this.Para + l].LineSpacing);
+								lineSpacing += ((Convert.ToInt32(_Document.Paragraphs[this.Para + l].LineSpacingRule) == (int)WdLineSpacing.wdLineSpaceMultiple) ? (_Document.Paragraphs[this.Para + l].LineSpacing / 12f) : _Document.Paragraphs[this.Para + l].LineSpacing);
 							}
-							num6 /= (float)this.Count;
+							lineSpacing /= (float)this.Count;
 						}
-						ksAnswerOfString.KsAnswerTxt = num6.ToString();
+						ksAnswerOfString.KsAnswerTxt = lineSpacing.ToString();
 						break;
 					}
 					case WordFormatParaGraphEnum.DropCap_LinesToDrop:
 					{
-						int num7 = 0;
+						int dropCapNo = 0;
 						// Scans every paragraph and returns the DropCapNum-th one that has a drop
 						// cap, counting from 1.
 						foreach (Microsoft.Office.Interop.Word.Paragraph paragraph2 in _Document.Paragraphs)
@@ -231,8 +231,8 @@ namespace DalmeNo.Com
 							{
 								if (!WdDropPosition.wdDropNone.Equals(paragraph2.DropCap.Position))
 								{
-									num7++;
-									if (num7 == this.DropCapNum)
+									dropCapNo++;
+									if (dropCapNo == this.DropCapNum)
 									{
 										ksAnswerOfString.KsAnswerTxt = paragraph2.DropCap.LinesToDrop.ToString();
 										return ksAnswerOfString;
@@ -248,15 +248,15 @@ namespace DalmeNo.Com
 					}
 					case WordFormatParaGraphEnum.DropCap_DistanceFromText:
 					{
-						int num8 = 0;
+						int dropCapNo = 0;
 						foreach (Microsoft.Office.Interop.Word.Paragraph paragraph3 in _Document.Paragraphs)
 						{
 							try
 							{
 								if (!WdDropPosition.wdDropNone.Equals(paragraph3.DropCap.Position))
 								{
-									num8++;
-									if (num8 == this.DropCapNum)
+									dropCapNo++;
+									if (dropCapNo == this.DropCapNum)
 									{
 										// Multiplies the point distance by 0.03527, so 10 points
 										// gives 0.3527.

@@ -190,22 +190,22 @@ namespace DalmeNo.OpenXML
                             topBorderTheme2 = "";
                             // Same rule as for the top side: take the table-level right border,
                             // otherwise the first cell's right border.
-                            RightBorder tb_TopBorder3 = (from TableBordersProp in ((from TableProp in tb7.Descendants<TableProperties>() select TableProp).FirstOrDefault()).Descendants<RightBorder>() select TableBordersProp).FirstOrDefault() ?? (from TableBordersProp in ((from TableCellProps in tb7.Descendants<TableCellProperties>() select TableCellProps).FirstOrDefault()).Descendants<RightBorder>() select TableBordersProp).FirstOrDefault();
-                            if (tb_TopBorder3 != null)
+                            RightBorder rightBorder = (from TableBordersProp in ((from TableProp in tb7.Descendants<TableProperties>() select TableProp).FirstOrDefault()).Descendants<RightBorder>() select TableBordersProp).FirstOrDefault() ?? (from TableBordersProp in ((from TableCellProps in tb7.Descendants<TableCellProperties>() select TableCellProps).FirstOrDefault()).Descendants<RightBorder>() select TableBordersProp).FirstOrDefault();
+                            if (rightBorder != null)
                             {
-                                if (tb_TopBorder3.ThemeColor != null)
+                                if (rightBorder.ThemeColor != null)
                                 {
-                                    topBorder1 = tb_TopBorder3.ThemeColor.InnerText;
-                                    topBorder2 = Convert.ToInt32(tb_TopBorder3.ThemeColor.Value).ToString();
+                                    topBorder1 = rightBorder.ThemeColor.InnerText;
+                                    topBorder2 = Convert.ToInt32(rightBorder.ThemeColor.Value).ToString();
                                 }
-                                if (tb_TopBorder3.ThemeShade != null)
+                                if (rightBorder.ThemeShade != null)
                                 {
-                                    double dblshade = Convert.ToInt32((tb_TopBorder3.ThemeShade.Value), 16);
+                                    double dblshade = Convert.ToInt32((rightBorder.ThemeShade.Value), 16);
                                     topBorderTheme1 = "深色 " + (100 - Convert.ToInt32((dblshade / 255 * 100))) + "%";
                                 }
-                                if (tb_TopBorder3.ThemeTint != null)
+                                if (rightBorder.ThemeTint != null)
                                 {
-                                    double dblTint = Convert.ToInt32((tb_TopBorder3.ThemeTint.Value), 16);
+                                    double dblTint = Convert.ToInt32((rightBorder.ThemeTint.Value), 16);
                                     topBorderTheme2 = "淡色 " + (100 - Convert.ToInt32((dblTint / 255 * 100))) + "%";
                                 }
 
@@ -232,22 +232,22 @@ namespace DalmeNo.OpenXML
                             topBorderTheme2 = "";
                             // Same rule for the bottom side: table-level first, then the first
                             // cell.
-                            BottomBorder tb_TopBorder2 = (from TableBordersProp in ((from TableProp in tb7.Descendants<TableProperties>() select TableProp).FirstOrDefault()).Descendants<BottomBorder>() select TableBordersProp).FirstOrDefault() ?? (from TableBordersProp in ((from TableCellProps in tb7.Descendants<TableCellProperties>() select TableCellProps).FirstOrDefault()).Descendants<BottomBorder>() select TableBordersProp).FirstOrDefault();
-                            if (tb_TopBorder2 != null)
+                            BottomBorder bottomBorder = (from TableBordersProp in ((from TableProp in tb7.Descendants<TableProperties>() select TableProp).FirstOrDefault()).Descendants<BottomBorder>() select TableBordersProp).FirstOrDefault() ?? (from TableBordersProp in ((from TableCellProps in tb7.Descendants<TableCellProperties>() select TableCellProps).FirstOrDefault()).Descendants<BottomBorder>() select TableBordersProp).FirstOrDefault();
+                            if (bottomBorder != null)
                             {
-                                if (tb_TopBorder2.ThemeColor != null)
+                                if (bottomBorder.ThemeColor != null)
                                 {
-                                    topBorder1 = tb_TopBorder2.ThemeColor.InnerText;
-                                    topBorder2 = Convert.ToInt32(tb_TopBorder2.ThemeColor.Value).ToString();
+                                    topBorder1 = bottomBorder.ThemeColor.InnerText;
+                                    topBorder2 = Convert.ToInt32(bottomBorder.ThemeColor.Value).ToString();
                                 }
-                                if (tb_TopBorder2.ThemeShade != null)
+                                if (bottomBorder.ThemeShade != null)
                                 {
-                                    double dblshade = Convert.ToInt32((tb_TopBorder2.ThemeShade.Value), 16);
+                                    double dblshade = Convert.ToInt32((bottomBorder.ThemeShade.Value), 16);
                                     topBorderTheme1 = "深色 " + (100 - Convert.ToInt32((dblshade / 255 * 100))) + "%";
                                 }
-                                if (tb_TopBorder2.ThemeTint != null)
+                                if (bottomBorder.ThemeTint != null)
                                 {
-                                    double dblTint = Convert.ToInt32((tb_TopBorder2.ThemeTint.Value), 16);
+                                    double dblTint = Convert.ToInt32((bottomBorder.ThemeTint.Value), 16);
                                     topBorderTheme2 = "淡色 " + (100 - Convert.ToInt32((dblTint / 255 * 100))) + "%";
                                 }
 
@@ -273,22 +273,22 @@ namespace DalmeNo.OpenXML
                             topBorderTheme1 = "";
                             topBorderTheme2 = "";
                             // Same rule for the left side: table-level first, then the first cell.
-                            LeftBorder tb_TopBorder4 = (from TableBordersProp in ((from TableProp in tb7.Descendants<TableProperties>() select TableProp).FirstOrDefault()).Descendants<LeftBorder>() select TableBordersProp).FirstOrDefault() ?? (from TableBordersProp in ((from TableCellProps in tb7.Descendants<TableCellProperties>() select TableCellProps).FirstOrDefault()).Descendants<LeftBorder>() select TableBordersProp).FirstOrDefault();
-                            if (tb_TopBorder4 != null)
+                            LeftBorder leftBorder = (from TableBordersProp in ((from TableProp in tb7.Descendants<TableProperties>() select TableProp).FirstOrDefault()).Descendants<LeftBorder>() select TableBordersProp).FirstOrDefault() ?? (from TableBordersProp in ((from TableCellProps in tb7.Descendants<TableCellProperties>() select TableCellProps).FirstOrDefault()).Descendants<LeftBorder>() select TableBordersProp).FirstOrDefault();
+                            if (leftBorder != null)
                             {
-                                if (tb_TopBorder4.ThemeColor != null)
+                                if (leftBorder.ThemeColor != null)
                                 {
-                                    topBorder1 = tb_TopBorder4.ThemeColor.InnerText;
-                                    topBorder2 = Convert.ToInt32(tb_TopBorder4.ThemeColor.Value).ToString();
+                                    topBorder1 = leftBorder.ThemeColor.InnerText;
+                                    topBorder2 = Convert.ToInt32(leftBorder.ThemeColor.Value).ToString();
                                 }
-                                if (tb_TopBorder4.ThemeShade != null)
+                                if (leftBorder.ThemeShade != null)
                                 {
-                                    double dblshade = Convert.ToInt32((tb_TopBorder4.ThemeShade.Value), 16);
+                                    double dblshade = Convert.ToInt32((leftBorder.ThemeShade.Value), 16);
                                     topBorderTheme1 = "深色 " + (100 - Convert.ToInt32((dblshade / 255 * 100))) + "%";
                                 }
-                                if (tb_TopBorder4.ThemeTint != null)
+                                if (leftBorder.ThemeTint != null)
                                 {
-                                    double dblTint = Convert.ToInt32((tb_TopBorder4.ThemeTint.Value), 16);
+                                    double dblTint = Convert.ToInt32((leftBorder.ThemeTint.Value), 16);
                                     topBorderTheme2 = "淡色 " + (100 - Convert.ToInt32((dblTint / 255 * 100))) + "%";
                                 }
 
@@ -453,27 +453,27 @@ namespace DalmeNo.OpenXML
                         {
                             // The horizontal inner line is taken from tblPr's insideH first. The
                             // fallback below uses the first cell's bottom border instead.
-                            InsideHorizontalBorder tb_TopBorder2 = (from TableCellProps in ((from TableProp in LineTestQie.Descendants<TableProperties>() select TableProp).FirstOrDefault()).Descendants<InsideHorizontalBorder>() select TableCellProps).FirstOrDefault();
-                            if (tb_TopBorder2 != null)
+                            InsideHorizontalBorder insideHorizontalBorder = (from TableCellProps in ((from TableProp in LineTestQie.Descendants<TableProperties>() select TableProp).FirstOrDefault()).Descendants<InsideHorizontalBorder>() select TableCellProps).FirstOrDefault();
+                            if (insideHorizontalBorder != null)
                             {
                                 #region 水平
                                 //得到里边框的颜色
-                                string Cooler = tb_TopBorder2.Color.Value;
+                                string Cooler = insideHorizontalBorder.Color.Value;
                                 //判断对应的答案
-                                if (tb_TopBorder2.ThemeColor != null)
+                                if (insideHorizontalBorder.ThemeColor != null)
                                 {
-                                    LineTestQieButton3 = tb_TopBorder2.ThemeColor.InnerText;
-                                    LineTestQieButton4 = Convert.ToInt32(tb_TopBorder2.ThemeColor.Value).ToString();
+                                    LineTestQieButton3 = insideHorizontalBorder.ThemeColor.InnerText;
+                                    LineTestQieButton4 = Convert.ToInt32(insideHorizontalBorder.ThemeColor.Value).ToString();
                                 }
-                                if (tb_TopBorder2.ThemeShade != null)
+                                if (insideHorizontalBorder.ThemeShade != null)
                                 {
-                                    double dblshade = Convert.ToInt32((tb_TopBorder2.ThemeShade.Value), 16);
+                                    double dblshade = Convert.ToInt32((insideHorizontalBorder.ThemeShade.Value), 16);
                                     LineTestQieButton5 = "深色 " + (100 - Convert.ToInt32((dblshade / 255 * 100))) + "%";
 
                                 }
-                                if (tb_TopBorder2.ThemeTint != null)
+                                if (insideHorizontalBorder.ThemeTint != null)
                                 {
-                                    double dblTint = Convert.ToInt32((tb_TopBorder2.ThemeTint.Value), 16);
+                                    double dblTint = Convert.ToInt32((insideHorizontalBorder.ThemeTint.Value), 16);
                                     LineTestQieButton6 = "淡色 " + (100 - Convert.ToInt32((dblTint / 255 * 100))) + "%";
                                 }
                                 // As for the outer sides, no themeColor means a standard colour,
@@ -553,24 +553,24 @@ namespace DalmeNo.OpenXML
 
                             // The vertical inner line is taken from tblPr's insideV, otherwise
                             // from an insideV inside the first cell's properties.
-                            InsideVerticalBorder tb_TopBorder5 = (from TableBordersProp in ((from TableProp in LineTestQie.Descendants<TableProperties>() select TableProp).FirstOrDefault()).Descendants<InsideVerticalBorder>() select TableBordersProp).FirstOrDefault() ?? (from TableBordersProp in ((from TableCellProps in LineTestQie.Descendants<TableCellProperties>() select TableCellProps).FirstOrDefault()).Descendants<InsideVerticalBorder>() select TableBordersProp).FirstOrDefault();
-                            if (tb_TopBorder5 != null)
+                            InsideVerticalBorder insideVerticalBorder = (from TableBordersProp in ((from TableProp in LineTestQie.Descendants<TableProperties>() select TableProp).FirstOrDefault()).Descendants<InsideVerticalBorder>() select TableBordersProp).FirstOrDefault() ?? (from TableBordersProp in ((from TableCellProps in LineTestQie.Descendants<TableCellProperties>() select TableCellProps).FirstOrDefault()).Descendants<InsideVerticalBorder>() select TableBordersProp).FirstOrDefault();
+                            if (insideVerticalBorder != null)
                             {
                                 //判断对应的答案
-                                if (tb_TopBorder5.ThemeColor != null)
+                                if (insideVerticalBorder.ThemeColor != null)
                                 {
-                                    LineTestQieButton3 = tb_TopBorder5.ThemeColor.InnerText;
-                                    LineTestQieButton4 = Convert.ToInt32(tb_TopBorder5.ThemeColor.Value).ToString();
+                                    LineTestQieButton3 = insideVerticalBorder.ThemeColor.InnerText;
+                                    LineTestQieButton4 = Convert.ToInt32(insideVerticalBorder.ThemeColor.Value).ToString();
                                 }
-                                if (tb_TopBorder5.ThemeShade != null)
+                                if (insideVerticalBorder.ThemeShade != null)
                                 {
-                                    double dblshade = Convert.ToInt32((tb_TopBorder5.ThemeShade.Value), 16);
+                                    double dblshade = Convert.ToInt32((insideVerticalBorder.ThemeShade.Value), 16);
                                     LineTestQieButton5 = "深色 " + (100 - Convert.ToInt32((dblshade / 255 * 100))) + "%";
 
                                 }
-                                if (tb_TopBorder5.ThemeTint != null)
+                                if (insideVerticalBorder.ThemeTint != null)
                                 {
-                                    double dblTint = Convert.ToInt32((tb_TopBorder5.ThemeTint.Value), 16);
+                                    double dblTint = Convert.ToInt32((insideVerticalBorder.ThemeTint.Value), 16);
                                     LineTestQieButton6 = "淡色 " + (100 - Convert.ToInt32((dblTint / 255 * 100))) + "%";
                                 }
                                 // A standard colour on the vertical line ends the call at once
