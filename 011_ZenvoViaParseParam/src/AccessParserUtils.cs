@@ -2189,16 +2189,16 @@ namespace ZenvoVia.ParseParam
                 app.OpenCurrentDatabase(AccessDBFile);
                 // Reading VBE requires access to the VBA project object model to be allowed in
                 // Access, otherwise this throws.
-                var cppp = app.VBE.ActiveVBProject.VBComponents.Count;
+                var componentCount = app.VBE.ActiveVBProject.VBComponents.Count;
                 foreach (Microsoft.Vbe.Interop.VBComponent component in app.VBE.ActiveVBProject.VBComponents)
                 {
-                    Microsoft.Vbe.Interop.CodeModule codeModuleeee = component.CodeModule;
+                    Microsoft.Vbe.Interop.CodeModule codeModule = component.CodeModule;
                     // Empty modules are skipped, because reading zero lines from line 1 would
                     // fail.
-                    if (codeModuleeee.CountOfLines > 0)
+                    if (codeModule.CountOfLines > 0)
                     {
                         // Each list entry is the whole text of one module, not a single line.
-                        vbsList.Add(codeModuleeee.get_Lines(1, codeModuleeee.CountOfLines));
+                        vbsList.Add(codeModule.get_Lines(1, codeModule.CountOfLines));
                     }
                 }
                 return StringUtils.SubTextByFlag(vbsList, beginFlag, endFlag);

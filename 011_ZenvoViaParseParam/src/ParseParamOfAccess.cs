@@ -500,24 +500,24 @@ namespace ZenvoVia.ParseParam
                                 databSchemaType = "FrozenColumns";
                                 // FrozenColumns is read as a count. Convert throws on non-numeric
                                 // text, and the outer catch turns that into a generic error.
-                                int temp333 = Convert.ToInt32(ksU.GetTablePropInfo(this.TableName, databSchemaType, prpEnum));
-                                if (temp333 > 0)
+                                int frozenCount = Convert.ToInt32(ksU.GetTablePropInfo(this.TableName, databSchemaType, prpEnum));
+                                if (frozenCount > 0)
                                 {
                                     //针对所有字段
                                     if (string.IsNullOrEmpty(this.ColumnName))
                                     {
-                                        ksRet.KsAnswerTxt = "" + temp333;
-                                        ksRet.KsAnswerDescription = "共" + temp333 + "个字段被冻结";
+                                        ksRet.KsAnswerTxt = "" + frozenCount;
+                                        ksRet.KsAnswerDescription = "共" + frozenCount + "个字段被冻结";
                                     }
                                     else
                                     {
-                                        string temp444 = ksU.GetFieldPropInfo(this.TableName, this.ColumnName, AccessTableSchemaEnum.ColumnOrder);
-                                        int intTmp555 = Convert.ToInt32(temp444);
+                                        string columnOrderText = ksU.GetFieldPropInfo(this.TableName, this.ColumnName, AccessTableSchemaEnum.ColumnOrder);
+                                        int columnOrder = Convert.ToInt32(columnOrderText);
                                         // A field counts as frozen when its ColumnOrder is at or
                                         // below the frozen count. For example, with 2 frozen
                                         // columns, a field at order 2 is frozen and one at order 3
                                         // is not.
-                                        if (temp333 >= intTmp555)
+                                        if (frozenCount >= columnOrder)
                                         {
                                             ksRet.KsAnswerTxt = "1";
                                             ksRet.KsAnswerDescription = "'" + this.ColumnName + "'字段被冻结";
@@ -873,19 +873,19 @@ namespace ZenvoVia.ParseParam
         private string ReplacLikeOperator(string ksQuerySqlText)
         {
             string currSqlText = ksQuerySqlText;
-            string kc2 = "like";
+            string likeKeyword = "like";
             // Only text from the first "like" onward is rewritten. Every '*' or '?' after it
             // changes, including a SELECT-list or string-literal '*' that follows the first like.
             // Text before it stays as it is.
-            int flg2 = ksQuerySqlText.IndexOf(kc2, StringComparison.OrdinalIgnoreCase);
-            if (flg2 == -1)
+            int likeIndex = ksQuerySqlText.IndexOf(likeKeyword, StringComparison.OrdinalIgnoreCase);
+            if (likeIndex == -1)
             {
                 currSqlText = ksQuerySqlText;
             }
             else
             {
-                string thisTxt1 = ksQuerySqlText.Substring(0, flg2);
-                string thisTxt2 = ksQuerySqlText.Substring(flg2).Replace("*", "%");
+                string thisTxt1 = ksQuerySqlText.Substring(0, likeIndex);
+                string thisTxt2 = ksQuerySqlText.Substring(likeIndex).Replace("*", "%");
                 thisTxt2 = thisTxt2.Replace("?", "_");
                 currSqlText = thisTxt1 + thisTxt2;
             }

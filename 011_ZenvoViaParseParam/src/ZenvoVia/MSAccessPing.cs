@@ -547,7 +547,7 @@ namespace ZenvoVia {
                                 scoreDefine.WepName = str_wepName;
                                 scoreDefine.WepType = str_wepType;
                                 //获取每一个小组的判定方法
-                                MarkRule spdarl = null;
+                                MarkRule markRule = null;
                                 XmlNodeList nodeCldEles = nodeCldEle.ChildNodes;
                                 foreach (XmlNode nodeCldEle2 in nodeCldEles) {
                                     XmlElement nodeCldEle2Ele = nodeCldEle2 as XmlElement;
@@ -555,7 +555,7 @@ namespace ZenvoVia {
                                         if (nodeCldEle2Ele.Name.ToLower() == "markrulegroup") {
                                             // If a point has more than one MarkRuleGroup, the last
                                             // one wins.
-                                            spdarl = GetMarkRuleGroup(nodeCldEle2Ele, str_wepType);
+                                            markRule = GetMarkRuleGroup(nodeCldEle2Ele, str_wepType);
                                         }
                                         if (nodeCldEle2Ele.Name.ToLower() == "scorepointdesc") {
                                             scoreDefine.ScorePointDesc = nodeCldEle2Ele.InnerText;
@@ -563,12 +563,12 @@ namespace ZenvoVia {
                                     }
                                 }
 
-                                //判断spdarl时候为null
-                                if (spdarl == null) {
+                                //判断markRule时候为null
+                                if (markRule == null) {
                                     throw new AccessResultException("解析评分规则对象为空");
                                 }
 
-                                scoreDefine.MarkRule = spdarl;
+                                scoreDefine.MarkRule = markRule;
                                 scorePointDefineLst.Add(scoreDefine);
                             }
                         }
