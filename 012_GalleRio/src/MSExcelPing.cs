@@ -1075,11 +1075,11 @@ namespace GalleRio
             }
             else//最大进入三次 
             {
-                // The condition increments before the body, so the body runs with worbits set to
+                // The condition increments before the body, so the body runs with attempt set to
                 // 1, 2 and 3. A file locked by another process triggers a kill and a 500 ms wait
                 // between attempts, and the third locked attempt rethrows. Other IO errors simply
                 // retry; if all three fail that way, the final PingException is thrown.
-                for (int worbits = 0; worbits++ < 3;)
+                for (int attempt = 0; attempt++ < 3;)
                 {
                     try
                     {
@@ -1090,7 +1090,7 @@ namespace GalleRio
                     {
                         if (IsExistsExceptionMsg(ex.Message, ArrUsedByProcessException))
                         {
-                            if (worbits == 3)
+                            if (attempt == 3)
                             {
                                 throw ex;
                             }

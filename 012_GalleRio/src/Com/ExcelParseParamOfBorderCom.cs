@@ -17,8 +17,8 @@ namespace GalleRio.Com
         public override DalmeNo.ParseParam.KsAnswerOfString GetKsAnswer(object obj,string scoringResourcePath)
         {
             DalmeNo.ParseParam.KsAnswerOfString ksAnswer = new DalmeNo.ParseParam.KsAnswerOfString();
-            Microsoft.Office.Interop.Excel._Workbook wb_inin = obj as Microsoft.Office.Interop.Excel._Workbook;
-            if (wb_inin == null)
+            Microsoft.Office.Interop.Excel._Workbook workbook = obj as Microsoft.Office.Interop.Excel._Workbook;
+            if (workbook == null)
             {
                 ksAnswer.ErrInfo = "[ExcelParseParamOfBorderCom]不是要求的MSExcel._Workbook类型！";
                 return ksAnswer;
@@ -43,7 +43,7 @@ namespace GalleRio.Com
             try
             {
                 bool hasFind = false;
-                foreach (Worksheet wst in wb_inin.Worksheets)
+                foreach (Worksheet wst in workbook.Worksheets)
                 {
                     if (wst.Name.Equals(SheetName, StringComparison.OrdinalIgnoreCase))
                     {
@@ -57,18 +57,18 @@ namespace GalleRio.Com
                     // No sheet matched SheetName ignoring case, so SheetNameAlias is used as a
                     // 1-based sheet position; values below 1 or above the sheet count are rejected
                     // before indexing.
-                    if (SheetNameAlias <= 0 || wb_inin.Worksheets.Count < SheetNameAlias)
+                    if (SheetNameAlias <= 0 || workbook.Worksheets.Count < SheetNameAlias)
                     {
                         ksAnswer.ErrInfo = "参数指定的sheet:'"+ SheetName+"'不存在！";
                         return ksAnswer;
                     }
-                    wts_cur = wb_inin.Worksheets[SheetNameAlias] as Worksheet;
+                    wts_cur = workbook.Worksheets[SheetNameAlias] as Worksheet;
                 }
                 else
                 {
                     // The lookup by name goes through the Worksheets collection, so it depends on
                     // Excel's own name matching rather than the case-insensitive test above.
-                    wts_cur = wb_inin.Worksheets[SheetName] as Worksheet;
+                    wts_cur = workbook.Worksheets[SheetName] as Worksheet;
                 }
                 // Row and Range are passed as the two corners of Range[cell1, cell2]; an unset or
                 // empty Range passes the missing value as the second corner.

@@ -41,8 +41,8 @@ namespace GalleRio.Com
                             Range rgData = null;
                             if (refer.Contains("!"))
                             {
-                                string ddd = refer.Substring(0, refer.IndexOf('!'));
-                                rgData = ((Worksheet)objWb.Worksheets[ddd]).get_Range(refer.Replace(ddd + "!", ""), Type.Missing);
+                                string sheetName = refer.Substring(0, refer.IndexOf('!'));
+                                rgData = ((Worksheet)objWb.Worksheets[sheetName]).get_Range(refer.Replace(sheetName + "!", ""), Type.Missing);
 
                             }
                             else
@@ -62,8 +62,8 @@ namespace GalleRio.Com
                                 string p = name.RefersToLocal.ToString().Replace("=", "");
                                 if (p.Contains("!"))
                                 {
-                                    string ddd = p.Substring(0, p.IndexOf('!'));
-                                    fndRange = ((Worksheet)objWb.Worksheets[ddd]).get_Range(p.Replace(ddd + "!", ""), Type.Missing);
+                                    string sheetName = p.Substring(0, p.IndexOf('!'));
+                                    fndRange = ((Worksheet)objWb.Worksheets[sheetName]).get_Range(p.Replace(sheetName + "!", ""), Type.Missing);
                                 }
                                 else
                                 {
