@@ -81,16 +81,16 @@ namespace FenlaFen.Utils
                     }
                 }
                 //或
-                object obje = type.GetProperty(fieldName).GetValue(obj, null);
-                string dfd = Convert.ToString(obje);
+                object propertyValue = type.GetProperty(fieldName).GetValue(obj, null);
+                string valueText = Convert.ToString(propertyValue);
                 // An empty string from the property is reported as null.
-                if (string.IsNullOrEmpty(dfd))
+                if (string.IsNullOrEmpty(valueText))
                 {
                     return null;
                 }
                 else
                 {
-                    return dfd;
+                    return valueText;
                 }
 
 
