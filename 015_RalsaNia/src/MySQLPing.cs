@@ -521,7 +521,7 @@ namespace RalsaNia
                     {
                         ArrayList AlList = new ArrayList();
                         AlList.Add("And|" + markRule.MarkRuleLst.Count);
-                        bool flag1 = true;
+                        bool allPassed = true;
                         foreach (MarkRule MarkRule in lstMarkRule)
                         {
                             PingRtn = "";             //每次后都要赋空值；否则，当出现多个条件时，标准值会累加
@@ -529,7 +529,7 @@ namespace RalsaNia
                             if (!PingMarkRule(PingFile, MarkRule, ref AlList, out PingRtnDesc))
                             {
                                 ErrorInfo += PingRtnDesc;
-                                flag1 = false;
+                                allPassed = false;
                                 break;
                             }
                         }
@@ -537,17 +537,17 @@ namespace RalsaNia
                         // that failed.
                         MsgInfo.Add(AlList);
 
-                        return flag1;
+                        return allPassed;
                     }
                     else if (iMarkRuleOperType == 1)  //Or：多条评分规则
                     {
                         ArrayList AlList = new ArrayList();
                         AlList.Add("Or|" + markRule.MarkRuleLst.Count);
-                        bool flag1 = false;
+                        bool anyPassed = false;
                         foreach (MarkRule MarkRule in lstMarkRule)
                         {
-                            flag1 = PingMarkRule(PingFile, MarkRule, ref AlList, out PingRtnDesc);
-                            if (!flag1)
+                            anyPassed = PingMarkRule(PingFile, MarkRule, ref AlList, out PingRtnDesc);
+                            if (!anyPassed)
                             {
                                 ErrorInfo += PingRtnDesc;
                             }
@@ -557,11 +557,11 @@ namespace RalsaNia
 
                         // Once any alternative passes, the errors from earlier alternatives are
                         // not reported.
-                        if (flag1)
+                        if (anyPassed)
                             ErrorInfo = "";
 
                         MsgInfo.Add(AlList);
-                        return flag1;
+                        return anyPassed;
                     }
                 }
 
@@ -570,9 +570,9 @@ namespace RalsaNia
             }
             else //最小的评分单位
             {
-                bool flag1 = GetScore(PingFile, markRule, out PingRtn);
-                PingRtn = AddPingMarkRule(PingRtn, flag1, MsgInfo);
-                if (flag1)
+                bool passed = GetScore(PingFile, markRule, out PingRtn);
+                PingRtn = AddPingMarkRule(PingRtn, passed, MsgInfo);
+                if (passed)
                     return true;
                 else
                 {
