@@ -184,7 +184,7 @@ namespace Wellazo.Exams.DataAccess
             {
                 KnowledgeOfSubject = new ListDictionary<Subject, Tree<Knowledge>>();
                 // Maps each node to its parent; roots have no entry.
-                var pd = Knowledges.Where(o => o.Parent != null).ToDictionary(o => o, o => o.Parent);
+                var parents = Knowledges.Where(o => o.Parent != null).ToDictionary(o => o, o => o.Parent);
                 // Only subjects reached through non-operation kinds of this solution and having a
                 // root get a tree. The cache is built from the first solution passed and is reused
                 // for any later solution.
@@ -192,7 +192,7 @@ namespace Wellazo.Exams.DataAccess
                                      where !v.QuestionType.IsOperationType
                                      select v.Subject).Where(x => x.Root != null).Distinct())
                 {
-                    var tree = Tree<Knowledge>.CreateFrom(pd, sub.Root, false);
+                    var tree = Tree<Knowledge>.CreateFrom(parents, sub.Root, false);
                     KnowledgeOfSubject.Add(sub, tree);
                 }
             }
@@ -220,9 +220,9 @@ namespace Wellazo.Exams.DataAccess
         public System.Collections.Generic.IEnumerable<Question> GetQuestion(ExamDbContext dbContext, System.Collections.Generic.IList<Knowledge> knowledges)
         {
             List<Guid> ids = knowledges.Select(o => o.Id).ToList();
-            foreach (var kqt in dbContext.Questions.Where(o => ids.Contains(o.Knowledge.Id)))
+            foreach (var question in dbContext.Questions.Where(o => ids.Contains(o.Knowledge.Id)))
             {
-                yield return kqt;
+                yield return question;
             }
         }
 
