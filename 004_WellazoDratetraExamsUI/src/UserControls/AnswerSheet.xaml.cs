@@ -134,9 +134,7 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
                     break;
             }
             btn.Status = status;
-            // old now holds the new status.
-            old = btn.Status;
-            switch (old)
+            switch (btn.Status)
             {
                 case QuestionStatus.Error:
                     this.ErrorCount++;

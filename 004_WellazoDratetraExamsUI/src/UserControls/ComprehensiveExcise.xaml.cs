@@ -84,19 +84,19 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
                 ds.Add(ed);
             }
 
-            foreach (EarmarkedExciseVO ddd in ds)
+            foreach (EarmarkedExciseVO paper in ds)
             {
                 bool found = false;
                 foreach (var item in exams)
                 {
                     // History items carry SetNo in No, which matches the paper number.
-                    if (item.No == ddd.No)
+                    if (item.No == paper.No)
                     {
-                        ddd.Score = item.Score;
-                        ddd.Times = item.Times;
+                        paper.Score = item.Score;
+                        paper.Times = item.Times;
                         // Grade 1 from 80, 2 from 60, otherwise 3, so a score of 75 gives 2. Grade
                         // 0 below means the paper was never taken.
-                        ddd.GradeLavel = item.Score >= 80 ? 1 : item.Score >= 60 ? 2 : 3;
+                        paper.GradeLavel = item.Score >= 80 ? 1 : item.Score >= 60 ? 2 : 3;
                         found = true;
                         break;
                     }
@@ -104,7 +104,7 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
 
                 if (!found)
                 {
-                    ddd.GradeLavel = 0;
+                    paper.GradeLavel = 0;
                 }
             }
 

@@ -121,17 +121,17 @@ namespace Wellazo.Exams.UI
                     // Takes the text between the first two quotes, everything after a lone quote,
                     // or the whole value if it has no quotes. E.g. "C:\a b\x.exe" "%1" gives C:\a
                     // b\x.exe.
-                    var s1 = v.IndexOf("\"");
-                    if (s1 < 0)
+                    var openQuote = v.IndexOf("\"");
+                    if (openQuote < 0)
                     {
                         return v;
                     }
-                    var s2 = v.IndexOf("\"", s1 + 1);
-                    if (s2 < 0)
+                    var closeQuote = v.IndexOf("\"", openQuote + 1);
+                    if (closeQuote < 0)
                     {
-                        return v.Substring(s1 + 1);
+                        return v.Substring(openQuote + 1);
                     }
-                    return v.Substring(s1 + 1, s2 - s1 - 1);
+                    return v.Substring(openQuote + 1, closeQuote - openQuote - 1);
                 }
                 return qType.ExeFileName;
             }

@@ -399,21 +399,21 @@ var fs = f.CheckFile(StudentExamPath);
                 {
                     if (IE == null || IE.HasExited)
                     {
-                        var at = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ie.exe");
-                        if (!File.Exists(at)) return;
+                        var launcher = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ie.exe");
+                        if (!File.Exists(launcher)) return;
                         // The launcher gets two arguments: the website folder under the question
                         // path, then the question path itself.
-                        var ar = Path.Combine(Dratetra.ExamHelper.QuestionPath(StudentExamPath, _currentQuestion), "101H00202_WEBSITE") + " " + Dratetra.ExamHelper.QuestionPath(StudentExamPath, _currentQuestion);
-                        IE = Process.Start(at, ar);
+                        var arguments = Path.Combine(Dratetra.ExamHelper.QuestionPath(StudentExamPath, _currentQuestion), "101H00202_WEBSITE") + " " + Dratetra.ExamHelper.QuestionPath(StudentExamPath, _currentQuestion);
+                        IE = Process.Start(launcher, arguments);
                     }
                 }
                 else if (path == "*OE")
                 {
                     if (OE == null || OE.HasExited)
                     {
-                        var at = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "oe.exe");
-                        if (!File.Exists(at)) return;
-                        OE = Process.Start(at, Dratetra.ExamHelper.QuestionPath(StudentExamPath, _currentQuestion));
+                        var launcher = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "oe.exe");
+                        if (!File.Exists(launcher)) return;
+                        OE = Process.Start(launcher, Dratetra.ExamHelper.QuestionPath(StudentExamPath, _currentQuestion));
                     }
                 }
             }
@@ -837,7 +837,7 @@ var fs = f.CheckFile(StudentExamPath);
                 foreach (var item in folderDesc)
                 {
                     var mappingFds = new List<FileDescription>();
-                    var mappingFDS = System.IO.Directory.EnumerateFiles(System.IO.Path.Combine(this.TempPath, item.Name)).Select(fe => new { file = new FileInfo(fe) })
+                    var mappingFileDesc = System.IO.Directory.EnumerateFiles(System.IO.Path.Combine(this.TempPath, item.Name)).Select(fe => new { file = new FileInfo(fe) })
                     .Select(a => new FileDescription
                     {
                         FullName = a.file.FullName,
@@ -846,7 +846,7 @@ var fs = f.CheckFile(StudentExamPath);
                         Name = a.file.Name,
                         Size = string.Format(" {0}K", a.file.Length / 1000)
                     });
-                    foreach (var fd in mappingFDS)
+                    foreach (var fd in mappingFileDesc)
                     {
                         mappingFds.Add(fd);
                     }
