@@ -151,11 +151,11 @@ namespace Wellazo.Exams.Scores.Commons
             }
             // The default case treats the whole text as a value; the parse result is not checked.
             Measurements.Measure<U>.TryParse(conditionTrim, out um);
-            double by = um.To<T>(measure.Unit).Value;
+            double expected = um.To<T>(measure.Unit).Value;
 
             // Values are scaled and rounded, then differences under offset count as equal; with
             // the default 1.01, rounded values one apart still match.
-            return Math.Abs(Math.Round(measure.Value * scale) - Math.Round(by * scale)) < offset;
+            return Math.Abs(Math.Round(measure.Value * scale) - Math.Round(expected * scale)) < offset;
         }
     }
 }

@@ -410,13 +410,13 @@ namespace Wellazo.Exams.Dratetra.Scores.Offices
             // The score is d / TotalWeight * TotalScore, rounded to even. For example, 2 of 3
             // weight with a total of 10 gives 6.67 → 7, and 1 of 4 with a total of 10 gives 2.5 →
             // 2. A total weight of zero gives 0 instead of dividing by zero.
-            decimal s1 = this.TotalWeight == 0 ? decimal.Zero : Math.Round(d / (decimal)this.TotalWeight * this.TotalScore);
+            decimal score = this.TotalWeight == 0 ? decimal.Zero : Math.Round(d / (decimal)this.TotalWeight * this.TotalScore);
             // 输出通知
-            this.Message = msg += string.Format("评分结束时间：{0} | 总计得分：{1}  ", DateTime.Now.ToLongTimeString(), s1);
-            this.RightMessage += (string.Format("评分结束时间：{0} | 总计得分：{1}  ", DateTime.Now.ToLongTimeString(), s1));
+            this.Message = msg += string.Format("评分结束时间：{0} | 总计得分：{1}  ", DateTime.Now.ToLongTimeString(), score);
+            this.RightMessage += (string.Format("评分结束时间：{0} | 总计得分：{1}  ", DateTime.Now.ToLongTimeString(), score));
 
             // 结果
-            return s1;
+            return score;
         }
 
 
@@ -485,11 +485,11 @@ namespace Wellazo.Exams.Dratetra.Scores.Offices
                 // Records before opening whether the file was already cached. An uncached file
                 // that fails to open reports TargetFileNotExist; a cached one gives an empty
                 // message.
-                bool b1 = this.Documents.ContainsKey(apt.FileName.ToLower());
+                bool wasCached = this.Documents.ContainsKey(apt.FileName.ToLower());
                 D pro = this.Doucment(apt.FileName.ToLower());
                 if (pro == null)
                 {
-                    if (!b1)
+                    if (!wasCached)
                     {
                         msg = apt.FileName + ":" + Resource.TargetFileNotExist;
                     }

@@ -30,7 +30,7 @@ namespace Wellazo.Exams.Dratetra.Scores.Offices
             // 是否为分组
             bool isGroup = false;
             // 是否双评分器体
-            bool isDouble = false;
+            bool inCheckBlock = false;
             IList<Appointer> tapp = appts;
             for (int l = 0; l < lines.Length; l++)
             {
@@ -47,15 +47,15 @@ namespace Wellazo.Exams.Dratetra.Scores.Offices
                         if (!isGroup) { sb.Append(string.Format("{0}：{1},行数 {2};", Resource.InValidEndTag, line, l + 1)); continue; }
                         isGroup = false; tapp = appts; continue;
                     case "#B":
-                        if (isDouble) { sb.Append(string.Format("{0}：{1},行数 {2};", Resource.InValidBeginTag, line, l + 1)); continue; }
+                        if (inCheckBlock) { sb.Append(string.Format("{0}：{1},行数 {2};", Resource.InValidBeginTag, line, l + 1)); continue; }
                         // #B starts a new appointer whose body is the following lines; #E only
                         // closes it.
-                        isDouble = true; tapp.Add(new Appointer()); continue;
+                        inCheckBlock = true; tapp.Add(new Appointer()); continue;
                     case "#E":
-                        if (!isDouble) { sb.Append(string.Format("{0}：{1},行数 {2};", Resource.InValidEndTag, line, l + 1)); continue; }
-                        isDouble = false; continue;
+                        if (!inCheckBlock) { sb.Append(string.Format("{0}：{1},行数 {2};", Resource.InValidEndTag, line, l + 1)); continue; }
+                        inCheckBlock = false; continue;
                     case string u when u.StartsWith("##"):
-                        if (isDouble) { sb.Append(string.Format("{0}：{1},行数 {2};", Resource.InValidBeginTag, line, l + 1)); }
+                        if (inCheckBlock) { sb.Append(string.Format("{0}：{1},行数 {2};", Resource.InValidBeginTag, line, l + 1)); }
                         // An expression appointer is still added when the error above is reported.
                         var line1 = line; Appointer apt = new Appointer() { Name = "##" }; apt.Lines.Add(line1); tapp.Add(apt);
                         continue;
@@ -63,8 +63,8 @@ namespace Wellazo.Exams.Dratetra.Scores.Offices
                         // #B@n starts a non-scoring check with id n. A non-numeric n adds no
                         // appointer, so the following lines attach to the previous one.
                         if (line.StartsWith("#B@"))
-                        { if (isDouble) { sb.Append(string.Format("{0}：{1},行数 {2};", Resource.InValidBeginTag, line, l + 1)); continue; } isDouble = true; if (int.TryParse(line.Substring(line.IndexOf("@") + 1), out int f)) { tapp.Add(new Appointer() { RefrenceIdWithNotScore = f }); } }
-                        else if (line.StartsWith("#E_")) { if (!isDouble) { sb.Append(string.Format("{0}：{1},行数 {2};", Resource.InValidEndTag, line, l + 1)); } else { tapp.Last().RefrenceIdUsed = line.Substring(line.IndexOf("_") + 1); isDouble = false; } }
+                        { if (inCheckBlock) { sb.Append(string.Format("{0}：{1},行数 {2};", Resource.InValidBeginTag, line, l + 1)); continue; } inCheckBlock = true; if (int.TryParse(line.Substring(line.IndexOf("@") + 1), out int f)) { tapp.Add(new Appointer() { RefrenceIdWithNotScore = f }); } }
+                        else if (line.StartsWith("#E_")) { if (!inCheckBlock) { sb.Append(string.Format("{0}：{1},行数 {2};", Resource.InValidEndTag, line, l + 1)); } else { tapp.Last().RefrenceIdUsed = line.Substring(line.IndexOf("_") + 1); inCheckBlock = false; } }
                         else
                         {
                             // A content line before any tag has no appointer to join, and Last()
