@@ -14,12 +14,12 @@ namespace Wellazo.IO
         {
             var currentpath = new Uri(Path.GetFullPath(sourcepath) + "\\");
             // leaveOpen is true, so the caller still owns and must dispose baseStream.
-            using (var zcfile = new ZipArchive(baseStream, ZipArchiveMode.Create, true))
+            using (var zip = new ZipArchive(baseStream, ZipArchiveMode.Create, true))
             {
                 foreach (var f in files)
                 {
                     var file = Path.Combine(sourcepath, f);
-                    zcfile.CreateEntryFromFile(file, useAbsolutePath ? file : f);
+                    zip.CreateEntryFromFile(file, useAbsolutePath ? file : f);
                 }
             }
         }

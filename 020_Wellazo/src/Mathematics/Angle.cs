@@ -20,9 +20,9 @@ namespace Wellazo.Mathematics
         {
             // Floor makes negative angles split with positive minutes: -1.5 gives -2°30′.
             var d = (int)Math.Floor(degree);
-            var _m = (degree - d) * 60;
-            var s = (_m - Math.Floor(_m)) * 60;
-            var m = (sbyte)Math.Floor(_m);
+            var minutes = (degree - d) * 60;
+            var s = (minutes - Math.Floor(minutes)) * 60;
+            var m = (sbyte)Math.Floor(minutes);
             return new Angle { Degree = d, Minute = m, Second = s };
         }
 
