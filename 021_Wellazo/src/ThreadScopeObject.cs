@@ -45,20 +45,20 @@ namespace Wellazo
 
         private void DisposeAction(object o)
         {
-                var parap = o as ThreadParamter;
+                var parameter = o as ThreadParamter;
                 // Blocks the helper thread until Dispose or finalization signals.
-                if (parap.Event.WaitOne())
+                if (parameter.Event.WaitOne())
                 {
                     // True when the owner thread has stopped, aborted or been asked to stop.
-                    Func<bool> func = () => (!(parap.Thread.ThreadState != ThreadState.Stopped
-                    && parap.Thread.ThreadState != ThreadState.Aborted
-                    && parap.Thread.ThreadState != ThreadState.AbortRequested) || parap.Thread.ThreadState == ThreadState.StopRequested);
+                    Func<bool> func = () => (!(parameter.Thread.ThreadState != ThreadState.Stopped
+                    && parameter.Thread.ThreadState != ThreadState.Aborted
+                    && parameter.Thread.ThreadState != ThreadState.AbortRequested) || parameter.Thread.ThreadState == ThreadState.StopRequested);
                     // Checked on every collection pass; disposal waits until the owner thread
                     // ends.
                     GCHelper.OnCollected(func, (b) =>
                     {
                         if (b)
-                            (parap.Object as IDisposable)?.Dispose();
+                            (parameter.Object as IDisposable)?.Dispose();
                     });
                 }
         }

@@ -239,8 +239,8 @@ namespace Wellazo.Runtime.Serialization
 
         public void DeserializeField(object o, byte[] data, ref int offset, bool useDataContact)
         {
-            var properties = o.GetType().GetFields().Where(f => !(f.IsStatic && (f.IsLiteral || f.FieldType == f.DeclaringType))).Where(f => (useDataContact && TypeHelper.Attribute<DataMemberAttribute>(f, false) != null) || (!useDataContact && TypeHelper.Attribute<IgnoreDataMemberAttribute>(f, false) == null)).ToArray();
-            foreach (var field in properties)
+            var fields = o.GetType().GetFields().Where(f => !(f.IsStatic && (f.IsLiteral || f.FieldType == f.DeclaringType))).Where(f => (useDataContact && TypeHelper.Attribute<DataMemberAttribute>(f, false) != null) || (!useDataContact && TypeHelper.Attribute<IgnoreDataMemberAttribute>(f, false) == null)).ToArray();
+            foreach (var field in fields)
             {
                 field.SetValue(o, Deserialize(field.FieldType, data, ref offset, useDataContact));
             }
