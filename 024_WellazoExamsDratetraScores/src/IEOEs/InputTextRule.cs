@@ -45,8 +45,8 @@ namespace Wellazo.Exams.Dratetra.Scores.IEOEs
             string desfile = System.IO.Path.Combine(BasePath, File);
             if (!System.IO.File.Exists(desfile))
                 return 0;
-            string capcon = string.Format("provider=Microsoft.Jet.OLEDB.4.0;Data Source={0}", desfile);
-            using (OleDbConnection con = new OleDbConnection(capcon))
+            string connectionString = string.Format("provider=Microsoft.Jet.OLEDB.4.0;Data Source={0}", desfile);
+            using (OleDbConnection con = new OleDbConnection(connectionString))
             {
                 try
                 {

@@ -17,16 +17,16 @@ namespace Wellazo.Exams.Dratetra.Scores.Windows
         {
             message = null;
             // One rule per line; lines that fail to parse are skipped and add no weight.
-            var r = rule.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            var lines = rule.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
             int score = 0;
             int weight = 0;
-            foreach (var s in r)
+            foreach (var s in lines)
             {
-                var rr = new WindowRule { BasePath = ExamPath };
-                if (!rr.Initliaze(s)) continue;
-                weight += rr.Weight;
-                score += rr.Score();
-                message = message + rr.Message + "\r\n";
+                var windowRule = new WindowRule { BasePath = ExamPath };
+                if (!windowRule.Initliaze(s)) continue;
+                weight += windowRule.Weight;
+                score += windowRule.Score();
+                message = message + windowRule.Message + "\r\n";
             }
             // With no valid lines weight stays 0 and the score is 0; e.g. 20 * 3 / 4 = 15.
             return weight == 0 ? 0 : totalscore * score / weight;
