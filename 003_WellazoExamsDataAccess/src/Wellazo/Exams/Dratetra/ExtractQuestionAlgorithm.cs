@@ -27,7 +27,7 @@ namespace Wellazo.Exams.Dratetra
 
             // Seeded from milliseconds, so only 1000 distinct seeds are possible.
             Random rn = new Random(DateTime.Now.Millisecond);
-            setno = rn.Next((int)this.MaxSetNo) + 1;
+            setno = rn.Next(this.MaxSetNo) + 1;
 
             return this.Extract(setno);
         }
