@@ -423,7 +423,7 @@ var fs = f.CheckFile(StudentExamPath);
                 // Strips the "%1" placeholder, " -SHELL" and all quotes from the default command.
                 // For example, "C:\x\a.exe" "%1" becomes C:\x\a.exe followed by a space. When no
                 // default path exists, the menu tag is started instead.
-                var exef = (this.QuestionFileHelper.ExeDefaultPath(this.CurrentQuestionType) as string)?.Replace("\"%1\"", "")?.Replace(" -SHELL", "")?.Replace("\"", "");
+                var exef = this.QuestionFileHelper.ExeDefaultPath(this.CurrentQuestionType)?.Replace("\"%1\"", "")?.Replace(" -SHELL", "")?.Replace("\"", "");
                 try
                 {
                     Process.Start((exef) ?? path);
