@@ -35,7 +35,7 @@ public static class NumberHelper
     {
         if (obj is decimal f) return (long)f;
         if (obj is int i) return (long)i;
-        if (obj is long l) return (long)l;
+        if (obj is long l) return l;
         if (obj is double d) return (long)d;
         if (obj is float fl) return (long)fl;
         return null;

@@ -30,7 +30,7 @@ public class RegexString
     public RegexString(string regexstring = null)
     {
         // Appending null adds nothing, so the default start is an empty pattern.
-        Content.Append(regexstring as string);
+        Content.Append(regexstring);
     }
 
     /// <summary>
