@@ -258,7 +258,7 @@ namespace Wellazo.Data
             // fixed columns leaves 3.
             var maxcolus = maxColumns - fixcols.Length;
             var columns = dt.Columns.Count - fixcols.Length;
-            int[] colsNumbers = NumberHelper.SplitInt(columns, (int)maxcolus);
+            int[] colsNumbers = NumberHelper.SplitInt(columns, maxcolus);
             var noFixColums = dt.Columns.Cast<DataColumn>().Where(o => !fixcols.Contains(o.ColumnName));
             for (int i = 0; i < colsNumbers.Length; i++)
             {
