@@ -156,8 +156,7 @@ namespace Wellazo.Exams.DataAccess
                 {
                      foreach(var t in qt)
                     {
-                        KnowlegeQuestionCount c = new KnowlegeQuestionCount();
-                        k.TotalCountOfQuestion.Add(t, c);
+                        k.TotalCountOfQuestion.Add(t, new KnowlegeQuestionCount());
                     }
                 }
                 foreach (var g in qus)
