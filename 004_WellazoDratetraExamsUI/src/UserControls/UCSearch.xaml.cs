@@ -59,7 +59,7 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
                 question.Collected = true;
                 // SaveChanges commits every pending change tracked by ExamDbContext, not only this
                 // flag. The message appears whatever count it returns.
-                var result = ExamDbContext.SaveChanges();
+                ExamDbContext.SaveChanges();
                 MessageBox.Show("收藏成功");
             }
         }
@@ -213,8 +213,7 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
         {
             var richTextbox = new RichTextBox();
             LoadFromRTF(richTextbox, s);
-            var result = RTF(richTextbox);
-            return result;
+            return RTF(richTextbox);
         }
 
         /// <summary>

@@ -473,8 +473,7 @@ var fs = f.CheckFile(StudentExamPath);
                 new_button.FlatAppearance.MouseOverBackColor = Color.FromArgb(100, 149, 237);
                 // Only the first button built gets the selected-state icon, and only when
                 // selectFirst is true.
-                var img = this.QuestionFileHelper.Query(qs, selectTypeButton == null && selectFirst, false);
-                new_button.Image = img;
+                new_button.Image = this.QuestionFileHelper.Query(qs, selectTypeButton == null && selectFirst, false);
 
                 new_button.Click += Button_Click;
                 ButtonQuestionMap.Add(new_button, qs);
