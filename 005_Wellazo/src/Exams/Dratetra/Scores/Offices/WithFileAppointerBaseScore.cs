@@ -57,7 +57,7 @@ namespace Wellazo.Exams.Dratetra.Scores.Offices
                     case string u when u.StartsWith("##"):
                         if (inCheckBlock) { sb.Append(string.Format("{0}：{1},行数 {2};", Resource.InValidBeginTag, line, l + 1)); }
                         // An expression appointer is still added when the error above is reported.
-                        var line1 = line; Appointer apt = new Appointer() { Name = "##" }; apt.Lines.Add(line1); tapp.Add(apt);
+                        Appointer apt = new Appointer() { Name = "##" }; apt.Lines.Add(line); tapp.Add(apt);
                         continue;
                     default:
                         // #B@n starts a non-scoring check with id n. A non-numeric n adds no
