@@ -27,8 +27,7 @@ namespace Wellazo.Text
 
         public String(T v)
         {
-            string val = DescriptionAttribute.GetDescription(v);
-            this._value = val;
+            this._value = DescriptionAttribute.GetDescription(v);
             this.EnumValue = v;
         }
 

@@ -108,8 +108,7 @@ namespace Wellazo.Collections.Trees
                 }
                 else
                 {
-                    var tree = new Tree<U>(temp[pair.Key].value);
-                    yield return tree;
+                    yield return new Tree<U>(temp[pair.Key].value);
                 }
             }
         }
