@@ -60,16 +60,14 @@ namespace Wellazo.CodeDom
             var type = assemb.GetTypes().Where(o => o.Namespace == DynamicAssemblyNamespace).FirstOrDefault();
             // Create reads each property back from the same dictionary by key, so keys must be
             // valid C# identifiers.
-            var instance = type.GetMethod("Create").Invoke(null, new object[] { properties });
-            return instance;
+            return type.GetMethod("Create").Invoke(null, new object[] { properties });
         }
 
         public static Type DynamicType(IDictionary<string, Type> properties)
         {
             var template = new DynamicTypeTemplate(properties);
             var assemb = DynamicAssemblyBuilder.DynamicAssembly(template, properties.Values.ToArray());
-            var type = assemb.GetTypes().Where(o => o.Namespace == DynamicAssemblyNamespace).FirstOrDefault();
-            return type;
+            return assemb.GetTypes().Where(o => o.Namespace == DynamicAssemblyNamespace).FirstOrDefault();
         }
 
         public static T DynamicCalc<T>(string statement)
@@ -91,8 +89,7 @@ namespace Wellazo.CodeDom
         {
             var template = new DynamicFunction(statements);
             var assemb = DynamicAssemblyBuilder.DynamicAssembly(template);
-            var type = assemb.GetTypes().FirstOrDefault();
-            return type;
+            return assemb.GetTypes().FirstOrDefault();
         }
 
     }

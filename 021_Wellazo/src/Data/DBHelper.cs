@@ -74,8 +74,7 @@ namespace Wellazo.Data
         public static DbDataAdapter CreateDataAdapter(this IDbCommand command)
         {
             // Returns null when no factory in the chain recognises the command type.
-            DbDataAdapter dataAdapter = DefaultDbObjectFactory.CreateDataAdapter(command);
-            return dataAdapter;
+            return DefaultDbObjectFactory.CreateDataAdapter(command);
         }
 
         public static IDbDataAdapter CreateDataAdapter<A>(this IDbCommand command) where A : IDbDataAdapter,new()
