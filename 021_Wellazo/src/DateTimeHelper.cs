@@ -86,7 +86,7 @@ namespace Wellazo
             if (dt < wfirst)
                 return -1;
             // Example: 10 days after the week start gives 10 / 7 + 1 = 2.
-            return ((dt - wfirst).Days / 7) + 1;
+            return ((dt - wfirst).Days / DayCountOfWeek) + 1;
         }
         /// <summary>
         /// Finds the include weekday on or after date (date itself if it already is one),
