@@ -1,4 +1,4 @@
-// Stand-in for the WPS Spreadsheets (ET) object model in its "Excel" namespace, as 008_LorreLio uses it:
+// Stand-in for the WPS Spreadsheets (ET) object model in its "Excel" namespace, as LorreLio uses it:
 // plain classes with settable state and collections, only the members the grader calls, no COM.
 // Collections count from 1 as in WPS. VARIANT members are dynamic, as the embedded interop types give them.
 // A workbook's content is a Workbook a test or example holds for its path in Workbooks.Held; opening the

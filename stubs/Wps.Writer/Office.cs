@@ -1,5 +1,5 @@
 // Stand-in for the Office enumerations of WPS's type library (the "Office" namespace WPS Writer's types use), from
-// 010_MinoNex's own fragment; plain enums, no COM. Member names and values stay as the library defines them.
+// MinoNex's own fragment; plain enums, no COM. Member names and values stay as the library defines them.
 namespace Office
 {
   using System.ComponentModel;

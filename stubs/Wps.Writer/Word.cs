@@ -1,4 +1,4 @@
-// Stand-in for the WPS Writer interop types of 010_MinoNex's own fragment (the "Word" namespace WPS exposes):
+// Stand-in for the WPS Writer interop types of MinoNex's own fragment (the "Word" namespace WPS exposes):
 // plain classes with settable state, no COM. The rest of the object model is in WordObjects.cs.
 namespace Word
 {

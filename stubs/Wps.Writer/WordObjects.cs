@@ -1,4 +1,4 @@
-// Stand-in for the WPS Writer object model (Kingsoft WPS's Word-compatible "Word" namespace, as 010_MinoNex uses it):
+// Stand-in for the WPS Writer object model (Kingsoft WPS's Word-compatible "Word" namespace, as MinoNex uses it):
 // plain classes with settable state and collections, only the members the grader calls, no COM. Collections count
 // from 1 as in WPS. A document's content is a Document a test or example holds for its path in Documents.Held;
 // opening the path gives that model (an empty one when none is held).

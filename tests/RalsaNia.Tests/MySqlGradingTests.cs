@@ -9,7 +9,7 @@ using Xunit;
 namespace RalsaNia.Tests
 {
     /// <summary>
-    /// Grades MySQL answers against the MariaDB that 015_RalsaNia/mariadb-start.sh starts on 127.0.0.1.
+    /// Grades MySQL answers against the MariaDB that RalsaNia/mariadb-start.sh starts on 127.0.0.1.
     /// Each test owns a database ralsania_* (a table stu of three students) and a temp folder.
     /// </summary>
     public class MySqlGradingTests : IDisposable
