@@ -107,21 +107,7 @@ namespace HXUpdateExe
                     if (!blockComment && tmpStr.StartsWith("--"))
                         continue;
 
-                    string code = "";
-                    int pos = 0;
-                    while (pos < tmpStr.Length)
-                    {
-                        int mark = tmpStr.IndexOf(blockComment ? "*/" : "/*", pos);
-                        if (mark < 0)
-                        {
-                            if (!blockComment) code += tmpStr.Substring(pos);
-                            break;
-                        }
-                        if (!blockComment) code += tmpStr.Substring(pos, mark - pos) + " ";
-                        blockComment = !blockComment;
-                        pos = mark + 2;
-                    }
-                    tmpStr = code.Trim();
+                    tmpStr = MySQLHelper.CodeOutsideComments(tmpStr, ref blockComment);
 
                     if (tmpStr != "")
                     {

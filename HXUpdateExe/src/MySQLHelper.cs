@@ -89,6 +89,29 @@ namespace HXUpdateExe
             }
         }
 
+        /// <summary>
+        /// The line's text outside block comments, trimmed; blockComment carries an open comment
+        /// from one line to the next.
+        /// </summary>
+        internal static string CodeOutsideComments(string line, ref bool blockComment)
+        {
+            string code = "";
+            int pos = 0;
+            while (pos < line.Length)
+            {
+                int mark = line.IndexOf(blockComment ? "*/" : "/*", pos);
+                if (mark < 0)
+                {
+                    if (!blockComment) code += line.Substring(pos);
+                    break;
+                }
+                if (!blockComment) code += line.Substring(pos, mark - pos) + " ";
+                blockComment = !blockComment;
+                pos = mark + 2;
+            }
+            return code.Trim();
+        }
+
         static System.Collections.ArrayList GetSqlList(string sqlFile)
         {
             System.Collections.ArrayList sqlArray = new System.Collections.ArrayList();
@@ -103,21 +126,7 @@ namespace HXUpdateExe
                     if (!blockComment && tmpStr.StartsWith("--"))
                         continue;
 
-                    string code = "";
-                    int pos = 0;
-                    while (pos < tmpStr.Length)
-                    {
-                        int mark = tmpStr.IndexOf(blockComment ? "*/" : "/*", pos);
-                        if (mark < 0)
-                        {
-                            if (!blockComment) code += tmpStr.Substring(pos);
-                            break;
-                        }
-                        if (!blockComment) code += tmpStr.Substring(pos, mark - pos) + " ";
-                        blockComment = !blockComment;
-                        pos = mark + 2;
-                    }
-                    tmpStr = code.Trim();
+                    tmpStr = CodeOutsideComments(tmpStr, ref blockComment);
 
                     if (tmpStr != "" && (tmpStr != ";" || sql.Trim() != ""))
                     {
