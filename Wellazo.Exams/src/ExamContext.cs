@@ -176,9 +176,9 @@ namespace Wellazo.Exams
                 // its own.
                 if (LeftTime.TotalSeconds <= 0 && IsTimeLimited)
                 {
-                    // Disposed only once the submit goes through; a cancelled submit is tried again on the next tick.
-                    if (CommitPaper(GradeMethod))
-                        TimeUpdateTimer.Dispose();
+                    // CommitPaper disposes the timer once the submit goes through; a cancelled
+                    // submit leaves it running, so the next tick tries again.
+                    CommitPaper(GradeMethod);
                 }
             }
             finally
