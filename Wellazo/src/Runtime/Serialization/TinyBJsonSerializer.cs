@@ -167,11 +167,27 @@ namespace Wellazo.Runtime.Serialization
             return (T)Deserialize(typeof(T), o, ref offset, AttributeHelper.Attribute<DataContractAttribute>(typeof(T), false) != null);
         }
 
+        /// <summary>
+        /// With DataContract only DataMember members are written and read; otherwise everything
+        /// without IgnoreDataMember is. Writer and reader take their members from here, so they stay in step.
+        /// </summary>
+        private static bool IsSerialized(MemberInfo member, bool useDataContact)
+            => (useDataContact && TypeHelper.Attribute<DataMemberAttribute>(member, false) != null) || (!useDataContact && TypeHelper.Attribute<IgnoreDataMemberAttribute>(member, false) == null);
+
+        private static PropertyInfo[] SerializedProperties(Type type, bool useDataContact)
+            => type.GetProperties().Where(o => IsSerialized(o, useDataContact)).ToArray();
+
+        /// <summary>
+        /// Consts and static fields of the declaring type's own type are left out: the first cannot be
+        /// set, the second would recurse without end.
+        /// </summary>
+        private static FieldInfo[] SerializedFields(Type type, bool useDataContact)
+            => type.GetFields().Where(o => !(o.IsStatic && (o.IsLiteral || o.FieldType == o.DeclaringType)) && IsSerialized(o, useDataContact)).ToArray();
+
         private void SerializePropertyInfo(object v, Stream h, bool useDataContact)
         {
-            // With DataContract only DataMember members are written; otherwise everything without
-            // IgnoreDataMember is. Only get/set properties count.
-            var properties = v.GetType().GetProperties().Where(o => (useDataContact && TypeHelper.Attribute<DataMemberAttribute>(o, false) != null) || (!useDataContact && TypeHelper.Attribute<IgnoreDataMemberAttribute>(o, false) == null)).ToArray();
+            // Only get/set properties count.
+            var properties = SerializedProperties(v.GetType(), useDataContact);
             foreach (var property in properties)
             {
                 if (property.GetGetMethod() != null && property.GetSetMethod() != null)
@@ -184,7 +200,7 @@ namespace Wellazo.Runtime.Serialization
 
         private void SerializeFieldInfo(object v, Stream h, bool useDataContact)
         {
-            var fields = v.GetType().GetFields().Where(o => !(o.IsStatic && (o.IsLiteral || o.FieldType == o.DeclaringType))).Where(o => (useDataContact && TypeHelper.Attribute<DataMemberAttribute>(o, false) != null) || (!useDataContact && TypeHelper.Attribute<IgnoreDataMemberAttribute>(o, false) == null)).ToArray();
+            var fields = SerializedFields(v.GetType(), useDataContact);
             foreach (var field in fields)
             {
                 SerializeObject(field.GetValue(v), field.FieldType, h, useDataContact);
@@ -224,9 +240,8 @@ namespace Wellazo.Runtime.Serialization
 
         public void DeserializeProperty(object o, byte[] data, ref int offset, bool useDataContact)
         {
-            // Reading takes public get/set properties with the same DataMember and IgnoreDataMember
-            // filter as the writer.
-            var properties = o.GetType().GetProperties().Where(p => (useDataContact && TypeHelper.Attribute<DataMemberAttribute>(p, false) != null) || (!useDataContact && TypeHelper.Attribute<IgnoreDataMemberAttribute>(p, false) == null)).ToArray();
+            // Reading takes the writer's get/set properties.
+            var properties = SerializedProperties(o.GetType(), useDataContact);
             foreach (var property in properties)
             {
                 if (property.GetGetMethod() != null && property.GetSetMethod() != null)
@@ -239,7 +254,7 @@ namespace Wellazo.Runtime.Serialization
 
         public void DeserializeField(object o, byte[] data, ref int offset, bool useDataContact)
         {
-            var fields = o.GetType().GetFields().Where(f => !(f.IsStatic && (f.IsLiteral || f.FieldType == f.DeclaringType))).Where(f => (useDataContact && TypeHelper.Attribute<DataMemberAttribute>(f, false) != null) || (!useDataContact && TypeHelper.Attribute<IgnoreDataMemberAttribute>(f, false) == null)).ToArray();
+            var fields = SerializedFields(o.GetType(), useDataContact);
             foreach (var field in fields)
             {
                 field.SetValue(o, Deserialize(field.FieldType, data, ref offset, useDataContact));
