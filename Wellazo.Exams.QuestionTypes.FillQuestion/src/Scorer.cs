@@ -236,7 +236,7 @@ namespace Wellazo.Exams.QuestionTypes.FillQuestion.Scores
                     }
                     // A weight is used only where Weights has an entry at the same position as
                     // Nos. Otherwise the blank weighs 1.
-                    SetScore(ok, (int)((g.Weights == null || g.Weights.Length <= i) ? 1 : g.Weights[i]));
+                    SetScore((int)no - 1, ok, (int)((g.Weights == null || g.Weights.Length <= i) ? 1 : g.Weights[i]));
                 }
             }
         }
@@ -264,7 +264,7 @@ namespace Wellazo.Exams.QuestionTypes.FillQuestion.Scores
                             }
                         }
                     }
-                    SetScore(ok, (int)((g.Weights == null || g.Weights.Length <= i) ? 1 : g.Weights[i]));
+                    SetScore((int)no - 1, ok, (int)((g.Weights == null || g.Weights.Length <= i) ? 1 : g.Weights[i]));
                 }
             }
         }
@@ -282,7 +282,7 @@ namespace Wellazo.Exams.QuestionTypes.FillQuestion.Scores
                     // counts toward neither pos nor neg.
                     if (matches.Length > i)
                     {
-                        SetScore(ProcessMatch(matches[i]), (int)((g.Weights == null || g.Weights.Length <= i) ? 1 : g.Weights[i]));
+                        SetScore((int)no - 1, ProcessMatch(matches[i]), (int)((g.Weights == null || g.Weights.Length <= i) ? 1 : g.Weights[i]));
                     }
                 }
             }
@@ -473,7 +473,7 @@ namespace Wellazo.Exams.QuestionTypes.FillQuestion.Scores
                 ok = ProcessMatchString(Answers[CurrentItemIndex], m, (m.Values ?? new string[] { }).Concat(new string[] { m.Value }).ToArray());
             }
             // Nested Items are scored only when their parent Match succeeded. They move
-            // CurrentItemIndex, so the caller must not rely on it after this call.
+            // CurrentItemIndex, so the caller scores its own blank by the index it kept.
             if (ok && m.Item != null)
             {
                 foreach (var i in m.Item)
@@ -490,10 +490,10 @@ namespace Wellazo.Exams.QuestionTypes.FillQuestion.Scores
         /// but never turn a pass into a failure. The sign carries pass or fail and the magnitude
         /// carries the weight.
         /// </summary>
-        private void SetScore(bool ok, int weight)
+        private void SetScore(int index, bool ok, int weight)
         {
-            if (Scores[CurrentItemIndex] <= 0)
-                Scores[CurrentItemIndex] = ok ? weight : -weight;
+            if (Scores[index] <= 0)
+                Scores[index] = ok ? weight : -weight;
         }
 
         private void ProcessItem(Item item)
@@ -501,10 +501,10 @@ namespace Wellazo.Exams.QuestionTypes.FillQuestion.Scores
             // An item with No of 0 takes the blank after the last one used, so unnumbered items
             // fall in order from blank 1. An explicit No is 1-based and also moves the cursor that
             // later unnumbered items continue from.
-            CurrentItemIndex = item.No == 0 ? CurrentItemIndex + 1 : (int)item.No - 1;
+            int index = CurrentItemIndex = item.No == 0 ? CurrentItemIndex + 1 : (int)item.No - 1;
             // Items past the last answer are ignored, so a rule with more items than answers does
             // not throw.
-            if (CurrentItemIndex < Scores.Length)
+            if (index < Scores.Length)
             {
                 bool ok = false;
                 foreach (var m in item.Match)
@@ -513,7 +513,7 @@ namespace Wellazo.Exams.QuestionTypes.FillQuestion.Scores
                     // and their nested Items are not evaluated.
                     ok = ok || ProcessMatch(m);
                 }
-                SetScore(ok, item.Weight);
+                SetScore(index, ok, item.Weight);
             }
         }
     }

@@ -19,6 +19,16 @@ namespace FillQuestion.Tests
             Assert.Equal(75, new Scorer().Score(rule, new[] { "a", "b", "x" }, 100, false));
         }
 
+        [Fact]
+        public void ANestedItemDoesNotTakeItsParentsBlank()
+        {
+            // The nested item (blank 2) is scored only because the parent (blank 1) matched.
+            var rule = Rules("<Item><Match Value=\"a\"><Item><Match Value=\"b\"/></Item></Match></Item>");
+            var scorer = new Scorer();
+            Assert.Equal(5, scorer.Score(rule, new[] { "a", "x" }, 10));
+            Assert.Equal("第2题不正确。", scorer.Message);
+        }
+
         [Theory]
         [InlineData("Full", "Beijing", " beijing ", true)]
         [InlineData("Full", "Beijing", "Bei jing", false)]
