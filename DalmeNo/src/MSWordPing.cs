@@ -1602,7 +1602,7 @@ namespace DalmeNo
                                     _MR += "\t" + string.Format($"第 {MarkRuleCnt - 1} 个评分点：(分值：{Math.Round(Convert.ToSingle(_MRR[1]), 1)}分)\r\n");
 
                                     ArrayList detailMF = _MRR[4] as ArrayList;
-                                    if (detailMF != null)
+                                    if (detailMF != null && detailMF.Count > 0)
                                     {
                                         _MR += string.Format("{0}", ReplaceMessage(detailMF, ShowAll, 1));
                                     }

@@ -1526,7 +1526,7 @@ namespace FenlaFen
                                     // is shown as 6.7.
                                     strPtDef += string.Format("\t第 {0} 个评分点：(分值：{1}分)\r\n", j - 1, Math.Round((double)Convert.ToSingle(arlPointDefInfo[1]), 1));
                                     ArrayList arlDetailInfo = arlPointDefInfo[4] as ArrayList;
-                                    if (arlDetailInfo != null)
+                                    if (arlDetailInfo != null && arlDetailInfo.Count > 0)
                                     {
                                         strPtDef += string.Format("{0}", ReplaceMessage(arlDetailInfo, ShowAll, 1));
                                     }

@@ -1229,7 +1229,7 @@ namespace GalleRio
                                 {
                                     ErrMsg += string.Format("\t第 {0} 个评分点：(分值：{1}分)\r\n", (ii - 1), Math.Round(Convert.ToSingle(alSPoint[1]), 1));
                                     ArrayList al = alSPoint[4] as ArrayList;
-                                    if (al != null)
+                                    if (al != null && al.Count > 0)
                                         ErrMsg += string.Format("{0}", ReplaceMessage((ArrayList)alSPoint[4], ShowAll, 1));
                                     ErrMsg += string.Format("\t{0}{1}分\r\n\r\n", Convert.ToSingle(alSPoint[2]) < Convert.ToSingle(alSPoint[1]) ? "错误：" : "正确：", Math.Round(Convert.ToSingle(alSPoint[2]), 1));
                                 }

@@ -1023,7 +1023,7 @@ namespace LorreLio
                                     // Ping's finally block (name, full, score, description,
                                     // detail).
                                     ArrayList itmMsgOfMarkRule = itmMsg[4] as ArrayList;
-                                    if (itmMsgOfMarkRule != null)
+                                    if (itmMsgOfMarkRule != null && itmMsgOfMarkRule.Count > 0)
                                     {
                                         strItemTmp += string.Format("{0}", ReplaceMessage(itmMsgOfMarkRule, ShowAll, 1));
                                     }

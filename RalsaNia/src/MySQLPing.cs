@@ -373,7 +373,7 @@ namespace RalsaNia
                                     // of the group list, e.g. index 2 is shown as point 1.
                                     sMessage += string.Format("\t第 {0} 个评分点：(分值：{1}分)\r\n", intpoint - 1, Math.Round(Convert.ToSingle(ScorePointLst[1]), 1));
                                     ArrayList lstMarkRule = ScorePointLst[4] as ArrayList;
-                                    if (lstMarkRule != null)
+                                    if (lstMarkRule != null && lstMarkRule.Count > 0)
                                     {
                                         sMessage += string.Format("{0}", ReplaceMessage(lstMarkRule, ShowAll, 1));
                                     }

@@ -1209,7 +1209,7 @@ namespace SysaTix
                                 {
                                     strtmp += string.Format("\t第 {0} 个评分点：(分值：{1}分)\r\n", (j - 1), Math.Round(Convert.ToSingle(aintmp[1]), 1));
                                     ArrayList thisInfo = aintmp[4] as ArrayList;
-                                    if (thisInfo != null)
+                                    if (thisInfo != null && thisInfo.Count > 0)
                                     {
                                         strtmp += string.Format("{0}", ReplaceMessage(thisInfo, ShowAll, 1));
                                     }

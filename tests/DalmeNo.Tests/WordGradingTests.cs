@@ -243,6 +243,19 @@ namespace DalmeNo.Tests
         }
 
         [Fact]
+        public void APointThatThrowsFailsAloneWithFullDetails()
+        {
+            WriteAnswer();
+            // A rule without a standard answer throws in GetScore before its detail is added.
+            string noStd = "<MarkRule FullScore=\"1\"><FindParams PropKey=\"Points\" Para=\"1\" Find=\"Hello World\" /><OperatorParam ValueType=\"0\">0</OperatorParam></MarkRule>";
+            MSWordPing ping = Grade(Quest("answer.docx", 0, Point("ParaFind", "And", 1, noStd),
+                Point("ParaFind", "And", 1, Rule("PropKey=\"Points\" Para=\"1\" Find=\"Hello World\"", 1, 0, "12"))), 10, out float score);
+
+            Assert.Equal(5f, score);
+            Assert.Contains("评分程序发生异常", ping.ShowErr);
+        }
+
+        [Fact]
         public void AnUnknownPropertyKeyIsReportedAndScoresNothing()
         {
             WriteAnswer();

@@ -172,6 +172,19 @@ namespace FenlaFen.Tests
             Assert.True(ping.Ping() == 5f, ping.ShowErr);
         }
 
+        [Fact]
+        public void APointThatThrowsFailsAloneWithFullDetails()
+        {
+            Ppt.Presentations.Held[path] = Model();
+            // A rule without a standard answer throws in GetScore before its detail is added.
+            string rule = Quest("Transition", "PropKey=\"Layout\" SlideNum=\"1\"", "2");
+            rule = rule.Substring(0, rule.IndexOf("<StdAnswer>")) + rule.Substring(rule.IndexOf("</MarkRule>"));
+            MSPptPing ping = new MSPptPing { TestPath = dir, GetTotalScore = 5, AnsCont = rule, AllGM = true };
+
+            Assert.Equal(0f, ping.Ping());
+            Assert.Contains("评分程序发生异常", ping.ShowErr);
+        }
+
         [Theory]
         [MemberData(nameof(CheckKinds))]
         public void EachComCheckKindReadsThePresentationModel(string wepType, string findParams, string expected)

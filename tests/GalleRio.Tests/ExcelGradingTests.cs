@@ -180,6 +180,18 @@ namespace GalleRio.Tests
             Assert.Contains("没有设置分类汇总", ping.ShowErr);
         }
 
+        [Fact]
+        public void APointThatThrowsFailsAloneWithFullDetails()
+        {
+            WriteAnswer();
+            // A rule without a standard answer throws in GetScore before its detail is added.
+            string noStd = "<MarkRule FullScore=\"1\"><FindParams SheetName=\"数据\" PropKey=\"FindContent\" Row=\"A1\" /><OperatorParam ValueType=\"0\">0</OperatorParam></MarkRule>";
+            MSExcelPing ping = Grade(Quest("answer.xlsx", 0, "ParaFind", noStd), out float score);
+
+            Assert.Equal(0f, score);
+            Assert.Contains("评分程序发生异常", ping.ShowErr);
+        }
+
         // ---- which sheet a check reads -----------------------------------------------------------
 
         [Fact]

@@ -67,6 +67,15 @@ namespace GalleRio.Tests
             QuestPing wrong = new QuestPing { GetTotalScore = 10, TestPath = dir, AnsCont = Quest("销售额") };
             Assert.Equal(0f, wrong.Ping(), 3);
             Assert.Contains("考生答案：销量", wrong.ShowErr);
+
+            // A rule without a standard answer throws in GetScore before its detail is added.
+            string noStd = Rule("PropKey=\"SeriesName\"", "销量");
+            noStd = noStd.Substring(0, noStd.IndexOf("<StdAnswer>")) + "</MarkRule>";
+            string single = "<QuestItem SubjectType=\"KsOffice\"><ScorePointGroup FileName=\"answer.xlsx\" OfficeType=\"5\"><ScorePoint WepName=\"图表\" WepType=\"Chart\">"
+                + "<MarkRuleGroup LogicOper=\"And\" FullScore=\"1\">" + noStd + "</MarkRuleGroup><ScorePointDesc>d</ScorePointDesc></ScorePoint></ScorePointGroup></QuestItem>";
+            QuestPing throwing = new QuestPing { GetTotalScore = 10, TestPath = dir, AnsCont = single, AllGM = true };
+            Assert.Equal(0f, throwing.Ping(), 3);
+            Assert.Contains("评分程序发生异常", throwing.ShowErr);
         }
     }
 }

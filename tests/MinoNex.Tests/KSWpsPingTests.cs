@@ -187,6 +187,16 @@ namespace MinoNex.Tests
         }
 
         [Fact]
+        public void APointThatThrowsFailsAloneWithFullDetails()
+        {
+            // A rule without a standard answer throws in GetScore before its detail is added.
+            string rule = "<MarkRule FullScore=\"1\"><FindParams PropKey=\"Points\" Para=\"1\" Find=\"Hello\" /><OperatorParam ValueType=\"1\">0</OperatorParam></MarkRule>";
+            KSWpsPing ping = Grade("ParaFind", Group("And", rule), out float score);
+            Assert.Equal(0f, score);
+            Assert.Contains("评分程序发生异常", ping.ShowErr);
+        }
+
+        [Fact]
         public void AbsentTableNoRowAndColMeanTheFirst()
         {
             Grade("TableTest", Group("And", Rule("PropKey=\"Font\"", 0, "宋体")), out float font);

@@ -79,6 +79,18 @@ namespace RalsaNia.Tests
         }
 
         [Fact]
+        public void APointThatThrowsFailsAloneWithFullDetails()
+        {
+            // A rule without a standard answer throws in GetScore before its detail is added.
+            string noStd = "<ScorePoint WepName=\"p\" WepType=\"QueryRecord\"><MarkRuleGroup LogicOper=\"And\" FullScore=\"1\">" +
+                "<MarkRule FullScore=\"1\"><FindParams PropKey=\"QueryRecordBySqlStr\" SQLString=\"SELECT name FROM stu\"/>" +
+                "<OperatorParam ValueType=\"0\">0</OperatorParam></MarkRule></MarkRuleGroup></ScorePoint>";
+            var ping = Grade(Rule(noStd, Point("QueryRecord", "PropKey=\"QueryRecordBySqlStr\" SQLString=\"SELECT name FROM stu WHERE id = 1\"", "Ann")), out var score);
+            Assert.Equal(5f, score);
+            Assert.Contains("评分程序发生异常", ping.ShowErr);
+        }
+
+        [Fact]
         public void QueryRecordBySqlStrReadsTheNamedColumnsAndReportsAFailingQuery()
         {
             var ping = Grade(Rule(

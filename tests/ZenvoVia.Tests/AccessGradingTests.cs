@@ -100,6 +100,20 @@ namespace ZenvoVia.Tests
             Assert.Contains("考生答案：名字", q.ShowErr);
         }
 
+        [Fact]
+        public void APointThatThrowsFailsAloneWithFullDetails()
+        {
+            AddStudentTable();
+            // A rule without a standard answer throws in GetScore before its detail is added.
+            string noStd = "<MarkRule FullScore=\"1\"><FindParams PropKey=\"FieldNumber\" TableName=\"Student\" /><OperatorParam ValueType=\"0\">0</OperatorParam></MarkRule>";
+            string rule = Quest(Point("TableSchema", "PropKey=\"FieldNumber\" TableName=\"Student\"", "3"),
+                "<ScorePoint WepName=\"p\" WepType=\"TableSchema\"><MarkRuleGroup LogicOper=\"And\" FullScore=\"1\">" + noStd + "</MarkRuleGroup></ScorePoint>");
+            MSAccessPing ping = new MSAccessPing { TestPath = dir, GetTotalScore = 2, AnsCont = rule, AllGM = true };
+
+            Assert.Equal(1f, ping.Ping());
+            Assert.Contains("评分程序发生异常", ping.ShowErr);
+        }
+
         // ---- one test per check kind --------------------------------------------------------------
 
         [Fact]

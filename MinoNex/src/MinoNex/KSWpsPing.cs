@@ -1209,7 +1209,7 @@ namespace MinoNex
                                     // values are not rounded.
                                     strInnerMsg += string.Format("\t第 {0} 个评分点：(分值：{1}分)\r\n", j - 1, Math.Round(Convert.ToSingle(alMorkMsg[1]), 1));
                                     ArrayList al = alMorkMsg[4] as ArrayList;
-                                    if (al != null)
+                                    if (al != null && al.Count > 0)
                                     {
                                         strInnerMsg += string.Format("{0}", ReplaceMessage(al, ShowAll, 1));
                                     }

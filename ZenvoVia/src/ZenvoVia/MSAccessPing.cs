@@ -872,7 +872,7 @@ namespace ZenvoVia {
                                 if ((Convert.ToSingle(stepno[2]) < Convert.ToSingle(stepno[1])) || ShowAll) {
                                     strSinglSrMsg += string.Format("\t第 {0} 个评分点：(分值：{1}分)\r\n", n - 1, Math.Round(Convert.ToSingle(stepno[1]), 1));
                                     System.Collections.ArrayList ar = stepno[4] as System.Collections.ArrayList;
-                                    if (ar != null) {
+                                    if (ar != null && ar.Count > 0) {
                                         strSinglSrMsg += string.Format("{0}", ReplaceMessage(ar, ShowAll, 1));
                                     }
                                     strSinglSrMsg += string.Format("\t{0}{1}分\r\n\r\n", Convert.ToSingle(stepno[2]) < Convert.ToSingle(stepno[1]) ? "错误：" : "正确：", Math.Round(Convert.ToSingle(stepno[2]), 1));
