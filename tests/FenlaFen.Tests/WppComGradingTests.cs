@@ -120,6 +120,32 @@ namespace FenlaFen.Tests
         }
 
         [Fact]
+        public void APartFontOfTextTheFrameDoesNotHoldIsNotFound()
+        {
+            string rule = Quest("SlideFind", Leaf("PropKey=\"SlidePartFontName\" SlideNum=\"1\" TextFrame=\"1\" Find=\"秋天\"", "宋体"));
+
+            Wpp.Presentations.Held[path] = Model();
+            QuestPing ping = new QuestPing { GetTotalScore = 5, TestPath = dir, AnsCont = rule, AllGM = true };
+
+            Assert.Equal(0f, ping.Ping(), 3);
+            Assert.Contains("未找到指定的秋天", ping.ShowErr);
+        }
+
+        [Fact]
+        public void APointThatThrowsFailsAloneWithFullDetails()
+        {
+            // A rule without a standard answer throws in GetScore before its detail is added.
+            string leaf = Leaf("PropKey=\"SlideExist\" SlideNum=\"1\"", "true");
+            leaf = leaf.Substring(0, leaf.IndexOf("<StdAnswer>")) + "</MarkRule>";
+
+            Wpp.Presentations.Held[path] = Model();
+            QuestPing ping = new QuestPing { GetTotalScore = 5, TestPath = dir, AnsCont = Quest("SlideFind", leaf), AllGM = true };
+
+            Assert.Equal(0f, ping.Ping(), 3);
+            Assert.Contains("评分程序发生异常", ping.ShowErr);
+        }
+
+        [Fact]
         public void ANestedOrPassesOnItsFirstPassingBranch()
         {
             string or = "<MarkRuleGroup LogicOper=\"Or\" NotLeaf=\"1\" FullScore=\"1\">"

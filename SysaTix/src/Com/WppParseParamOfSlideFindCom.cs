@@ -235,16 +235,16 @@ namespace SysaTix.Com
                         case KsWppSlideFindEnum.SlidePartFontName:
                             // Find returns the first match of this.Find inside the shape; the
                             // answer is read from that range, not from the whole text.
-                            tempStrResult = tempShape.TextFrame.TextRange.Find(this.Find, 0, MsoTriState.msoFalse, MsoTriState.msoFalse).Font.Name;
+                            tempStrResult = tempShape.TextFrame.TextRange.Find(this.Find, 0, MsoTriState.msoFalse, MsoTriState.msoFalse)?.Font.Name;
                             break;
                         case KsWppSlideFindEnum.SlidePartFontBold:
-                            tempStrResult = tempShape.TextFrame.TextRange.Find(this.Find, 0, MsoTriState.msoFalse, MsoTriState.msoFalse).Font.Bold.Equals(MsoTriState.msoTrue) ? "true" : "false";
+                            tempStrResult = tempShape.TextFrame.TextRange.Find(this.Find, 0, MsoTriState.msoFalse, MsoTriState.msoFalse)?.Font.Bold.Equals(MsoTriState.msoTrue).ToString().ToLower();
                             break;
                         case KsWppSlideFindEnum.FontFarEast:
                             tempStrResult = tempShape.TextFrame.TextRange.Font.NameFarEast;
                             break;
                         case KsWppSlideFindEnum.SlidePartFontFarEast:
-                            tempStrResult = tempShape.TextFrame.TextRange.Find(this.Find, 0, MsoTriState.msoFalse, MsoTriState.msoFalse).Font.NameFarEast;
+                            tempStrResult = tempShape.TextFrame.TextRange.Find(this.Find, 0, MsoTriState.msoFalse, MsoTriState.msoFalse)?.Font.NameFarEast;
                             break;
                         case KsWppSlideFindEnum.Points:
                             // Font.Size is in points, so an expected answer must match float
@@ -261,12 +261,12 @@ namespace SysaTix.Com
                         case KsWppSlideFindEnum.SlideParaIndentLevel:
                             // Paragraphs(-1, -1) takes the whole paragraph range around the match,
                             // so the indent level is the paragraph's.
-                            tempStrResult = tempShape.TextFrame.TextRange.Find(this.Find.ToLower(), 0, MsoTriState.msoFalse, MsoTriState.msoFalse).Paragraphs(-1, -1).IndentLevel.ToString();
+                            tempStrResult = tempShape.TextFrame.TextRange.Find(this.Find.ToLower(), 0, MsoTriState.msoFalse, MsoTriState.msoFalse)?.Paragraphs(-1, -1).IndentLevel.ToString();
                             break;
                         case KsWppSlideFindEnum.NumberStyle:
                             // The bullet Type is compared to the integer 2; only that type goes on
-                            // to report Style as an integer, and any other type sets ErrInfo.
-                            if (Convert.ToInt32(tempShape.TextFrame.TextRange.Find(this.Find.ToLower(), 0, MsoTriState.msoFalse, MsoTriState.msoFalse).ParagraphFormat.Bullet.Type) == 2)//检查是否设置项目符号列表
+                            // to report Style as an integer, and any other type, or no match, sets ErrInfo.
+                            if (Convert.ToInt32(tempShape.TextFrame.TextRange.Find(this.Find.ToLower(), 0, MsoTriState.msoFalse, MsoTriState.msoFalse)?.ParagraphFormat.Bullet.Type) == 2)//检查是否设置项目符号列表
                             {
                                 tempStrResult = Convert.ToInt32(tempShape.TextFrame.TextRange.Find(this.Find.ToLower(), 0, MsoTriState.msoFalse, MsoTriState.msoFalse).ParagraphFormat.Bullet.Style).ToString();//识别列表类型
                             }
@@ -277,12 +277,12 @@ namespace SysaTix.Com
                             break;
                         case KsWppSlideFindEnum.Alignment:
                             // Alignment is returned as the integer enum value, not as its name.
-                            tempStrResult = Convert.ToInt32(tempShape.TextFrame.TextRange.Find(this.Find.ToLower(), 0, MsoTriState.msoFalse, MsoTriState.msoFalse).ParagraphFormat.Alignment).ToString();
+                            tempStrResult = tempShape.TextFrame.TextRange.Find(this.Find.ToLower(), 0, MsoTriState.msoFalse, MsoTriState.msoFalse)?.ParagraphFormat.Alignment.ToString("D");
                             break;
                     }
                 }
-                // Mixed formatting can leave the property empty or null, and that is reported as
-                // not found.
+                // Mixed formatting, or a Find text the shape does not hold, leaves the property empty
+                // or null, and that is reported as not found.
                 if (string.IsNullOrEmpty(tempStrResult))
                 {
                     retKsAnswer.KsAnswerDescription = string.Format("在第{0}张幻灯片中的第{1}个框中未找到指定的{2}", this.SlideNum, this.TextFrame, this.Find);
