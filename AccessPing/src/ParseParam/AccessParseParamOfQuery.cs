@@ -274,11 +274,9 @@ namespace AccessPing.ParseParam
                                     // Only the select list is kept; it is both what is searched
                                     // and what is shown in the description.
                                     result1 = result1.Substring(startIndex, endIndex - startIndex);
-                                    // The split items come from the select list itself, so each
-                                    // item is always contained in it and the answer stays "true"
-                                    // unless the text contains "@@" pieces that change case
-                                    // behaviour.
-                                    string[] arr = result1.Split(new string[] { "@@" }, StringSplitOptions.RemoveEmptyEntries);
+                                    // Define1 lists the required source fields separated by "@@";
+                                    // the answer is "false" as soon as one is missing from the list.
+                                    string[] arr = this.Define1.Split(new string[] { "@@" }, StringSplitOptions.RemoveEmptyEntries);
                                     kac.KsAnswerTxt = "true";
                                     kac.KsAnswerDescription = result1;
                                     for (int i = 0; i < arr.Count(); i++)
