@@ -148,7 +148,7 @@ namespace Wellazo.Exams.QuestionTypes.FillQuestion.Scores
                 var pos = Scores.Where(o => o > 0).Sum();
                 var neg = Scores.Where(o => o < 0).Sum();
                 var errorNos = getErrorNos(Scores);
-                if (errorNos != null) Message = "第" + errorNos + "题不正确。";
+                Message = errorNos != null ? "第" + errorNos + "题不正确。" : null;
                 // The score is proportional to weight: with blanks at +2, +1 and -1, pos is 3, neg
                 // is -1, and a total of 100 gives 100 * 3 / 4 = 75. Integer division truncates. If
                 // every entry is 0, nothing was scored and 0 is returned instead of dividing by

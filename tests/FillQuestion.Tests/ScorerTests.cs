@@ -16,6 +16,8 @@ namespace FillQuestion.Tests
             var scorer = new Scorer();
             Assert.Equal(15, scorer.Score(rule, new[] { "a", "b", "x" }, 100));
             Assert.Equal("第3题不正确。", scorer.Message);
+            Assert.Equal(20, scorer.Score(rule, new[] { "a", "b", "c" }, 100));
+            Assert.Null(scorer.Message);
             Assert.Equal(75, new Scorer().Score(rule, new[] { "a", "b", "x" }, 100, false));
         }
 
