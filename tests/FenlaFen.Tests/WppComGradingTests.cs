@@ -62,8 +62,8 @@ namespace FenlaFen.Tests
             Wpp.Shape body = TextShape("春天来了");
             slide.Shapes.Items.Add(body);
 
-            // A table frame that reports a text frame, as the grader requires before reading the cells.
-            Wpp.Shape table = new Wpp.Shape { Type = Wpp.MsoShapeType.msoTable, HasTable = Wpp.MsoTriState.msoTrue, HasTextFrame = Wpp.MsoTriState.msoTrue };
+            // A table frame has no text frame of its own: its cells hold the text.
+            Wpp.Shape table = new Wpp.Shape { Type = Wpp.MsoShapeType.msoTable, HasTable = Wpp.MsoTriState.msoTrue };
             foreach (string[] cells in new[] { new[] { "甲", "乙" }, new[] { "丙", lastCell } })
             {
                 Wpp.Row row = new Wpp.Row();
@@ -103,6 +103,7 @@ namespace FenlaFen.Tests
         {
             yield return new object[] { "Transition", "PropKey=\"Layout\" SlideNum=\"1\"", "2" };
             yield return new object[] { "SlideFind", "PropKey=\"Font\" SlideNum=\"1\" TextFrame=\"1\"", "宋体" };
+            yield return new object[] { "SlideFind", "PropKey=\"SlidePartFontName\" SlideNum=\"1\" TextFrame=\"-1\" Find=\"丁\"", "宋体" };
             yield return new object[] { "TextEffect", "PropKey=\"TextEffectContent\" SlideNum=\"1\" ShapeNum=\"1\"", "春天来了" };
             yield return new object[] { "Body", "PropKey=\"HyperlinkContent\" SlideNum=\"1\" Find=\"春天\"", "257,2,第二页" };
             yield return new object[] { "AnimationSet", "PropKey=\"AnimEffect\" SlideNum=\"1\" TextFrame=\"1\" ShapeType=\"渐变\"", "msoAnimEffectFade" };

@@ -177,11 +177,11 @@ namespace SysaTix.Com
                     foreach (PowerPoint.Shape tempS in tempSlide.Shapes)
                     {
                         string sour3 = "";
-                        // Shapes without a text frame are skipped before the table branch, so that
-                        // branch only sees shapes that have a text frame but no text.
-                        if (tempS.HasTextFrame != MsoTriState.msoTrue)
+                        // Shapes with neither a text frame nor a table are skipped. A table has no
+                        // text frame of its own, and the cell that holds Find is taken.
+                        if (tempS.HasTextFrame != MsoTriState.msoTrue && tempS.HasTable != MsoTriState.msoTrue)
                             continue;
-                        if (tempS.TextFrame.HasText == MsoTriState.msoTrue)
+                        if (tempS.HasTextFrame == MsoTriState.msoTrue && tempS.TextFrame.HasText == MsoTriState.msoTrue)
                         {
                             sour3 = tempS.TextFrame.TextRange.Text;
                             if (sour3.IndexOf(this.Find, StringComparison.OrdinalIgnoreCase) > -1)
@@ -205,7 +205,7 @@ namespace SysaTix.Com
                                         sour3 = tempS.Table.Cell(i, j).Shape.TextFrame.TextRange.Text;
                                         if (sour3.IndexOf(this.Find, StringComparison.OrdinalIgnoreCase) > -1)
                                         {
-                                            tempShape = tempS;
+                                            tempShape = tempS.Table.Cell(i, j).Shape;
                                             break;
                                         }
                                     }
@@ -398,10 +398,10 @@ namespace SysaTix.Com
                 return string.Empty;
             }
 
-            // A shape with no text frame adds nothing, even when it holds a table.
-            if (tempSlide.Shapes[TextFrame].HasTextFrame == MsoTriState.msoTrue)
+            // A table has no text frame of its own, and its cells are read all the same.
+            if (tempSlide.Shapes[TextFrame].HasTextFrame == MsoTriState.msoTrue || tempSlide.Shapes[TextFrame].HasTable == MsoTriState.msoTrue)
             {
-                if (tempSlide.Shapes[TextFrame].TextFrame.HasText == MsoTriState.msoTrue)
+                if (tempSlide.Shapes[TextFrame].HasTextFrame == MsoTriState.msoTrue && tempSlide.Shapes[TextFrame].TextFrame.HasText == MsoTriState.msoTrue)
                 {
                     string text = tempSlide.Shapes[TextFrame].TextFrame.TextRange.Text;
                     sb.Append(text);
