@@ -60,10 +60,11 @@ namespace FenlaFen.Tests
         private const string Tree = "<p:nvGrpSpPr><p:cNvPr id=\"1\" name=\"\"/><p:cNvGrpSpPr/><p:nvPr/></p:nvGrpSpPr><p:grpSpPr/>";
 
         /// <summary>
-        /// answer.pptx, theme "Office Theme" (font scheme "环保"), a user-drawn master shape "内部资料", one slide with a
+        /// answer.pptx, theme "Office Theme" (font scheme "环保"), a user-drawn master shape "内部资料", a layout content
+        /// placeholder with no type and a red text outline, one slide with a
         /// circular gradient background, a text box "春天来了" in <paramref name="columns"/> columns, a 3x2 picture, a
         /// table whose first cell spans two columns, a SmartArt assistant node "助理", and a timing with a fade
-        /// effect, a by-paragraph text build and a by-series chart build.
+        /// effect iterated with no type, a by-paragraph text build and a by-series chart build.
         /// </summary>
         private string WriteAnswer(int columns = 2)
         {
@@ -82,7 +83,10 @@ namespace FenlaFen.Tests
                 theme.Theme = new D.Theme("<a:theme" + NS + " name=\"Office Theme\"><a:themeElements><a:clrScheme name=\"Office\"/>"
                     + "<a:fontScheme name=\"环保\"><a:majorFont><a:latin typeface=\"Arial\"/></a:majorFont><a:minorFont><a:latin typeface=\"Arial\"/></a:minorFont></a:fontScheme>"
                     + "<a:fmtScheme name=\"Office\"/></a:themeElements></a:theme>");
-                layout.SlideLayout = new P.SlideLayout("<p:sldLayout" + NS + "><p:cSld><p:spTree>" + Tree + "</p:spTree></p:cSld></p:sldLayout>");
+                layout.SlideLayout = new P.SlideLayout("<p:sldLayout" + NS + "><p:cSld><p:spTree>" + Tree
+                    + "<p:sp><p:nvSpPr><p:cNvPr id=\"2\" name=\"内容\"/><p:cNvSpPr/><p:nvPr><p:ph idx=\"1\"/></p:nvPr></p:nvSpPr><p:spPr/><p:txBody><a:bodyPr/>"
+                    + "<a:p><a:r><a:rPr><a:ln><a:solidFill><a:srgbClr val=\"FF0000\"/></a:solidFill></a:ln></a:rPr><a:t>内容</a:t></a:r></a:p></p:txBody></p:sp>"
+                    + "</p:spTree></p:cSld></p:sldLayout>");
                 master.SlideMaster = new P.SlideMaster("<p:sldMaster" + NS + "><p:cSld><p:spTree>" + Tree
                     + "<p:sp><p:nvSpPr><p:cNvPr id=\"7\" name=\"水印\"/><p:cNvSpPr/><p:nvPr userDrawn=\"1\"/></p:nvSpPr><p:spPr/>"
                     + "<p:txBody><a:bodyPr/><a:p><a:r><a:t>内部资料</a:t></a:r></a:p></p:txBody></p:sp></p:spTree></p:cSld>"
@@ -115,7 +119,7 @@ namespace FenlaFen.Tests
                     + "<a:tbl><a:tblGrid><a:gridCol w=\"100\"/><a:gridCol w=\"100\"/></a:tblGrid><a:tr h=\"100\">"
                     + "<a:tc gridSpan=\"2\"><a:txBody><a:bodyPr/><a:p/></a:txBody></a:tc><a:tc hMerge=\"1\"><a:txBody><a:bodyPr/><a:p/></a:txBody></a:tc>"
                     + "</a:tr></a:tbl></a:graphicData></a:graphic></p:graphicFrame></p:spTree></p:cSld>"
-                    + "<p:timing><p:tnLst><p:par><p:cTn id=\"1\"><p:childTnLst><p:animEffect transition=\"in\" filter=\"fade\">"
+                    + "<p:timing><p:tnLst><p:par><p:cTn id=\"1\"><p:iterate><p:tmPct val=\"10000\"/></p:iterate><p:childTnLst><p:animEffect transition=\"in\" filter=\"fade\">"
                     + "<p:cBhvr><p:cTn id=\"2\"/><p:tgtEl><p:spTgt spid=\"2\"/></p:tgtEl></p:cBhvr></p:animEffect></p:childTnLst></p:cTn></p:par></p:tnLst>"
                     + "<p:bldLst><p:bldP spid=\"2\" grpId=\"0\" build=\"p\"/><p:bldGraphic spid=\"5\" grpId=\"0\"><p:bldSub><a:bldChart bld=\"series\"/></p:bldSub></p:bldGraphic></p:bldLst>"
                     + "</p:timing></p:sld>");
@@ -157,6 +161,8 @@ namespace FenlaFen.Tests
             yield return new object[] { "SmartArt", "PropKey=\"SmartArtNodeIsAssistantByText\" SlideNum=\"1\" Find=\"助理\"", "asst" };
             yield return new object[] { "AnimationSetting", "PropKey=\"AnimEffectFilter\" SlideNum=\"1\"", "fade" };
             yield return new object[] { "SlideMasterEffect", "PropKey=\"EffectTextCharactor\" ShapeNum=\"1\"", "内部资料" };
+            yield return new object[] { "SlideMasterEffect", "PropKey=\"OutLineSolidColor\" Define1=\"\" Define2=\"\" Define3=\"\"", "FF0000|" };
+            yield return new object[] { "AnimationSetting", "PropKey=\"AnimEffect_FadeTextType\" SlideNum=\"1\" Define1=\"春天\"", "el" };
             yield return new object[] { "TextEffect", "PropKey=\"ShapeAnimEffect_Options\" SlideNum=\"1\" TextCharactor=\"春天\"", "Paragraph" };
             yield return new object[] { "ShapePicExist", "PropKey=\"PicSize\" SlideNum=\"1\" PicFrame=\"1\"", "2*3" };
             yield return new object[] { "Chart", "PropKey=\"ChartAnimationEffectOptions_Sequence\" SlideNum=\"1\" ChartNum=\"1\"", "Series" };

@@ -206,7 +206,8 @@ namespace FenlaFen.OpenXML
                                                     ksResult.KsAnswerTxt = iterate.TimePercentage.Val.ToString();
                                                     break;
                                                 case PptAnimationSettingEnum.AnimEffect_FadeTextType://文本类型
-                                                    ksResult.KsAnswerTxt = iterate.Type.ToString();
+                                                    // Without a type attribute the iteration is by element ("el").
+                                                    ksResult.KsAnswerTxt = (iterate.Type ?? new EnumValue<IterateValues>(IterateValues.Element)).ToString();
                                                     break;
                                             }
                                             // Returns on the first match so the fallback error

@@ -92,8 +92,9 @@ namespace FenlaFen.OpenXML
                                         {
                                             // A shape with no placeholder throws a null reference
                                             // here. The empty catch below then skips that shape
-                                            // silently.
-                                            shapeType = shape.Descendants<P.PlaceholderShape>().FirstOrDefault().Type.ToString().ToUpper();
+                                            // silently. A placeholder without a type is "obj", the
+                                            // default type, such as a content placeholder.
+                                            shapeType = (shape.Descendants<P.PlaceholderShape>().FirstOrDefault().Type ?? new EnumValue<P.PlaceholderValues>(P.PlaceholderValues.Object)).ToString().ToUpper();
                                             // Define1 may list several placeholder types separated
                                             // by "|". An empty Define1 accepts every placeholder.
                                             if (!string.IsNullOrWhiteSpace(level) && !GetIsEquals(shapeType, level))
@@ -165,7 +166,7 @@ namespace FenlaFen.OpenXML
                                         string shapeType = "";
                                         try
                                         {
-                                            shapeType = shape.Descendants<P.PlaceholderShape>().FirstOrDefault().Type.ToString().ToUpper();
+                                            shapeType = (shape.Descendants<P.PlaceholderShape>().FirstOrDefault().Type ?? new EnumValue<P.PlaceholderValues>(P.PlaceholderValues.Object)).ToString().ToUpper();
                                             if (!string.IsNullOrWhiteSpace(level) && !GetIsEquals(shapeType, level))
                                                 continue;
 
