@@ -79,6 +79,7 @@ namespace Microsoft.Office.Core
 		public ThreeDFormat ThreeD { get; set; } = new ThreeDFormat();
 		public MsoPathFormat PathFormat { get; set; }
 		public MsoTriState WordWrap { get; set; }
+		public MsoWarpFormat WarpFormat { get; set; }
 	}
 
 	public class TextRange2 : _IMsoDispObj

@@ -63,6 +63,11 @@ namespace FenlaFen.Tests
             Ppt.Shape body = TextShape("正文", text);
             body.ShapeStyle = Core.MsoShapeStyleIndex.msoShapeStylePreset3;
             body.TextEffect.PresetTextEffect = Core.MsoPresetTextEffect.msoTextEffect5;
+            // right of centre on a 720 x 540 slide: 400 of a free width of 620
+            pres.PageSetup.SlideWidth = 720;
+            pres.PageSetup.SlideHeight = 540;
+            body.Left = 400;
+            body.Width = 100;
             slide.Shapes.Items.Add(body);
 
             Ppt.Shape glow = TextShape("发光", "发光字");
@@ -145,6 +150,8 @@ namespace FenlaFen.Tests
             // Glow flag of the "apply text effects" summary: False without glow, True with it.
             yield return new object[] { "TextEffect", "PropKey=\"FindWordArtStyle\" SlideNum=\"1\" TextCharactor=\"春天\" Define1=\"应用文本效果\"", "阴影：True|边框：False|棱台：True|映像：False|发光：False" };
             yield return new object[] { "TextEffect", "PropKey=\"FindWordArtStyle\" SlideNum=\"1\" TextCharactor=\"发光字\" Define1=\"应用文本效果\"", "阴影：True|边框：False|棱台：True|映像：False|发光：True" };
+            yield return new object[] { "TextEffect", "PropKey=\"FindWordArtStyle\" SlideNum=\"1\" TextCharactor=\"春天\" Define1=\"文本效果：转换\"", "跟随路径:msoPathTypeNone|弯曲:msoWarpFormat1" };
+            yield return new object[] { "SlideFind", "PropKey=\"ShapeCustomAttr\" SlideNum=\"1\" Define1=\"幻灯片\" Define2=\"大小和位置图形位置\" TextCharactor=\"春天\"", "图形位置：水平自定义、垂直靠上" };
             yield return new object[] { "Transition", "PropKey=\"Layout\" SlideNum=\"1\"", "2" };
             yield return new object[] { "AnimationSetting", "PropKey=\"MainSequence_DisplayName\" SlideNum=\"1\" MainSequenceIndex=\"1\"", "淡出" };
             yield return new object[] { "CustShow", "PropKey=\"IsExists\" CustShowName=\"我的放映\"", "true" };

@@ -2339,13 +2339,13 @@ namespace FenlaFen.Com
                     {
                         string Horizontal = "";
                         double W = objPres.PageSetup.SlideWidth - shape.Width;
-                        // Centred means Left is within 0.2 points of half the free width W. Any
-                        // Left below 0.75 W that is not centred is "左". For example, with W = 400
-                        // a Left of 200.1 is centred, 150 is "左" and 350 is "右".
+                        // Centred means Left is within 0.2 points of half the free width W. A Left
+                        // below 0.25 W is "左", up to 0.75 W "自定义" and beyond it "右". For example,
+                        // with W = 400 a Left of 200.1 is centred, 50 is "左", 150 is "自定义" and 350 is "右".
                         if (Math.Abs(W * 0.5 - shape.Left) < 0.2)
                         {
                             Horizontal = "居中";
-                        }else if (shape.Left < 0 || shape.Left < W * 0.75)
+                        }else if (shape.Left < 0 || shape.Left < W * 0.25)
                         {
                             Horizontal = "左";//靠左
                         }else if (shape.Left <= W * 0.75)
@@ -2363,7 +2363,7 @@ namespace FenlaFen.Com
                         {
                             Vertical += "居中";
                         }
-                        else if (shape.Top < 0 || shape.Top < H * 0.75)
+                        else if (shape.Top < 0 || shape.Top < H * 0.25)
                         {
                             Vertical = "上";
                         }

@@ -250,7 +250,7 @@ namespace FenlaFen.Utils
                         if (propName.Contains("转换"))
                         {
                             curValue += (string.Format("跟随路径:{0}|", ((MsoPathFormat)(txtFrame.PathFormat)).ToString()));
-                            curValue += (string.Format("弯曲:{0}|", ((MsoPathFormat)(txtFrame.WordWrap)).ToString()));
+                            curValue += (string.Format("弯曲:{0}|", ((MsoWarpFormat)(txtFrame.WarpFormat)).ToString()));
 
                         }
                         if (propName.Contains("映像"))
