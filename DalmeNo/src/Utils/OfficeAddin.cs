@@ -107,8 +107,9 @@ namespace DalmeNo.Utils
                         lstInfo.Add(dllPath);
                         lstInfo.Add("COM 加载项");
                         // Presence of the DLL is used as the loaded state, because unloading works
-                        // by renaming the file.
-                        lstInfo.Add(File.Exists(dllPath) ? "已加载" : "已卸载");
+                        // by renaming the file. A bare name, such as mscoree.dll for a managed
+                        // add-in, is looked for in the system folder, where Windows finds it.
+                        lstInfo.Add(File.Exists(dllPath) || File.Exists(Path.Combine(Environment.SystemDirectory, dllPath)) ? "已加载" : "已卸载");
                         // Add throws on a duplicate key. Registry subkey names under one key are
                         // unique, so this does not happen here.
                         dictAddIn.Add(name, lstInfo);
