@@ -57,6 +57,14 @@ namespace Wellazo.Tests
         }
 
         [Fact]
+        public void ParseMatchReadsTheNumberAtTheStart()
+        {
+            Assert.Equal(4, Wellazo.Numberics.NumberHelper.ParseMatch("12.5kg", out var number));
+            Assert.Equal(12.5, number);
+            Assert.Equal(0, Wellazo.Numberics.NumberHelper.ParseMatch("kg", out number));
+        }
+
+        [Fact]
         public void SplitCommandParamtersGivesNamedValues()
         {
             var pairs = "/a:1 /b x".SplitCommandParamters();
@@ -134,6 +142,41 @@ namespace Wellazo.Tests
             var d = nodes[3];
             Assert.True(tree.IsAncestor(a, d));
             Assert.False(tree.IsAncestor(d, a));
+        }
+
+        [Fact]
+        public void BreadthFirstTraversalGoesLevelByLevel()
+        {
+            var map = new Dictionary<string, string> { ["a"] = null, ["e"] = null, ["b"] = "a", ["f"] = "e", ["g"] = "b" };
+            var tree = Tree<string>.CreateFrom(map, "root");
+            Assert.Equal(6, tree.Count);
+            Assert.Equal(new[] { "root", "a", "e", "b", "f", "g" }, tree.BreadthFirstTraversal().Select(o => o.Value));
+        }
+
+        private class SameHash
+        {
+            public override int GetHashCode() => 1;
+        }
+
+        [Fact]
+        public void AWeakDictionaryKeyDoesNotAnswerForAnotherWithItsHashCode()
+        {
+            SameHash first = new SameHash(), second = new SameHash();
+            var dictionary = new Wellazo.Collections.WeakDictionary<SameHash, int>();
+            dictionary[first] = 1;
+            dictionary[second] = 2;
+            Assert.False(dictionary.TryGetValue(first, out _));
+            Assert.True(dictionary.TryGetValue(second, out var value) && value == 2);
+            Assert.Same(second, dictionary.Keys.Single());
+        }
+
+        [Fact]
+        public void InvokeDynamicReadsTheCapturedValuesOfEachCall()
+        {
+            foreach (var start in new[] { 1, 2 })
+            {
+                Assert.Equal("hello".Substring(start), Wellazo.ComponentModel.ComInvoker.InvokeDynamic("hello", s => s.Substring(start)));
+            }
         }
 
         [Fact]

@@ -19,7 +19,7 @@ namespace Wellazo.Collections
         public event EventHandler<EventArgs<U>> Disposed;
         /// <summary>
         /// Entries are stored under key.GetHashCode(), so keys with equal hash codes share one
-        /// entry. Each entry holds its key weakly and its value strongly.
+        /// entry, held by the key set last. Each entry holds its key weakly and its value strongly.
         /// </summary>
         IDictionary<int, WeakKeyMutableValue<T, U>> weakReferences = new
             ConcurrentDictionary<int, WeakKeyMutableValue<T, U>>();
@@ -56,10 +56,10 @@ namespace Wellazo.Collections
             }
             set
             {
-                // Adds the entry when it is absent. Otherwise it replaces the value and keeps the
-                // existing weak key.
-                if (!this.weakReferences.ContainsKey(key.GetHashCode()))
-                    this.weakReferences.Add(key.GetHashCode(), new WeakKeyMutableValue<T, U>(key, value));
+                // Adds the entry when it is absent, or when it holds another key or a collected one.
+                // Otherwise it replaces the value and keeps the existing weak key.
+                if (!this.weakReferences.ContainsKey(key.GetHashCode()) || !key.Equals(this.weakReferences[key.GetHashCode()].Key.Target))
+                    this.weakReferences[key.GetHashCode()] = new WeakKeyMutableValue<T, U>(key, value);
                 else
                     this.weakReferences[key.GetHashCode()].Value = value;
             }
@@ -80,8 +80,9 @@ namespace Wellazo.Collections
         public bool TryGetValue(T key, out U value)
         {
             WeakKeyMutableValue<T, U> weakRef;
-            // A collected key reports false even while its entry is still stored.
-            var isValueAvailable = this.weakReferences.TryGetValue(key.GetHashCode(), out weakRef) && weakRef.Key.Target != null;
+            // A collected key, or another key with the same hash code, reports false even while its
+            // entry is still stored.
+            var isValueAvailable = this.weakReferences.TryGetValue(key.GetHashCode(), out weakRef) && key.Equals(weakRef.Key.Target);
             value = isValueAvailable ? weakRef.Value : default(U);
             return isValueAvailable;
         }

@@ -8,14 +8,15 @@ using System.Text.RegularExpressions;
 public static class NumberHelper
 {
     /// <summary>
-    /// Every part is optional, so the pattern can match an empty string.
+    /// Every part is optional, so the pattern can match an empty string; ParseMatch then gives 0
+    /// and a length of 0.
     /// </summary>
     public static readonly string RegexString = @"[\+\-]?\d*(\.\d*)?([eE][\+\-]?\d*)?";
 
     public static int ParseMatch(string str, out double number)
     {
         var a = Regex.Match(str, RegexString).Value;
-        number = Convert.ToDouble(a);
+        number = a.Length == 0 ? 0 : Convert.ToDouble(a);
         return a.Length;
     }
 

@@ -33,7 +33,10 @@ namespace Wellazo.ComponentModel
                     var m = (LambdaExpression)new ConvertParamterVistor(o).Visit(fun);
                     var p = Expression.Parameter(typeof(object));
                     func = Expression.Lambda<Func<object, U>>(Expression.Invoke(m, Expression.Convert(p, o.GetType())), p).Compile();
-                    cachedMehtod.Add(key,func);
+                    // The body text shows captured locals only as their closure, not their values,
+                    // so a lambda that reads them is compiled again on each call instead of kept.
+                    if (!key.Contains("value("))
+                        cachedMehtod.Add(key,func);
                 }
             }
             return func.Invoke(o);

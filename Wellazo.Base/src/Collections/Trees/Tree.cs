@@ -154,7 +154,7 @@ namespace Wellazo.Collections.Trees
             }
         }
         /// <summary>
-        /// Counts loop rounds in BreadthFirstTraversal; Count reports it, and it is only set while
+        /// Counts loop rounds in BreadthFirstTraversal, one for each node; it is only set while
         /// that traversal runs.
         /// </summary>
         private int count = 0;
@@ -164,25 +164,24 @@ namespace Wellazo.Collections.Trees
         public IEnumerable<TreeNode<T>> BreadthFirstTraversal()
         {
             count = 0;
-            var childtrees = new Stack<TreeNode<T>>();
-            childtrees.Push(Root);
+            // A queue takes the nodes level by level, each level in its stored order.
+            var childtrees = new Queue<TreeNode<T>>();
+            childtrees.Enqueue(Root);
             // Root is yielded before the null check, so a tree without a root yields a single
             // null.
             yield return Root;
             if (Root == null)
                 yield break;
-            var root = Root;
             do
             {
+                var root = childtrees.Dequeue();
                 foreach (TreeNode<T> v in root.Children)
                 {
                     yield return v;
-                    childtrees.Push(v);
+                    childtrees.Enqueue(v);
                 }
                 count++;
-                root = childtrees.Pop();
             } while (childtrees.Count > 0);
-            //最后一个弹出的是被去掉的。
 
         }
 
@@ -212,7 +211,7 @@ namespace Wellazo.Collections.Trees
         /// <summary>
         /// 树的节点数量
         /// </summary>
-        public int Count => count; 
+        public int Count => Root == null ? 0 : DepthFirstTraversal().Count();
 
         /// <summary>
         /// 加入某点的为他加入一个父节点。
