@@ -62,7 +62,7 @@ namespace FenlaFen.Tests
         /// <summary>
         /// answer.pptx, theme "Office Theme" (font scheme "环保"), a user-drawn master shape "内部资料", a layout content
         /// placeholder with no type and a red text outline, one slide with a
-        /// circular gradient background, a text box "春天来了" in <paramref name="columns"/> columns, a 3x2 picture, a
+        /// circular gradient background, a green "春天来了" in a content placeholder with no type, in <paramref name="columns"/> columns, a 3x2 picture, a
         /// table whose first cell spans two columns, a SmartArt assistant node "助理", and a timing with a fade
         /// effect iterated with no type, a by-paragraph text build and a by-series chart build.
         /// </summary>
@@ -110,8 +110,8 @@ namespace FenlaFen.Tests
                 slide.Slide = new P.Slide("<p:sld" + NS + "><p:cSld>"
                     + "<p:bg><p:bgPr><a:gradFill><a:gsLst><a:gs pos=\"0\"><a:srgbClr val=\"FFFFFF\"/></a:gs><a:gs pos=\"100000\"><a:srgbClr val=\"000000\"/></a:gs></a:gsLst>"
                     + "<a:path path=\"circle\"/></a:gradFill><a:effectLst/></p:bgPr></p:bg><p:spTree>" + Tree
-                    + "<p:sp><p:nvSpPr><p:cNvPr id=\"2\" name=\"正文\"/><p:cNvSpPr/><p:nvPr/></p:nvSpPr><p:spPr/>"
-                    + "<p:txBody><a:bodyPr numCol=\"" + columns + "\"/><a:p><a:r><a:t>春天来了</a:t></a:r></a:p></p:txBody></p:sp>"
+                    + "<p:sp><p:nvSpPr><p:cNvPr id=\"2\" name=\"正文\"/><p:cNvSpPr/><p:nvPr><p:ph idx=\"1\"/></p:nvPr></p:nvSpPr><p:spPr/>"
+                    + "<p:txBody><a:bodyPr numCol=\"" + columns + "\"/><a:p><a:r><a:rPr><a:solidFill><a:srgbClr val=\"00FF00\"/></a:solidFill></a:rPr><a:t>春天来了</a:t></a:r></a:p></p:txBody></p:sp>"
                     + "<p:pic><p:nvPicPr><p:cNvPr id=\"3\" name=\"图片\"/><p:cNvPicPr/><p:nvPr/></p:nvPicPr>"
                     + "<p:blipFill><a:blip r:embed=\"rIdImg\"/><a:stretch><a:fillRect/></a:stretch></p:blipFill><p:spPr/></p:pic>"
                     + "<p:graphicFrame><p:nvGraphicFramePr><p:cNvPr id=\"4\" name=\"表格\"/><p:cNvGraphicFramePr/><p:nvPr/></p:nvGraphicFramePr>"
@@ -157,6 +157,7 @@ namespace FenlaFen.Tests
         {
             yield return new object[] { "Body", "PropKey=\"SlideThemeFontSchemeName\" Define1=\"Office Theme\"", "环保" };
             yield return new object[] { "Transition", "PropKey=\"GradientPath\" SlideNum=\"1\"", "Circle" };
+            yield return new object[] { "SlideFind", "PropKey=\"FillSolidColor\" SlideNum=\"1\" TextFrame=\"-1\" Define1=\"\" TextCharactor=\"春天\"", "00FF00" };
             yield return new object[] { "Table", "PropKey=\"MergeCells\" SlideNum=\"1\" TableNum=\"1\" Row=\"1\" Col=\"1\"", "合并第1行的1-2列" };
             yield return new object[] { "SmartArt", "PropKey=\"SmartArtNodeIsAssistantByText\" SlideNum=\"1\" Find=\"助理\"", "asst" };
             yield return new object[] { "AnimationSetting", "PropKey=\"AnimEffectFilter\" SlideNum=\"1\"", "fade" };

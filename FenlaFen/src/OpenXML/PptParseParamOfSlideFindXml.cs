@@ -112,8 +112,9 @@ namespace FenlaFen.OpenXML
                                                 // The type comes from the placeholder of the shape
                                                 // holding the text body. A text body whose shape has
                                                 // no placeholder makes FirstOrDefault return null,
-                                                // which throws and is caught by the outer handler.
-                                                string pptType = (pptTextBody.Parent.Descendants<PlaceholderShape>().FirstOrDefault().Type).ToString().ToUpper();
+                                                // which throws and is caught by the outer handler. A
+                                                // placeholder without a type is "obj", the default.
+                                                string pptType = (pptTextBody.Parent.Descendants<PlaceholderShape>().FirstOrDefault().Type ?? new EnumValue<PlaceholderValues>(PlaceholderValues.Object)).ToString().ToUpper();
                                                 string inType = Define2.ToUpper();//查找的类型
                                                 // Define3 looks like "Level:2" and is turned into
                                                 // the zero-based paragraph level "1". "Level:0"
@@ -1420,8 +1421,9 @@ namespace FenlaFen.OpenXML
         {
             DocumentFormat.OpenXml.Drawing.SolidFill solidBack = null;
             string pptType = "";
-            // Only text bodies inside placeholders are handled. Without a placeholder this throws.
-            pptType = (pptTextBody.Parent.Descendants<PlaceholderShape>().FirstOrDefault().Type).ToString().ToUpper();
+            // Only text bodies inside placeholders are handled. Without a placeholder this throws,
+            // and a placeholder without a type is "obj", the default.
+            pptType = (pptTextBody.Parent.Descendants<PlaceholderShape>().FirstOrDefault().Type ?? new EnumValue<PlaceholderValues>(PlaceholderValues.Object)).ToString().ToUpper();
             #region  原始方式
             foreach (DocumentFormat.OpenXml.Presentation.Shape pptShape in layout.SlideLayout.Descendants<DocumentFormat.OpenXml.Presentation.Shape>())
             {
@@ -1605,7 +1607,7 @@ namespace FenlaFen.OpenXML
             {
                 foreach (DocumentFormat.OpenXml.Presentation.TextBody pptTextBodyLa in slidePart.Slide.Descendants<DocumentFormat.OpenXml.Presentation.TextBody>())//查询文本块
                 {
-                    string pptType = (pptTextBodyLa.Parent.Descendants<PlaceholderShape>().FirstOrDefault().Type).ToString().ToUpper();
+                    string pptType = (pptTextBodyLa.Parent.Descendants<PlaceholderShape>().FirstOrDefault().Type ?? new EnumValue<PlaceholderValues>(PlaceholderValues.Object)).ToString().ToUpper();
                     // An empty findType accepts any placeholder type.
                     if (!string.IsNullOrWhiteSpace(findType) && !GetIsEquals(pptType, findType))
                     {
