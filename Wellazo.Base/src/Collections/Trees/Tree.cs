@@ -154,16 +154,10 @@ namespace Wellazo.Collections.Trees
             }
         }
         /// <summary>
-        /// Counts loop rounds in BreadthFirstTraversal, one for each node; it is only set while
-        /// that traversal runs.
-        /// </summary>
-        private int count = 0;
-        /// <summary>
         /// 宽度优先。
         /// </summary>
         public IEnumerable<TreeNode<T>> BreadthFirstTraversal()
         {
-            count = 0;
             // A queue takes the nodes level by level, each level in its stored order.
             var childtrees = new Queue<TreeNode<T>>();
             childtrees.Enqueue(Root);
@@ -180,7 +174,6 @@ namespace Wellazo.Collections.Trees
                     yield return v;
                     childtrees.Enqueue(v);
                 }
-                count++;
             } while (childtrees.Count > 0);
 
         }
